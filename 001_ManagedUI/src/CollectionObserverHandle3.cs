@@ -1,0 +1,77 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using ManagedUI.Interop;
+
+public sealed partial class CollectionObserverHandle3 : IDisposable
+{
+	/// <summary>
+	/// Holds the native observer of a wrapped collection inside a 16-byte block.
+	/// </summary>
+	private unsafe Standard.NativeBlock16N13* pPtr;
+
+	/// <summary>
+	/// Same allocate-then-wrap sequence as CollectionWrappingHandle; a new block replaces pPtr each
+	/// time.
+	/// </summary>
+	[SpecialName]
+	public unsafe CollectionObserverHandle3 op_Assign(CollectionNative* ptr)
+	{
+		void* ptr2 = Module1.AllocateMemory(16ul);
+		try
+		{
+			if (ptr2 != null)
+			{
+				this.pPtr = Module1.ipe((Standard.NativeBlock16N13*)ptr2, ptr);
+			}
+			else
+			{
+				this.pPtr = null;
+			}
+		}
+		catch
+		{
+			Module1.delete(ptr2, 16ul);
+			throw;
+		}
+		GC.KeepAlive(this);
+		return this;
+	}
+
+	[SpecialName]
+	public unsafe CollectionNative* op_MemberSelection()
+	{
+		// Dereferences pPtr without checking for null, so it must not be called after an
+		// allocation that returned null.
+		CollectionNative* collection = *(CollectionNative**)this.pPtr;
+		GC.KeepAlive(this);
+		return collection;
+	}
+
+	public unsafe void reset(CollectionNative* ptr)
+	{
+		Module1.iru(this.pPtr, ptr);
+		GC.KeepAlive(this);
+	}
+
+	[HandleProcessCorruptedStateExceptions]
+	protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			this.lrt();
+		}
+		else
+		{
+			this.lrs();
+		}
+	}
+
+	public void Dispose()
+	{
+		this.Dispose(true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+}

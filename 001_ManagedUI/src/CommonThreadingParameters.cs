@@ -1,0 +1,86 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Runtime.ExceptionServices;
+
+public sealed unsafe partial class CommonThreadingParametersHolder : IDisposable
+{
+    private Standard.OpaqueBlock16_07* pPtr;
+
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+            __dispose();
+        else
+            __finalize();
+        return;
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
+        return;
+    }
+
+    /// <summary>
+    /// Borrowed pointer, valid only while this holder lives and until reset.
+    /// </summary>
+    public ICommonThreadingParameters* GetCommonThreadingParameters()
+    {
+        var result_ = *(ICommonThreadingParameters**)pPtr;
+        GC.KeepAlive(this);
+        return result_;
+    }
+
+    [SpecialName]
+    public ICommonThreadingParameters* op_MemberSelection()
+    {
+        var result_ = *(ICommonThreadingParameters**)pPtr;
+        GC.KeepAlive(this);
+        return result_;
+    }
+
+    public void reset()
+    {
+        // Native release of the held parameters.
+        Module1.gox(pPtr);
+        GC.KeepAlive(this);
+        return;
+    }
+}
+
+public sealed unsafe partial class CommonThreadingParametersObserver : IDisposable
+{
+    private Standard.NativeBlock16N20* pPtr;
+
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+            __dispose();
+        else
+            __finalize();
+        return;
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
+        return;
+    }
+
+    /// <summary>
+    /// Rebinds the observer to ptr through native code, with no null check here.
+    /// </summary>
+    public void reset(ManagedUI.Interop.dx* ptr)
+    {
+        Module1.gpk(pPtr, ptr);
+        GC.KeepAlive(this);
+        return;
+    }
+}

@@ -1,0 +1,86 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Runtime.ExceptionServices;
+
+public sealed unsafe partial class ConnectionReferenceHolder : IDisposable
+{
+    private Standard.OpaqueBlock16_08* pPtr;
+
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+            __dispose();
+        else
+            __finalize();
+        return;
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
+        return;
+    }
+
+    /// <summary>
+    /// Borrowed pointer, valid only while this holder lives and until reset.
+    /// </summary>
+    public IConnectionReference* GetConnectionReference()
+    {
+        var result_ = *(IConnectionReference**)pPtr;
+        GC.KeepAlive(this);
+        return result_;
+    }
+
+    [SpecialName]
+    public IConnectionReference* op_MemberSelection()
+    {
+        var result_ = *(IConnectionReference**)pPtr;
+        GC.KeepAlive(this);
+        return result_;
+    }
+
+    public void reset()
+    {
+        // Native release of the held connection reference.
+        Module1.grh(pPtr);
+        GC.KeepAlive(this);
+        return;
+    }
+}
+
+public sealed unsafe partial class ConnectionReferenceObserver : IDisposable
+{
+    private Standard.NativeBlock16N21* pPtr;
+
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+            __dispose();
+        else
+            __finalize();
+        return;
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
+        return;
+    }
+
+    /// <summary>
+    /// Rebinds the observer to ptr through native code, with no null check here.
+    /// </summary>
+    public void reset(ManagedUI.Interop.fa* ptr)
+    {
+        Module1.grp(pPtr, ptr);
+        GC.KeepAlive(this);
+        return;
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using ManagedUI.Interop;
+
+public sealed partial class DesignerManagerObserverHandle : IDisposable
+{
+	/// <summary>
+	/// Observer linking the native designer manager to a managed target.
+	/// </summary>
+	private unsafe Standard.NativeBlock16N30* pPtr;
+
+	/// <summary>
+	/// Re-points the observer at a new target; the pointer is passed through unchecked.
+	/// </summary>
+	public unsafe void reset(DesignerManagerObserverTarget* ptr)
+	{
+		Module1.ipd(this.pPtr, ptr);
+		GC.KeepAlive(this);
+	}
+
+	[HandleProcessCorruptedStateExceptions]
+	protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			this.lrz();
+		}
+		else
+		{
+			this.lry();
+		}
+	}
+
+	public void Dispose()
+	{
+		this.Dispose(true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+}

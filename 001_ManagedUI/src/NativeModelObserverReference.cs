@@ -1,0 +1,44 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using Standard;
+
+public sealed partial class NativeModelObserverReference : System.IDisposable
+{
+  /// <summary>
+  /// Handle to the native observer block; disposing it releases the observer.
+  /// </summary>
+  private unsafe NativeBlock16N25* pPtr;
+
+  /// <summary>
+  /// True is the explicit Dispose path and false the finalizer path.
+  /// </summary>
+  [HandleProcessCorruptedStateExceptions]
+  protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+  {
+    if (A_0)
+    {
+      this.kts();
+    }
+    else
+    {
+      this.ktr();
+    }
+  }
+
+  public void Dispose()
+  {
+    this.Dispose(true);
+    GC.SuppressFinalize((object) this);
+    GC.KeepAlive((object) this);
+  }
+
+  /// <summary>
+  /// Hands the native block and the given pointer to the native reset routine.
+  /// </summary>
+  public unsafe void reset(ManagedUI.Interop.qv* ptr)
+  {
+    Module1.hxt(this.pPtr, ptr);
+    GC.KeepAlive((object) this);
+  }
+}

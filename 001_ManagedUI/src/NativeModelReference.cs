@@ -1,0 +1,59 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using Standard;
+
+public sealed partial class NativeModelReference : System.IDisposable
+{
+  private unsafe OpaqueBlock16_17* pPtr;
+
+  public unsafe IInsertAndDefinitionModal* GetNativeModel()
+  {
+    // The first 8 bytes of the native block hold the model pointer; a 64-bit process is assumed,
+    // as the read is a long.
+    IInsertAndDefinitionModal* modalPtr = (IInsertAndDefinitionModal*) *(long*) this.pPtr;
+    GC.KeepAlive((object) this);
+    return modalPtr;
+  }
+
+  /// <summary>
+  /// Same pointer as GetNativeModel, exposed for member-selection use.
+  /// </summary>
+  [SpecialName]
+  public unsafe IInsertAndDefinitionModal* op_MemberSelection()
+  {
+    IInsertAndDefinitionModal* modalPtr = (IInsertAndDefinitionModal*) *(long*) this.pPtr;
+    GC.KeepAlive((object) this);
+    return modalPtr;
+  }
+
+  public unsafe void reset()
+  {
+    Module1.hbc(this.pPtr);
+    GC.KeepAlive((object) this);
+  }
+
+  /// <summary>
+  /// True takes the managed release path and false the finalizer path; both free the native block.
+  /// </summary>
+  [HandleProcessCorruptedStateExceptions]
+  protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+  {
+    if (A_0)
+    {
+      this.ktq();
+    }
+    else
+    {
+      this.ktp();
+    }
+  }
+
+  public void Dispose()
+  {
+    this.Dispose(true);
+    GC.SuppressFinalize((object) this);
+    GC.KeepAlive((object) this);
+  }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using ManagedUI.Interop;
+
+public sealed partial class TreeItemReferenceObserverHandle : IDisposable
+{
+	/// <summary>
+	/// Holds the native observer that links a tree item reference to a managed target.
+	/// </summary>
+	private unsafe Standard.NativeBlock16N31* pPtr;
+
+	[HandleProcessCorruptedStateExceptions]
+	protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			this.lrh();
+		}
+		else
+		{
+			this.lrg();
+		}
+	}
+
+	public void Dispose()
+	{
+		this.Dispose(true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+
+	/// <summary>
+	/// Points the observer at a new target; the target pointer is passed through unchecked.
+	/// </summary>
+	public unsafe void reset(TreeItemObserverTarget* ptr)
+	{
+		Module1.itp(this.pPtr, ptr);
+		GC.KeepAlive(this);
+	}
+}

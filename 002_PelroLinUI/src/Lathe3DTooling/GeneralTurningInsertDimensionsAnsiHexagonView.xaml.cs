@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace PelroLin.UI.Lathe3DTooling
+{
+    public partial class GeneralTurningInsertDimensionsAnsiHexagonView : UserControl
+    {
+        /// <summary>
+        /// Panel fields are inscribed circle diameter, thickness and corner radius, in that order.
+        /// </summary>
+        public GeneralTurningInsertDimensionsAnsiHexagonView()
+        {
+            // The named EvaluatorBox fields stay null until this call returns.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace PelroLin.UI.Lathe3DTooling
+{
+    public partial class GeneralTurningInsertDimensionsAnsiOctagonView : UserControl
+    {
+        /// <summary>
+        /// Panel fields are inscribed circle diameter, thickness and corner radius, in that order.
+        /// </summary>
+        public GeneralTurningInsertDimensionsAnsiOctagonView()
+        {
+            // The named EvaluatorBox fields stay null until this call returns.
+            InitializeComponent();
+        }
+    }
+}

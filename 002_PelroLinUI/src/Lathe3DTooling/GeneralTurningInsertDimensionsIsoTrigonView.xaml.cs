@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace PelroLin.UI.Lathe3DTooling
+{
+    public partial class GeneralTurningInsertDimensionsIsoTrigonView : UserControl
+    {
+        /// <summary>
+        /// This panel asks for length, not inscribed circle diameter, then thickness and corner
+        /// radius.
+        /// </summary>
+        public GeneralTurningInsertDimensionsIsoTrigonView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+using CNCSoftware.Controls;
+
+namespace PelroLin.UI.Lathe3DTooling;
+
+/// <summary>
+/// Interaction logic for ToolView.xaml
+/// </summary>
+public partial class ToolView : UserControl
+{
+    /// <summary>
+    /// InitializeComponent loads the XAML markup, so named elements exist only after this call.
+    /// </summary>
+    public ToolView() => InitializeComponent();
+}

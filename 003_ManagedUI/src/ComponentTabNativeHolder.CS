@@ -1,0 +1,52 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+using IComponentTab = Cnc.Tool.Applets.LatheCenterDesigner.Observable.IComponentTab;
+
+public sealed partial class ComponentTabNativeHolder : IDisposable
+{
+    private unsafe NativeLayouts.NativeComponentTabPointer* pPtr;
+
+    public unsafe IComponentTab* GetNativeModel()
+    {
+        IComponentTab* nativeModel = *(IComponentTab**)this.pPtr;
+        GC.KeepAlive(this);
+        return nativeModel;
+    }
+
+    [SpecialName]
+    public unsafe IComponentTab* op_MemberSelection()
+    {
+        IComponentTab* nativeModel = *(IComponentTab**)this.pPtr;
+        GC.KeepAlive(this);
+        return nativeModel;
+    }
+
+    public unsafe void reset()
+    {
+        Module1.rqz(this.pPtr);
+        GC.KeepAlive(this);
+    }
+
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            this.aamk();
+        }
+        else
+        {
+            this.aamj();
+        }
+    }
+
+    public void Dispose()
+    {
+        this.Dispose(true);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
+    }
+}

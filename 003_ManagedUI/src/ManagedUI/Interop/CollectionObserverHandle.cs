@@ -1,0 +1,61 @@
+using System;
+using System.Runtime;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Versioning;
+
+namespace ManagedUI.Interop;
+
+public sealed partial class CollectionObserverHandle : IDisposable
+{
+    /// <summary>
+    /// 16-byte native block whose first field holds the observer pointer; get and
+    /// op_MemberSelection both read it.
+    /// </summary>
+    private unsafe NativeLayouts.Block16Int005* pPtr;
+
+    public unsafe ManagedUI.Interop.bir* get()
+    {
+        ManagedUI.Interop.bir* result = *(ManagedUI.Interop.bir**)pPtr;
+        // Keeps the handle alive until the pointer has been read, so the finalizer cannot release
+        // the block mid-read.
+        GC.KeepAlive((object)this);
+        return result;
+    }
+
+    [SpecialName]
+    public unsafe ManagedUI.Interop.bir* op_MemberSelection()
+    {
+        ManagedUI.Interop.bir* result = *(ManagedUI.Interop.bir**)pPtr;
+        GC.KeepAlive((object)this);
+        return result;
+    }
+
+    public unsafe void reset()
+    {
+        Module1.ydd((NativeLayouts.Block16Int005*)pPtr);
+        GC.KeepAlive((object)this);
+    }
+
+    /// <summary>
+    /// Disposing and finalizing take separate release paths.
+    /// </summary>
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            adkp();
+            return;
+        }
+        adko();
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize((object)this);
+        GC.KeepAlive((object)this);
+    }
+}

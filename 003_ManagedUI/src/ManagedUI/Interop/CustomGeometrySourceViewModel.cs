@@ -1,0 +1,185 @@
+using System;
+using System.ComponentModel;
+using Cnc.Interop;
+using Cnc.Interop.Setup;
+using Cnc.Interop.OpenGL;
+using Cnc.Interop.OpenGL.Img;
+using ManagedUI.Interop;
+using Cnc.Tool;
+using Cnc.Tool.Applets.MillToolDesigner.Observable;
+
+namespace ManagedUI.Interop
+{
+	[TypeConverter(typeof(ExpandableObjectConverter))]
+	public unsafe partial class CustomGeometrySourceViewModel : IViewModelBase, IDisposable
+	{
+		public static string IsInvalidPropertyName;
+		public static string ErrorSeverity;
+		public static string WarningSeverity;
+		public static string InformationSeverity;
+
+		private PropertyChangedEventHandler _PropertyChangedEvent;
+		private EventHandler<DataErrorsChangedEventArgs> _ErrorsChangedEvent;
+		protected readonly CustomGeometryAccessor m_spNativeModel;
+		protected IObservableModelProxy* m_pModelProxy;
+		protected bool m_InPropertyDestroyer;
+		private readonly CustomGeometryObserver m_spModelObserver;
+		private bool m_IsDisposed;
+		private Action m_PropertyDestroyer;
+
+		/// <summary>
+		/// Teardown runs in a fixed order: release the native model, then the observer, then the
+		/// accessor. The nested finally blocks make each later step run even if an earlier one
+		/// throws.
+		/// </summary>
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					ReleaseNativeModel();
+				}
+				finally
+				{
+					try
+					{
+						m_spModelObserver.Dispose();
+					}
+					finally
+					{
+						m_spNativeModel.Dispose();
+					}
+				}
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			// The class declares no finalizer, so this call only matters to a derived type that
+			// adds one.
+			GC.SuppressFinalize(this);
+			// Keeps this instance reachable until Dispose has returned, so no finalizer can run
+			// while the native handles are being released.
+			GC.KeepAlive(this);
+		}
+
+		protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+		{
+			// The handler list is copied to a local first, so a concurrent unsubscribe cannot null
+			// it between the check and the call.
+			PropertyChangedEventHandler handler = _PropertyChangedEvent;
+			if (handler != null)
+				handler(value0, value1);
+		}
+
+		public virtual event PropertyChangedEventHandler PropertyChanged
+		{
+			add
+			{
+				PropertyChangedEventHandler handler = _PropertyChangedEvent;
+				PropertyChangedEventHandler assumed;
+				do
+				{
+					assumed = handler;
+					// Lock-free subscribe. The combined delegate is stored only if the field still
+					// holds the value read, and otherwise the loop retries with the newer value.
+					handler = System.Threading.Interlocked.CompareExchange(ref _PropertyChangedEvent, assumed + value, assumed);
+				} while (assumed != handler);
+				GC.KeepAlive(this);
+			}
+			remove
+			{
+				PropertyChangedEventHandler handler = _PropertyChangedEvent;
+				PropertyChangedEventHandler assumed;
+				do
+				{
+					assumed = handler;
+					// Removal uses the same compare-and-swap retry. Removing a handler that was
+					// never added leaves the list unchanged.
+					handler = System.Threading.Interlocked.CompareExchange(ref _PropertyChangedEvent, assumed - value, assumed);
+				} while (assumed != handler);
+				GC.KeepAlive(this);
+			}
+		}
+
+		public virtual void RaisePropertyChanged(string propertyName)
+		{
+			raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+		}
+
+		public virtual bool HasErrors
+		{
+			get;
+		}
+
+		protected virtual void raise_ErrorsChanged(object value0, System.ComponentModel.DataErrorsChangedEventArgs value1)
+		{
+			EventHandler<DataErrorsChangedEventArgs> handler = _ErrorsChangedEvent;
+			if (handler != null)
+				handler(value0, value1);
+		}
+
+		public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
+		{
+			add
+			{
+				EventHandler<DataErrorsChangedEventArgs> handler = _ErrorsChangedEvent;
+				EventHandler<DataErrorsChangedEventArgs> assumed;
+				do
+				{
+					assumed = handler;
+					handler = System.Threading.Interlocked.CompareExchange(ref _ErrorsChangedEvent, assumed + value, assumed);
+				} while (assumed != handler);
+				GC.KeepAlive(this);
+			}
+			remove
+			{
+				EventHandler<DataErrorsChangedEventArgs> handler = _ErrorsChangedEvent;
+				EventHandler<DataErrorsChangedEventArgs> assumed;
+				do
+				{
+					assumed = handler;
+					handler = System.Threading.Interlocked.CompareExchange(ref _ErrorsChangedEvent, assumed - value, assumed);
+				} while (assumed != handler);
+				GC.KeepAlive(this);
+			}
+		}
+
+		public void RaiseErrorsChanged(string propertyName)
+		{
+			raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
+		}
+
+		public bool IsInvalid
+		{
+			get;
+		}
+
+		[Browsable(false)]
+		public IDesigner.IEditableCustomGeometrySource* RawNativeModel
+		{
+			get
+			{
+				// The pointer is read through the accessor each time. It stays valid only while
+				// the accessor has not been disposed.
+				IDesigner.IEditableCustomGeometrySource* result = m_spNativeModel.GetModel();
+				GC.KeepAlive(this);
+				return result;
+			}
+		}
+
+		protected void RegisterPropertyDestroyer(Action destroyer)
+		{
+			// Adds each destroyer only once. If the same delegate is registered again, it is not
+			// combined a second time.
+			if (m_PropertyDestroyer is null || Array.LastIndexOf(m_PropertyDestroyer.GetInvocationList(), destroyer) == -1)
+			{
+				m_PropertyDestroyer = (Action)Delegate.Combine(m_PropertyDestroyer, destroyer);
+			}
+
+			GC.KeepAlive(this);
+		}
+	}
+}

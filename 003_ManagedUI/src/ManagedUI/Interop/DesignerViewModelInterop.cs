@@ -1,0 +1,296 @@
+using System;
+using System.ComponentModel;
+using Cnc.Interop;
+using Cnc.Interop.Setup;
+using Cnc.Interop.OpenGL;
+using Cnc.Interop.OpenGL.Img;
+using System.Collections.ObjectModel;
+using System.Windows.Input;
+using ManagedUI.Interop;
+using Cnc.Tool;
+using System.Diagnostics;
+using PelroLin.ViewModels.MCCore.Infrastructure;
+using PelroLin.ViewModels.MillToolDesigner.DesignerViewModel;
+
+namespace ManagedUI.Interop
+{
+	[DebuggerDisplay("{DebuggerDisplay,nq}")]
+	public unsafe abstract class EditableValueViewModel : HelixTypeModelViewModel, IDisposable
+	{
+		private bool m_IsDisposed;
+		private ICommand m_EnterKeyCommand;
+		private ICommand m_DeleteCommand;
+		private HelixType m_Value;
+		private ObservableCollection<HelixType> m_StandardValues;
+		private ObservableCollection<HelixType> m_RecentValues;
+		private readonly ValueObserver m_spStandardValuesObserver;
+		private readonly ValueObserver m_spRecentValuesObserver;
+
+		protected abstract unsafe void AddCollectionValue(ObservableCollection<HelixType> collection, NativeLayouts.NativeValueHandle* spValue);
+
+		protected abstract unsafe void RemoveCollectionValue(ObservableCollection<HelixType> collection, NativeLayouts.NativeValueHandle* spValue);
+
+		private void ReleaseObservers()
+		{
+			// Each observer is detached from the native side before its pointer is reset, so no
+			// notification reaches a reset observer.
+			NativeMethods.DetachValueObserver(m_spStandardValuesObserver.op_MemberSelection());
+			m_spStandardValuesObserver.reset();
+			NativeMethods.DetachValueObserver(m_spRecentValuesObserver.op_MemberSelection());
+			m_spRecentValuesObserver.reset();
+			// The flag only records that the observers were released. Nothing in this method
+			// checks it to prevent a second detach.
+			if (!m_IsDisposed)
+			{
+				m_IsDisposed = true;
+			}
+		}
+
+		[Category("EditableValue")]
+		[DisplayName("EnterKeyCommand")]
+		public ICommand EnterKeyCommand
+		{
+			get
+			{
+							return m_EnterKeyCommand;
+				}
+		}
+
+		void DestroyEnterKeyCommandProperty()
+		{
+			// Setting this flag lets other members tell that a property is being torn down.
+			m_InPropertyDestroyer = true;
+			ICommand oldField = m_EnterKeyCommand;
+			m_EnterKeyCommand = null;
+			// Bindings are told the command is gone before the old instance is disposed, so no
+			// bound control holds a disposed command.
+			RaisePropertyChanged("EnterKeyCommand");
+			(oldField as IDisposable)?.Dispose();
+			GC.KeepAlive(this);
+		}
+
+		[Category("EditableValue")]
+		[DisplayName("DeleteCommand")]
+		public ICommand DeleteCommand
+		{
+			get
+			{
+							return m_DeleteCommand;
+				}
+		}
+
+		[Category("EditableValue")]
+		public virtual HelixType Value
+		{
+			get
+			{
+							return m_Value;
+				}
+
+			set
+			{
+				m_Value = value;
+			}
+		}
+
+		[Category("EditableValue")]
+		public bool IsEnabled
+		{
+			get;
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool IsReadOnly
+		{
+			get;
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool IsHardLocked
+		{
+			get;
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool IsSoftLocked
+		{
+			get;
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool HasSyntaxError
+		{
+			get;
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool HasValue
+		{
+			get;
+			set;
+		}
+
+		[Category("EditableValue")]
+		public ObservableCollection<HelixType> StandardValues
+		{
+			get
+			{
+							return m_StandardValues;
+				}
+
+			set
+			{
+				m_StandardValues = value;
+			}
+		}
+
+		[Category("EditableValue")]
+		public bool UseRecentValues
+		{
+			get;
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool CanRemoveRecentValues
+		{
+			get;
+			set;
+		}
+
+		[Category("EditableValue")]
+		public ObservableCollection<HelixType> RecentValues
+		{
+			get
+			{
+							return m_RecentValues;
+				}
+
+			set
+			{
+				m_RecentValues = value;
+			}
+		}
+
+		protected virtual string DebuggerDisplay
+		{
+			get
+			{
+				string result = "{" + Value + "}";
+								GC.KeepAlive(this);
+				return result;
+			}
+			}
+
+		/// <summary>
+		/// Detaching the observers comes first, then the base teardown, then the recent and
+		/// standard observer handles are freed. The nested finally blocks keep every step running
+		/// if one throws.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					ReleaseObservers();
+				}
+				finally
+				{
+					try
+					{
+						base.Dispose(true);
+					}
+					finally
+					{
+						try
+						{
+							m_spRecentValuesObserver.Dispose();
+						}
+						finally
+						{
+							m_spStandardValuesObserver.Dispose();
+						}
+					}
+				}
+			}
+			else
+			{
+				// On the finalizer path only the base class runs. Managed observer objects are not
+				// touched.
+				base.Dispose(false);
+			}
+		}
+	}
+
+	public partial class AssignableValueViewModel : EditableValueViewModel
+	{
+		private bool m_IsDisposed;
+		private ICommand m_AssignValueCommand;
+
+		[DisplayName("AssignValueCommand")]
+		[Browsable(false)]
+		public ICommand AssignValueCommand
+		{
+			get
+			{
+							return m_AssignValueCommand;
+				}
+		}
+
+		void DestroyAssignValueCommandProperty()
+		{
+			m_InPropertyDestroyer = true;
+			ICommand oldField = m_AssignValueCommand;
+			m_AssignValueCommand = null;
+			// Listeners are notified first, and only then is the old command disposed.
+			RaisePropertyChanged("AssignValueCommand");
+			(oldField as IDisposable)?.Dispose();
+			GC.KeepAlive(this);
+		}
+
+		public override HelixType Value
+		{
+			get;
+			set;
+		}
+
+		void OnAssignValueCommand(string value)
+		{
+			// The text must match a HelixType member name exactly, because the parse is
+			// case-sensitive. Unknown or empty text throws ArgumentException, and null throws
+			// ArgumentNullException.
+			Value = (HelixType)Enum.Parse(((HelixType)HelixType.None).GetType(), value);
+			GC.KeepAlive(this);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					// This flag is separate from the base class flag of the same name, and it does
+					// not stop base.Dispose from running again.
+					if (!m_IsDisposed)
+					{
+						m_IsDisposed = true;
+					}
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				base.Dispose(false);
+			}
+		}
+	}
+}

@@ -1,0 +1,180 @@
+using System;
+using System.ComponentModel;
+using Cnc.Interop;
+using Cnc.Interop.Setup;
+using Cnc.Interop.OpenGL;
+using Cnc.Interop.OpenGL.Img;
+using ManagedUI.Interop;
+using Cnc.Tool;
+using Cnc.Tool.Applets.MillToolDesigner.Observable;
+
+namespace ManagedUI.Interop
+{
+	[TypeConverter(typeof(ExpandableObjectConverter))]
+	public unsafe partial class HelixTypeModelViewModel : IViewModelBase, IDisposable
+	{
+		public static string IsInvalidPropertyName;
+		public static string ErrorSeverity;
+		public static string WarningSeverity;
+		public static string InformationSeverity;
+
+		private PropertyChangedEventHandler _PropertyChangedEvent;
+		private EventHandler<DataErrorsChangedEventArgs> _ErrorsChangedEvent;
+		protected readonly HelixTypeAccessor m_spNativeModel;
+		protected IObservableModelProxy* m_pModelProxy;
+		protected bool m_InPropertyDestroyer;
+		private readonly HelixTypeObserver m_spModelObserver;
+		private bool m_IsDisposed;
+		private Action m_PropertyDestroyer;
+
+		/// <summary>
+		/// Release order is native model, then observer, then accessor. Each finally block keeps
+		/// the later releases running if an earlier one throws.
+		/// </summary>
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					ReleaseNativeModel();
+				}
+				finally
+				{
+					try
+					{
+						m_spModelObserver.Dispose();
+					}
+					finally
+					{
+						m_spNativeModel.Dispose();
+					}
+				}
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+			// Prevents collection of this object until the release calls above have finished.
+			GC.KeepAlive(this);
+		}
+
+		protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+		{
+			// The snapshot keeps the invoked list stable even if handlers change on another
+			// thread.
+			PropertyChangedEventHandler handler = _PropertyChangedEvent;
+			if (handler != null)
+				handler(value0, value1);
+		}
+
+		public virtual event PropertyChangedEventHandler PropertyChanged
+		{
+			add
+			{
+				PropertyChangedEventHandler handler = _PropertyChangedEvent;
+				PropertyChangedEventHandler assumed;
+				do
+				{
+					assumed = handler;
+					// Lock-free add. The loop repeats until the exchange sees the same list it
+					// read.
+					handler = System.Threading.Interlocked.CompareExchange(ref _PropertyChangedEvent, assumed + value, assumed);
+				} while (assumed != handler);
+				GC.KeepAlive(this);
+			}
+			remove
+			{
+				PropertyChangedEventHandler handler = _PropertyChangedEvent;
+				PropertyChangedEventHandler assumed;
+				do
+				{
+					assumed = handler;
+					// Lock-free remove, retried until no other thread has changed the list in
+					// between.
+					handler = System.Threading.Interlocked.CompareExchange(ref _PropertyChangedEvent, assumed - value, assumed);
+				} while (assumed != handler);
+				GC.KeepAlive(this);
+			}
+		}
+
+		public virtual void RaisePropertyChanged(string propertyName)
+		{
+			raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+		}
+
+		public virtual bool HasErrors
+		{
+			get;
+		}
+
+		protected virtual void raise_ErrorsChanged(object value0, System.ComponentModel.DataErrorsChangedEventArgs value1)
+		{
+			EventHandler<DataErrorsChangedEventArgs> handler = _ErrorsChangedEvent;
+			if (handler != null)
+				handler(value0, value1);
+		}
+
+		public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
+		{
+			add
+			{
+				EventHandler<DataErrorsChangedEventArgs> handler = _ErrorsChangedEvent;
+				EventHandler<DataErrorsChangedEventArgs> assumed;
+				do
+				{
+					assumed = handler;
+					handler = System.Threading.Interlocked.CompareExchange(ref _ErrorsChangedEvent, assumed + value, assumed);
+				} while (assumed != handler);
+				GC.KeepAlive(this);
+			}
+			remove
+			{
+				EventHandler<DataErrorsChangedEventArgs> handler = _ErrorsChangedEvent;
+				EventHandler<DataErrorsChangedEventArgs> assumed;
+				do
+				{
+					assumed = handler;
+					handler = System.Threading.Interlocked.CompareExchange(ref _ErrorsChangedEvent, assumed - value, assumed);
+				} while (assumed != handler);
+				GC.KeepAlive(this);
+			}
+		}
+
+		public void RaiseErrorsChanged(string propertyName)
+		{
+			raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
+		}
+
+		public bool IsInvalid
+		{
+			get;
+		}
+
+		[Browsable(false)]
+		public IDesigner.IEditableHelixType* RawNativeModel
+		{
+			get
+			{
+				// The pointer is borrowed from the accessor. It becomes invalid once
+				// m_spNativeModel is disposed.
+				IDesigner.IEditableHelixType* result = m_spNativeModel.GetModel();
+				GC.KeepAlive(this);
+				return result;
+			}
+		}
+
+		protected void RegisterPropertyDestroyer(Action destroyer)
+		{
+			// Duplicate registrations are skipped so a destroyer cannot run twice.
+			if (m_PropertyDestroyer is null || Array.LastIndexOf(m_PropertyDestroyer.GetInvocationList(), destroyer) == -1)
+			{
+				m_PropertyDestroyer = (Action)Delegate.Combine(m_PropertyDestroyer, destroyer);
+			}
+
+			GC.KeepAlive(this);
+		}
+	}
+}

@@ -1,0 +1,124 @@
+#pragma warning disable 108 // 'new' keyword hiding
+
+using System;
+using System.Collections.ObjectModel;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using Windows = global::System.Windows;
+
+namespace ManagedUI.Interop
+{
+    /// <summary>Represents an interop-wrapped ReadOnlyObservableCollection&lt;T> class object, or class object that inherits from interop-wrapped ReadOnlyObservableCollection&lt;T> where T is type PelroLin.ViewModels.MillToolDesigner.StandardSizeToolReferenceViewModel.</summary>
+    public class StandardSizeToolReferenceList : ReadOnlyObservableCollection<PelroLin.ViewModels.MillToolDesigner.StandardSizeToolReferenceViewModel>, IDisposable
+    {
+        /// <summary>Represents the delegate that wraps managed code as unmanaged code.</summary>
+        public unsafe delegate PelroLin.ViewModels.MillToolDesigner.StandardSizeToolReferenceViewModel ProxyWrapping(global::IObservableModelProxy* pProxy);
+
+        private bool m_IsDisposed;
+        private ProxyWrapping m_ProxyWrapping;
+        private readonly global::TapDrillWrappingHandle m_spWrapping;
+        private readonly global::TapDrillObserverHandle m_spCollectionObserver;
+
+        /// <summary>
+        /// Tears down in a fixed order: drop the wrapping, clear the delegate, pass the live
+        /// observer to Module1.tgw, reset the observer, then dispose the items. Module1.tgw must
+        /// run before reset, because reset is what makes op_MemberSelection stop returning the live
+        /// observer.
+        /// </summary>
+        private unsafe void _Dispose()
+        {
+            m_spWrapping.reset();
+            m_ProxyWrapping = null;
+            global::Module1.tgw(m_spCollectionObserver.op_MemberSelection());
+            m_spCollectionObserver.reset();
+
+            // Items are disposed only after the observer is reset, so any change they raise is no
+            // longer forwarded as CollectionChanged. Null entries are skipped.
+            using (var enumerator = ObservableItems.GetEnumerator())
+            {
+                while (enumerator.MoveNext())
+                {
+                    var pItem = enumerator.Current;
+                    if (pItem != null)
+                        pItem.Dispose();
+                }
+            }
+
+            // The empty _Dispose(true) step runs only once. The other steps above run on every
+            // call.
+            if (!m_IsDisposed)
+            {
+                _Dispose(true);
+                m_IsDisposed = true;
+            }
+        }
+        private void _Dispose(bool disposing) { }
+
+        /// <summary>Raises the CollectionChanged event with the provided data.</summary>
+        /// <param name="args">The information about the change to the collection.</param>
+        protected override unsafe void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args)
+        {
+            // Change notifications are forwarded only while the observer pointer is non-null.
+            // After _Dispose resets the observer, the list stays silent.
+            if (m_spCollectionObserver.GetPointer() != null)
+                base.OnCollectionChanged(args);
+        }
+
+        /// <summary>Gets the underlying ObservableCollection instance.</summary>
+        protected ObservableCollection<PelroLin.ViewModels.MillToolDesigner.StandardSizeToolReferenceViewModel> ObservableItems { get { return (ObservableCollection<PelroLin.ViewModels.MillToolDesigner.StandardSizeToolReferenceViewModel>)Items; } }
+
+        #region IDisposable
+        /// <summary>
+        /// The nested finally blocks make sure both handles are disposed even if an earlier step
+        /// throws: the observer first, then the wrapping.
+        /// </summary>
+        [HandleProcessCorruptedStateExceptions]
+        /// <summary>Releases resources used by this class object.</summary>
+        /// <param name="disposing">
+        /// true to release both managed and unmanaged resources or false to release unmanaged resources only; otherwise, false to release unmanaged resources.
+        /// </param>
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
+        {
+            if (disposing)
+            {
+                try
+                {
+                    _Dispose();
+                }
+                finally
+                {
+                    try
+                    {
+                        m_spCollectionObserver.Dispose();
+                    }
+                    finally
+                    {
+                        try
+                        {
+                            m_spWrapping.Dispose();
+                        }
+                        finally
+                        {
+                        }
+                    }
+                }
+            }
+            else
+            {
+                // On the finalizer path (disposing is false), the handles are not touched, since
+                // they may already have been finalized.
+                _Dispose(false);
+            }
+        }
+        /// <summary>Releases resources used by this class object.</summary>
+        public void Dispose()
+        {
+            // KeepAlive keeps this list reachable until the native release has finished, so it is
+            // not finalized partway through.
+            Dispose(true);
+            GC.SuppressFinalize(this);
+            GC.KeepAlive(this);
+        }
+        #endregion
+    }
+}

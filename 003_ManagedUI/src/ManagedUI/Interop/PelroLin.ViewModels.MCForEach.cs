@@ -1,0 +1,792 @@
+using System;
+using System.Diagnostics;
+using System.ComponentModel;
+using System.Windows.Input;
+using System.Collections.ObjectModel;
+using System.Runtime.InteropServices;
+using MCCore.ViewModels;
+using ManagedUI.Interop;
+
+#region Class GeometrySourceObserverHandle
+
+public sealed partial class GeometrySourceObserverHandle : IDisposable
+{
+	/// <summary>
+	/// Holds the native block whose first field is read as a pointer to the geometry source proxy;
+	/// every accessor below dereferences it without a null check.
+	/// </summary>
+	private unsafe NativeLayouts.Block16Int025* pPtr;
+
+	[System.Runtime.CompilerServices.SpecialName]
+	public unsafe ManagedUI.Interop.GeometrySourceNativeProxy* op_MemberSelection()
+	{
+		// Returns the pointer stored at the start of the block, not the block itself, so the
+		// result is only valid until reset or disposal releases it.
+		return *(ManagedUI.Interop.GeometrySourceNativeProxy**)pPtr;
+	}
+
+	public unsafe void reset()
+	{
+		// Releases the native observer the block refers to; callers detach it from its source
+		// first, as DestroyMembers does.
+		NativeMethods.ResetGeometrySourceObserver(pPtr);
+	}
+
+	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+	protected void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+	{
+		// Explicit disposal tears down the native object directly, while the finalizer path uses
+		// the separate finalize routine.
+		if (disposing)
+		{
+			DestroyNative();
+		}
+		else
+		{
+			FinalizeNative();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(true);
+		// Suppression matters because the finalizer path would otherwise release the same native
+		// block a second time.
+		GC.SuppressFinalize(this);
+	}
+}
+
+#endregion
+
+#region Class CornerTreatmentObserverHandle
+
+public sealed partial class CornerTreatmentObserverHandle : IDisposable
+{
+	/// <summary>
+	/// Same layout rule as the geometry source handle: the first field of the block is the corner
+	/// treatment proxy pointer.
+	/// </summary>
+	private unsafe NativeLayouts.Block16Int024* pPtr;
+
+	[System.Runtime.CompilerServices.SpecialName]
+	public unsafe ManagedUI.Interop.CornerTreatmentNativeProxy* op_MemberSelection()
+	{
+		// Valid only while the handle is neither reset nor disposed.
+		return *(ManagedUI.Interop.CornerTreatmentNativeProxy**)pPtr;
+	}
+
+	public unsafe void reset()
+	{
+		// Detach from the corner treatment source before calling this, so native code is left with
+		// no observer that refers to freed memory.
+		NativeMethods.ResetCornerTreatmentObserver(pPtr);
+	}
+
+	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+	protected void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			DestroyNative();
+		}
+		else
+		{
+			FinalizeNative();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(true);
+		// Prevents the finalizer from releasing the native block again after explicit disposal.
+		GC.SuppressFinalize(this);
+	}
+}
+
+#endregion
+
+namespace ManagedUI.Interop
+{
+	#region Class EditableGeometrySourceValue
+
+	#pragma warning disable CA1001
+	/// <summary>
+	/// Debugger display calls Value.ToString(), so the displayed text follows whatever the value
+	/// type's ToString produces.
+	/// </summary>
+	[DebuggerDisplay("{DebuggerDisplay,nq}")]
+	public abstract class EditableGeometrySourceValue : CustomGeometrySourceViewModel, IDisposable
+	{
+		#region FIELDS
+
+		private bool m_IsDisposed;
+
+		private ICommand m_EnterKeyCommand;
+		private ICommand m_DeleteCommand;
+
+		private PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource m_GeometrySource;
+
+		private ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource> m_StandardValues;
+		private ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource> m_RecentValues;
+
+		private readonly GeometrySourceObserverHandle m_spStandardValuesObserver;
+		private readonly GeometrySourceObserverHandle m_spRecentValuesObserver;
+
+		#endregion
+
+		#region CONSTRUCTION
+
+		#endregion
+
+		#region INTERNAL METHODS
+
+		/// <summary>
+		/// Derived classes map a native value into the managed collection; the pointer is borrowed
+		/// for the duration of the call only.
+		/// </summary>
+		protected abstract unsafe void AddCollectionValue(ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource> collection, NativeLayouts.NativeGeometrySourceValue* spValue);
+		protected abstract unsafe void RemoveCollectionValue(ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource> collection, NativeLayouts.NativeGeometrySourceValue* spValue);
+
+		private unsafe void DestroyMembers()
+		{
+			// Each observer is detached from its native source before being reset, so no
+			// notification reaches an observer that has already been released.
+			NativeMethods.DetachGeometrySourceObserver(m_spStandardValuesObserver.op_MemberSelection());
+			m_spStandardValuesObserver.reset();
+
+			NativeMethods.DetachGeometrySourceObserver(m_spRecentValuesObserver.op_MemberSelection());
+			m_spRecentValuesObserver.reset();
+
+			// The flag is set only after both observers are detached, so it marks native teardown
+			// as complete.
+			if (!m_IsDisposed)
+			{
+				m_IsDisposed = true;
+			}
+		}
+		#endregion
+
+		private void DestroyEnterKeyCommandProperty()
+		{
+			// Sets the shared flag so that handlers of the following change notification can tell
+			// the property is being destroyed rather than edited.
+			m_InPropertyDestroyer = true;
+			ICommand commandValue = m_EnterKeyCommand;
+			// The field is cleared before the notification, so bound views read null and release
+			// the command before it is disposed.
+			m_EnterKeyCommand = null;
+
+			RaisePropertyChanged("EnterKeyCommand");
+
+			(commandValue as IDisposable)?.Dispose();
+		}
+
+		[DisplayName("EnterKeyCommand")]
+		[Category("EditableValue")]
+		public ICommand EnterKeyCommand
+		{
+			get
+			{
+				return m_EnterKeyCommand;
+			}
+		}
+
+		[DisplayName("DeleteCommand")]
+		[Category("EditableValue")]
+		public ICommand DeleteCommand
+		{
+			get
+			{
+				return m_DeleteCommand;
+			}
+		}
+
+		[Category("EditableValue")]
+		public virtual PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource Value
+		{
+			get
+			{
+				return m_GeometrySource;
+			}
+			set
+			{
+				m_GeometrySource = value;
+			}
+		}
+
+		[Category("EditableValue")]
+		public bool IsEnabled
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool IsReadOnly
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool IsHardLocked
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool IsSoftLocked
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool HasSyntaxError
+		{
+			get;
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool HasValue
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource> StandardValues
+		{
+			get
+			{
+				return m_StandardValues;
+			}
+			set
+			{
+				m_StandardValues = value;
+			}
+		}
+
+		[Category("EditableValue")]
+		public bool UseRecentValues
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool CanRemoveRecentValues
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource> RecentValues
+		{
+			get
+			{
+				return m_RecentValues;
+			}
+			set
+			{
+				m_RecentValues = value;
+			}
+		}
+
+		protected virtual string DebuggerDisplay
+		{
+			get
+			{
+				// Throws if Value is null, because ToString is called on it with no check.
+				return "{" + Value.ToString() + "}";
+			}
+		}
+
+		#region Overrides
+		/// <summary>
+		/// Each step sits in its own finally, so a failure in one stage still lets the later stages
+		/// run: members, then the base model, then recent observer, then standard observer.
+		/// </summary>
+		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					DestroyMembers();
+				}
+				finally
+				{
+					try
+					{
+						// The base is disposed before the observer handles, and the handles are
+						// disposed only after DestroyMembers has detached and reset them.
+						base.Dispose(true);
+					}
+					finally
+					{
+						try
+						{
+							m_spRecentValuesObserver.Dispose();
+						}
+						finally
+						{
+							try
+							{
+								m_spStandardValuesObserver.Dispose();
+							}
+							finally
+							{
+							}
+						}
+					}
+				}
+			}
+			else
+			{
+				try
+				{
+				}
+				finally
+				{
+					// The finalizer path touches no managed members and leaves native release to
+					// the handles' own finalizers.
+					base.Dispose(false);
+				}
+			}
+		}
+		#endregion
+	}
+	#pragma warning restore CA1001
+
+	#endregion
+
+	#region AssignableGeometrySourceValue class
+
+	/// <summary>
+	/// Value here is an auto-property and does not use the base field, so the base getter and this
+	/// override store the value separately.
+	/// </summary>
+	public class AssignableGeometrySourceValue : EditableGeometrySourceValue
+	{
+		#region FIELDS
+
+		private bool m_IsDisposed;
+		private ICommand m_AssignValueCommand;
+		#endregion
+
+		#region CONSTRUCTION
+		#endregion
+
+		#region INTERNAL METHODS
+		#endregion
+
+		private void DestroyAssignValueCommandProperty()
+		{
+			m_InPropertyDestroyer = true;
+			ICommand commandValue = m_AssignValueCommand;
+			m_AssignValueCommand = null;
+
+			// Notifies while the field is already null, so listeners drop their reference before
+			// the command is disposed.
+			RaisePropertyChanged("AssignValueCommand");
+
+			(commandValue as IDisposable)?.Dispose();
+		}
+
+		[DisplayName("AssignValueCommand")]
+		[Browsable(false)]
+		public ICommand AssignValueCommand
+		{
+			get
+			{
+				return m_AssignValueCommand;
+			}
+		}
+
+		public override PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource Value
+		{
+			get;
+			set;
+		}
+
+		private void OnAssignValueCommand(string value)
+		{
+			// Enum.Parse throws on text that is not a member name or number of the enum type; the
+			// text is matched case-sensitively.
+			Value = (PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource)Enum.Parse(PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource.Model.GetType(), value);
+		}
+
+		#region Overrideden METHODS
+		#pragma warning disable CA1808
+		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					// Only marks this level as disposed; all native cleanup happens in the base
+					// call in the finally block.
+					if (!m_IsDisposed)
+					{
+						m_IsDisposed = true;
+					}
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				try
+				{
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+		#pragma warning restore CA1808
+		#endregion
+
+	}
+	#endregion
+
+	#region Class EditableCornerTreatmentValue
+
+	#pragma warning disable CA1001
+	[DebuggerDisplay("{DebuggerDisplay,nq}")]
+	public abstract class EditableCornerTreatmentValue : ObservableModelBase, IDisposable
+	{
+		#region FIELDS
+
+		private bool m_IsDisposed;
+
+		private ICommand m_EnterKeyCommand;
+		private ICommand m_DeleteCommand;
+
+		private PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment m_CornerTreatment;
+
+		private ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment> m_StandardValues;
+		private ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment> m_RecentValues;
+
+		private readonly CornerTreatmentObserverHandle m_spStandardValuesObserver;
+		private readonly CornerTreatmentObserverHandle m_spRecentValuesObserver;
+
+		#endregion
+
+		#region CONSTRUCTION
+
+		#endregion
+
+		#region INTERNAL METHODS
+
+		protected abstract unsafe void AddCollectionValue(ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment> collection, NativeLayouts.NativeCornerTreatmentValue* spValue);
+		protected abstract unsafe void RemoveCollectionValue(ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment> collection, NativeLayouts.NativeCornerTreatmentValue* spValue);
+
+		/// <summary>
+		/// Same order as the geometry source version: detach, then reset, for each observer.
+		/// </summary>
+		private unsafe void DestroyMembers()
+		{
+			NativeMethods.DetachCornerTreatmentObserver(m_spStandardValuesObserver.op_MemberSelection());
+			m_spStandardValuesObserver.reset();
+
+			NativeMethods.DetachCornerTreatmentObserver(m_spRecentValuesObserver.op_MemberSelection());
+			m_spRecentValuesObserver.reset();
+
+			if (!m_IsDisposed)
+			{
+				m_IsDisposed = true;
+			}
+		}
+		#endregion
+
+		private void DestroyEnterKeyCommandProperty()
+		{
+			// Lets property-changed handlers see that the command is being torn down and not
+			// reassigned.
+			m_InPropertyDestroyer = true;
+			ICommand commandValue = m_EnterKeyCommand;
+			m_EnterKeyCommand = null;
+
+			RaisePropertyChanged("EnterKeyCommand");
+
+			(commandValue as IDisposable)?.Dispose();
+		}
+
+		[Category("EditableValue")]
+		[DisplayName("EnterKeyCommand")]
+		public ICommand EnterKeyCommand
+		{
+			get
+			{
+				return m_EnterKeyCommand;
+			}
+		}
+
+		[DisplayName("DeleteCommand")]
+		[Category("EditableValue")]
+		public ICommand DeleteCommand
+		{
+			get
+			{
+				return m_DeleteCommand;
+			}
+		}
+
+		[Category("EditableValue")]
+		public virtual PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment Value
+		{
+			get
+			{
+				return m_CornerTreatment;
+			}
+			set
+			{
+				m_CornerTreatment = value;
+			}
+		}
+
+		[Category("EditableValue")]
+		public bool IsEnabled
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool IsReadOnly
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool IsHardLocked
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool IsSoftLocked
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool HasSyntaxError
+		{
+			get;
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool HasValue
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment> StandardValues
+		{
+			get
+			{
+				return m_StandardValues;
+			}
+			set
+			{
+				m_StandardValues = value;
+			}
+		}
+
+		[Category("EditableValue")]
+		public bool UseRecentValues
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public bool CanRemoveRecentValues
+		{
+			get; 
+			set;
+		}
+
+		[Category("EditableValue")]
+		public ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment> RecentValues
+		{
+			get
+			{
+				return m_RecentValues;
+			}
+			set
+			{
+				m_RecentValues = value;
+			}
+		}
+
+		protected virtual string DebuggerDisplay
+		{
+			get
+			{
+				// Throws when Value is null.
+				return "{" + Value.ToString() + "}";
+			}
+		}
+
+		#region Overrides
+		/// <summary>
+		/// Nested finally blocks make sure a failure in an earlier stage still releases both
+		/// observer handles.
+		/// </summary>
+		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					DestroyMembers();
+				}
+				finally
+				{
+					try
+					{
+						base.Dispose(true);
+					}
+					finally
+					{
+						try
+						{
+							m_spRecentValuesObserver.Dispose();
+						}
+						finally
+						{
+							try
+							{
+								m_spStandardValuesObserver.Dispose();
+							}
+							finally
+							{
+							}
+						}
+					}
+				}
+			}
+			else
+			{
+				try
+				{
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+		#endregion
+	}
+	#pragma warning restore CA1001
+
+	#endregion
+
+	#region AssignableCornerTreatmentValue class
+
+	public class AssignableCornerTreatmentValue : EditableCornerTreatmentValue
+	{
+		#region FIELDS
+
+		private bool m_IsDisposed;
+		private ICommand m_AssignValueCommand;
+		#endregion
+
+		#region CONSTRUCTION
+		#endregion
+
+		#region INTERNAL METHODS
+		#endregion
+
+		private void DestroyAssignValueCommandProperty()
+		{
+			m_InPropertyDestroyer = true;
+			ICommand commandValue = m_AssignValueCommand;
+			m_AssignValueCommand = null;
+
+			RaisePropertyChanged("AssignValueCommand");
+
+			(commandValue as IDisposable)?.Dispose();
+		}
+
+		[DisplayName("AssignValueCommand")]
+		[Browsable(false)]
+		public ICommand AssignValueCommand
+		{
+			get
+			{
+				return m_AssignValueCommand;
+			}
+		}
+
+		/// <summary>
+		/// An auto-property shadows the base backing field, so the two stored values can differ.
+		/// </summary>
+		public override PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment Value
+		{
+			get;
+			set;
+		}
+
+		private void OnAssignValueCommand(string value)
+		{
+			// Throws ArgumentException for a name that does not exist in the enum.
+			Value = (PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment)Enum.Parse(PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment.None.GetType(), value);
+		}
+
+		#region Overrideden METHODS
+		#pragma warning disable CA1808
+		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					if (!m_IsDisposed)
+					{
+						m_IsDisposed = true;
+					}
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				try
+				{
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+		#pragma warning restore CA1808
+		#endregion
+
+	}
+	#endregion
+}

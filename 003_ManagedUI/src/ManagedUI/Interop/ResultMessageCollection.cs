@@ -1,0 +1,92 @@
+using System.Xml.Serialization;
+using System;
+using System.Runtime.InteropServices;
+using System.Collections.ObjectModel;
+using System.Security.Permissions;
+using ManagedUI.Interop;
+
+namespace ManagedUI.Interop
+{
+	public unsafe partial class ResultMessageCollection : ReadOnlyObservableCollection<PelroLin.ViewModels.ResultMessageViewModel>, IDisposable
+	{
+		private bool m_IsDisposed = false;
+		private ProxyWrapping m_ProxyWrapping;
+		public unsafe delegate PelroLin.ViewModels.ResultMessageViewModel ProxyWrapping(global::IObservableModelProxy* modelProxy);
+		private readonly global::NativeResultMessageWrapping m_spWrapping;
+		private readonly global::NativeResultCollectionObserver m_spCollectionObserver;
+
+		/// <summary>
+		/// Drops the wrapping before detaching the observer, so late change callbacks cannot build
+		/// new items.
+		/// </summary>
+		private unsafe void releaseWrapperResources()
+		{
+			m_spWrapping.reset();
+			m_ProxyWrapping = null;
+			// Detaches the native collection from the observer before the observer handle is
+			// reset.
+			global::Module1.yyk(m_spCollectionObserver.op_MemberSelection());
+			m_spCollectionObserver.reset();
+			// Each item is disposed here but stays in the list; Items is assumed to be an
+			// ObservableCollection.
+			foreach (var observable in ObservableItems)
+			{
+				observable?.Dispose();
+			}
+			if (!m_IsDisposed)
+			{
+				m_IsDisposed = true;
+			}
+		}
+
+		protected override void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args)
+		{
+			// Change notifications are suppressed once the observer handle is null, so nothing is
+			// raised after teardown.
+			if (m_spCollectionObserver.GetObserverHandle() != null)
+			{
+				base.OnCollectionChanged(args);
+			}
+		}
+
+		protected System.Collections.ObjectModel.ObservableCollection<PelroLin.ViewModels.ResultMessageViewModel> ObservableItems
+		{
+			// Throws an invalid cast if the collection was built over a list that is not an
+			// ObservableCollection.
+			get { return (System.Collections.ObjectModel.ObservableCollection<PelroLin.ViewModels.ResultMessageViewModel>)Items; }
+		}
+
+		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					releaseWrapperResources();
+				}
+				finally
+				{
+					try
+					{
+						m_spCollectionObserver.Dispose();
+					}
+					finally
+					{
+						m_spWrapping.Dispose();
+					}
+				}
+			}
+			else
+			{
+				// Do nothing yet
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,155 @@
+using Cnc.Tool.Applets.MillToolDesigner.Observable;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace ManagedUI.Interop
+{
+	[TypeConverter(typeof(ExpandableObjectConverter))]
+	public partial class ShankStyleNativeBase : IViewModelBase, IDisposable
+	{
+		public static string IsInvalidPropertyName;
+		public static string ErrorSeverity;
+		public static string WarningSeverity;
+		public static string InformationSeverity;
+		private PropertyChangedEventHandler m_PropertyChangedHandler;
+		private EventHandler<DataErrorsChangedEventArgs> m_ErrorsChangedHandler;
+		protected readonly ShankStyleModelHandle m_spNativeModel;
+		protected unsafe IObservableModelProxy* m_pModelProxy;
+		protected bool m_InPropertyDestroyer;
+		private readonly ShankStyleObserverHandle m_spModelObserver;
+		private bool m_IsDisposed;
+		private Action m_PropertyDestroyer;
+		public virtual event PropertyChangedEventHandler PropertyChanged
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				// Delegate.Combine returns a new delegate, and Synchronized locks on this
+				// instance, so concurrent add and remove calls cannot lose a handler.
+				this.m_PropertyChangedHandler = (PropertyChangedEventHandler)Delegate.Combine(this.m_PropertyChangedHandler, value);
+				// KeepAlive holds this instance reachable until the accessor ends, so a finalizer
+				// cannot free native state mid-call.
+				GC.KeepAlive(this);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				this.m_PropertyChangedHandler = (PropertyChangedEventHandler)Delegate.Remove(this.m_PropertyChangedHandler, value);
+				GC.KeepAlive(this);
+			}
+		}
+		[SpecialName]
+		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		{
+			// Copying the field first means a remove on another thread between the null check and
+			// the call cannot cause a null invocation.
+			PropertyChangedEventHandler handler = this.m_PropertyChangedHandler;
+			if (handler != null)
+			{
+				handler(value0, value1);
+			}
+		}
+		public virtual void RaisePropertyChanged(string propertyName)
+		{
+			this.raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+		}
+		public virtual bool HasErrors
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+		}
+		public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				this.m_ErrorsChangedHandler = (EventHandler<DataErrorsChangedEventArgs>)Delegate.Combine(this.m_ErrorsChangedHandler, value);
+				GC.KeepAlive(this);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				this.m_ErrorsChangedHandler = (EventHandler<DataErrorsChangedEventArgs>)Delegate.Remove(this.m_ErrorsChangedHandler, value);
+				GC.KeepAlive(this);
+			}
+		}
+		[SpecialName]
+		protected virtual void raise_ErrorsChanged(object value0, DataErrorsChangedEventArgs value1)
+		{
+			EventHandler<DataErrorsChangedEventArgs> handler = this.m_ErrorsChangedHandler;
+			if (handler != null)
+			{
+				handler(value0, value1);
+			}
+		}
+		public void RaiseErrorsChanged(string propertyName)
+		{
+			this.raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
+		}
+		public bool IsInvalid
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get;
+		}
+		[Browsable(false)]
+		public unsafe IDesigner.IEditableShankStyle* RawNativeModel
+		{
+			get
+			{
+				// The pointer stays valid only while m_spNativeModel is undisposed; callers must
+				// not keep it past Dispose.
+				IDesigner.IEditableShankStyle* result = this.m_spNativeModel.GetNativeShankStyle();
+				GC.KeepAlive(this);
+				return result;
+			}
+		}
+		protected void RegisterPropertyDestroyer(Action destroyer)
+		{
+			// A destroyer is appended only if it is not already in the invocation list, so
+			// registering the same delegate twice still runs it once.
+			if (this.m_PropertyDestroyer == null || Array.LastIndexOf<Delegate>(this.m_PropertyDestroyer.GetInvocationList(), destroyer) == -1)
+			{
+				this.m_PropertyDestroyer = (Action)Delegate.Combine(this.m_PropertyDestroyer, destroyer);
+			}
+			GC.KeepAlive(this);
+		}
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			// With disposing false nothing is released here, so the finalizer path leaves native
+			// cleanup to the handle objects themselves.
+			if (disposing)
+			{
+				try
+				{
+					// The model is released first, then the observer handle, then the native model
+					// handle; each later step runs even if an earlier one throws.
+					this.ReleaseModel();
+				}
+				finally
+				{
+					try
+					{
+						this.m_spModelObserver.Dispose();
+					}
+					finally
+					{
+						this.m_spNativeModel.Dispose();
+					}
+				}
+			}
+		}
+		public void Dispose()
+		{
+			this.Dispose(true);
+			// Suppressing finalization after a full dispose stops the handles from being torn down
+			// a second time on the finalizer thread.
+			GC.SuppressFinalize(this);
+			GC.KeepAlive(this);
+		}
+	}
+}

@@ -1,0 +1,86 @@
+using System;
+using System.Runtime.InteropServices;
+using Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner;
+
+#region Class ShankStyleModelHandle
+
+public sealed partial class ShankStyleModelHandle : IDisposable
+{
+	private unsafe NativeLayouts.NativeShankStyleModel* pPtr;
+
+	public unsafe IEditableShankStyle* GetNativeShankStyle()
+	{
+		// Returns the pointer stored in the block's first field; it is no longer valid after
+		// reset.
+		return *(IEditableShankStyle**)pPtr;
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	public unsafe IEditableShankStyle* op_MemberSelection()
+	{
+		return *(IEditableShankStyle**)pPtr;
+	}
+
+	public unsafe void reset()
+	{
+		// Releases the shank style model; the pointers obtained earlier become unusable.
+		NativeMethods.ResetShankStyleModel(pPtr);
+	}
+
+	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+	protected void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			DestroyNative();
+		}
+		else
+		{
+			FinalizeNative();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(true);
+		// Suppressing finalization stops FinalizeNative from running after DestroyNative has
+		// already released the block.
+		GC.SuppressFinalize(this);
+	}
+}
+
+#endregion
+
+#region Class ShankStyleObserverHandle
+
+public sealed partial class ShankStyleObserverHandle : IDisposable
+{
+	private unsafe NativeLayouts.Block16Int048* pPtr;
+
+	public unsafe void reset()
+	{
+		// Releases the native observer; detach it from its model first if it is attached.
+		NativeMethods.ResetShankStyleObserver(pPtr);
+	}
+
+	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+	protected void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			DestroyNative();
+		}
+		else
+		{
+			FinalizeNative();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(true);
+		GC.SuppressFinalize(this);
+	}
+}
+
+#endregion

@@ -1,0 +1,60 @@
+using ManagedUI.Interop;
+using NativeLayouts;
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+public sealed partial class NativeCollectionObserverHolder : IDisposable
+{
+	/// <summary>
+	/// Points at a native block whose first word holds the observer pointer; both accessors below
+	/// read that word.
+	/// </summary>
+	private unsafe Block16Int002* pPtr;
+
+	public unsafe NativeCollectionObserver* GetPointer()
+	{
+		// Reads through pPtr each time, so after reset the result reflects the cleared slot.
+		NativeCollectionObserver* result = *(NativeCollectionObserver**)pPtr;
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	[SpecialName]
+	public unsafe NativeCollectionObserver* op_MemberSelection()
+	{
+		NativeCollectionObserver* result = *(NativeCollectionObserver**)pPtr;
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	/// <summary>
+	/// Releases the held observer; GetPointer then no longer returns the old observer.
+	/// </summary>
+	public unsafe void reset()
+	{
+		Module1.rzs(pPtr);
+		GC.KeepAlive(this);
+	}
+
+	[HandleProcessCorruptedStateExceptions]
+	protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			aasd();
+		}
+		else
+		{
+			aasc();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(disposing: true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+}

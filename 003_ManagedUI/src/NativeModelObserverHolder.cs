@@ -1,0 +1,38 @@
+using NativeLayouts;
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+public sealed partial class NativeModelObserverHolder : IDisposable
+{
+	/// <summary>
+	/// Owns the native model observer; reset releases it through the native helper.
+	/// </summary>
+	private unsafe Block16Int035* pPtr;
+
+	public unsafe void reset()
+	{
+		Module1.saa(pPtr);
+		GC.KeepAlive(this);
+	}
+
+	[HandleProcessCorruptedStateExceptions]
+	protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			aasj();
+		}
+		else
+		{
+			aasi();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(disposing: true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+}

@@ -1,0 +1,42 @@
+#pragma warning disable 0436, 0628, 1591
+
+/// <summary>
+/// Owns the native pointer that holds the tool assembly mating observer.
+/// </summary>
+public sealed partial class NativeToolAssemblyMatingObserver : global::System.IDisposable
+{
+    /// <summary>
+    /// Points to a native block that holds the tool assembly mating observer.
+    /// </summary>
+    private unsafe global::NativeLayouts.Block16Int085* pPtr;
+
+    public unsafe void reset()
+    {
+        // Resets the observer pointer through the native helper.
+        Module1.ResetToolAssemblyMatingObserverPointer(pPtr);
+        global::System.GC.KeepAlive(this);
+    }
+
+    [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+    protected void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+    {
+        // On an explicit dispose the observer is released one way, and during finalization another
+        // way.
+        if (disposing)
+        {
+            ReleaseOnDispose();
+        }
+        else
+        {
+            ReleaseOnFinalize();
+        }
+    }
+
+    public void Dispose()
+    {
+        // Finalization is suppressed only after the release has completed.
+        Dispose(true);
+        global::System.GC.SuppressFinalize(this);
+        global::System.GC.KeepAlive(this);
+    }
+}

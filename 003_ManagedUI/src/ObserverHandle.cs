@@ -1,0 +1,40 @@
+using System;
+using System.Runtime;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Versioning;
+
+public sealed partial class ObserverHandle : IDisposable
+{
+    /// <summary>
+    /// Native block owned by this handle; it is released through reset or Dispose.
+    /// </summary>
+    private unsafe NativeLayouts.Block16Int071* pPtr;
+
+    public unsafe void reset()
+    {
+        Module1.ycx((NativeLayouts.Block16Int071*)pPtr);
+        GC.KeepAlive((object)this);
+    }
+
+    /// <summary>
+    /// Disposing and finalizing release the block through different paths.
+    /// </summary>
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            adkd();
+            return;
+        }
+        adkc();
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize((object)this);
+        GC.KeepAlive((object)this);
+    }
+}

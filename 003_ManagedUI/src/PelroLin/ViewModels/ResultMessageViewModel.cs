@@ -1,0 +1,47 @@
+using System.Runtime;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Versioning;
+using System.Security;
+using System.Security.Permissions;
+using ManagedUI.Interop;
+
+namespace PelroLin.ViewModels;
+
+/// <summary>
+/// View model for a result message; all native cleanup is done by the base class.
+/// </summary>
+public class ResultMessageViewModel : NativeResultMessageViewModelBase
+{
+    public enum ResultMessageType
+    {
+        Information,
+        Warning,
+        Error
+    }
+
+    private bool m_IsDisposed;
+
+    [HandleProcessCorruptedStateExceptions]
+    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            try
+            {
+                // Repeated Dispose calls stay harmless here; base cleanup still runs through the
+                // finally.
+                if (!m_IsDisposed)
+                {
+                    m_IsDisposed = true;
+                }
+                return;
+            }
+            finally
+            {
+                base.Dispose(true);
+            }
+        }
+        base.Dispose(false);
+    }
+}

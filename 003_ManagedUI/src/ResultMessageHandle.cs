@@ -1,0 +1,57 @@
+using System;
+using System.Runtime;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Versioning;
+
+public sealed partial class ResultMessageHandle : IDisposable
+{
+    /// <summary>
+    /// Native block whose first field holds the IResultMessage pointer.
+    /// </summary>
+    private unsafe NativeLayouts.bjs* pPtr;
+
+    public unsafe IResultMessage* get()
+    {
+        IResultMessage* result = *(IResultMessage**)pPtr;
+        // Keeps the handle alive until the pointer read is done.
+        GC.KeepAlive((object)this);
+        return result;
+    }
+
+    [SpecialName]
+    public unsafe IResultMessage* op_MemberSelection()
+    {
+        IResultMessage* result = *(IResultMessage**)pPtr;
+        GC.KeepAlive((object)this);
+        return result;
+    }
+
+    public unsafe void reset()
+    {
+        Module1.yjk((NativeLayouts.bjs*)pPtr);
+        GC.KeepAlive((object)this);
+    }
+
+    /// <summary>
+    /// Disposing and finalizing take separate release paths.
+    /// </summary>
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            adme();
+            return;
+        }
+        admd();
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize((object)this);
+        GC.KeepAlive((object)this);
+    }
+}

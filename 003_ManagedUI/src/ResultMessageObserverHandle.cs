@@ -1,0 +1,40 @@
+using System;
+using System.Runtime;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Versioning;
+
+public sealed partial class ResultMessageObserverHandle : IDisposable
+{
+    /// <summary>
+    /// Native observer block, released through reset or Dispose.
+    /// </summary>
+    private unsafe NativeLayouts.Block16Int073* pPtr;
+
+    public unsafe void reset()
+    {
+        Module1.yji((NativeLayouts.Block16Int073*)pPtr);
+        GC.KeepAlive((object)this);
+    }
+
+    /// <summary>
+    /// Disposing and finalizing release the block through different paths.
+    /// </summary>
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            admg();
+            return;
+        }
+        admf();
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize((object)this);
+        GC.KeepAlive((object)this);
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Runtime;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Versioning;
+
+public sealed partial class SaveToLibraryManagerHandle : IDisposable
+{
+    /// <summary>
+    /// Native block whose first field holds the ISaveToLibraryManager pointer.
+    /// </summary>
+    private unsafe NativeLayouts.bkg* pPtr;
+
+    public unsafe ISaveToLibraryManager* GetSaveToLibraryManager()
+    {
+        ISaveToLibraryManager* result = *(ISaveToLibraryManager**)pPtr;
+        // Keeps this handle alive until the pointer has been read, so the finalizer cannot run
+        // early.
+        GC.KeepAlive((object)this);
+        return result;
+    }
+
+    [SpecialName]
+    public unsafe ISaveToLibraryManager* op_MemberSelection()
+    {
+        ISaveToLibraryManager* result = *(ISaveToLibraryManager**)pPtr;
+        GC.KeepAlive((object)this);
+        return result;
+    }
+
+    public unsafe void reset()
+    {
+        Module1.ylt((NativeLayouts.bkg*)pPtr);
+        GC.KeepAlive((object)this);
+    }
+
+    /// <summary>
+    /// Disposing and finalizing release through separate paths.
+    /// </summary>
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            adnc();
+            return;
+        }
+        adnb();
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize((object)this);
+        GC.KeepAlive((object)this);
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+using IComponentTab = Cnc.Tool.Applets.LatheCenterDesigner.Observable.IComponentTab;
+
+public sealed partial class UnitSystemNativeHolder : IDisposable
+{
+    private unsafe NativeLayouts.HandleSlot* pPtr;
+
+    public unsafe IComponentTab.IEditableUnitSystem* GetNativeModel()
+    {
+        IComponentTab.IEditableUnitSystem* nativeModel = *(IComponentTab.IEditableUnitSystem**)this.pPtr;
+        GC.KeepAlive(this);
+        return nativeModel;
+    }
+
+    [SpecialName]
+    public unsafe IComponentTab.IEditableUnitSystem* op_MemberSelection()
+    {
+        IComponentTab.IEditableUnitSystem* nativeModel = *(IComponentTab.IEditableUnitSystem**)this.pPtr;
+        GC.KeepAlive(this);
+        return nativeModel;
+    }
+
+    public unsafe void reset()
+    {
+        Module1.rqx(this.pPtr);
+        GC.KeepAlive(this);
+    }
+
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            this.aamw();
+        }
+        else
+        {
+            this.aamv();
+        }
+    }
+
+    public void Dispose()
+    {
+        this.Dispose(true);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+public sealed partial class UnitSystemObserverHolder : IDisposable
+{
+    private unsafe NativeLayouts.Block16Int033* pPtr;
+
+    public unsafe void reset()
+    {
+        Module1.rqn(this.pPtr);
+        GC.KeepAlive(this);
+    }
+
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            this.aamy();
+        }
+        else
+        {
+            this.aamx();
+        }
+    }
+
+    public void Dispose()
+    {
+        this.Dispose(true);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
+    }
+}
