@@ -56,6 +56,10 @@ public sealed unsafe partial class CatalogItemReferenceHolder : IDisposable
         GC.KeepAlive(this);
         return;
     }
+
+    public unsafe CatalogItemReferenceHolder(ICatalogItemReference* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_06>(p);
+    private unsafe void __dispose() => Module1.Free(ref pPtr);
+    private unsafe void __finalize() => Module1.Free(ref pPtr);
 }
 
 public sealed unsafe partial class CatalogItemReferenceObserver : IDisposable
@@ -92,4 +96,8 @@ public sealed unsafe partial class CatalogItemReferenceObserver : IDisposable
         GC.KeepAlive(this);
         return;
     }
+
+    public unsafe CatalogItemReferenceObserver(ManagedUI.Interop.bx* p) => pPtr = Module1.Block<Standard.NativeBlock16N19>(p);
+    private unsafe void __dispose() => Module1.Free(ref pPtr);
+    private unsafe void __finalize() => Module1.Free(ref pPtr);
 }

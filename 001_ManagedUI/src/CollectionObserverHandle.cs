@@ -3,12 +3,12 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 
-public sealed partial class CollectionObserverHandle : IDisposable
+public sealed partial class TreeItemCollectionObserverHandle : IDisposable
 {
   private unsafe Standard.NativeBlock16N16 *pPtr;
 
   [SpecialName]
-  public unsafe CollectionObserverHandle op_Assign(global::ManagedUI.Interop.NativeCollectionHandle *ptr)
+  public unsafe TreeItemCollectionObserverHandle op_Assign(global::ManagedUI.Interop.NativeCollectionHandle *ptr)
   {
     Standard.NativeBlock16N16 *num;
     // Sixteen bytes are allocated for the observer block; if construction throws, the finally
@@ -78,4 +78,8 @@ public sealed partial class CollectionObserverHandle : IDisposable
     GC.SuppressFinalize(this);
     GC.KeepAlive(this);
   }
+
+  public unsafe TreeItemCollectionObserverHandle(global::ManagedUI.Interop.NativeCollectionHandle* p) => pPtr = Module1.Block<Standard.NativeBlock16N16>(p);
+  private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -74,4 +74,8 @@ public sealed partial class CollectionObserverHandle3 : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe CollectionObserverHandle3(CollectionNative* p) => pPtr = Module1.Block<Standard.NativeBlock16N13>(p);
+	private unsafe void lrt() => Module1.Free(ref pPtr);
+	private unsafe void lrs() => Module1.Free(ref pPtr);
 }

@@ -89,4 +89,7 @@ public sealed partial class CollectionWrappingHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	private unsafe void lrr() => Module1.Free(ref pPtr);
+	private unsafe void lrq() => Module1.Free(ref pPtr);
 }

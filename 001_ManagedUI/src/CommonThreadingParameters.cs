@@ -50,6 +50,10 @@ public sealed unsafe partial class CommonThreadingParametersHolder : IDisposable
         GC.KeepAlive(this);
         return;
     }
+
+    public unsafe CommonThreadingParametersHolder(ICommonThreadingParameters* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_07>(p);
+    private unsafe void __dispose() => Module1.Free(ref pPtr);
+    private unsafe void __finalize() => Module1.Free(ref pPtr);
 }
 
 public sealed unsafe partial class CommonThreadingParametersObserver : IDisposable
@@ -83,4 +87,8 @@ public sealed unsafe partial class CommonThreadingParametersObserver : IDisposab
         GC.KeepAlive(this);
         return;
     }
+
+    public unsafe CommonThreadingParametersObserver(ManagedUI.Interop.dx* p) => pPtr = Module1.Block<Standard.NativeBlock16N20>(p);
+    private unsafe void __dispose() => Module1.Free(ref pPtr);
+    private unsafe void __finalize() => Module1.Free(ref pPtr);
 }

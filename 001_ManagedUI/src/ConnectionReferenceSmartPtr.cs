@@ -50,6 +50,10 @@ public sealed unsafe partial class ConnectionReferenceHolder : IDisposable
         GC.KeepAlive(this);
         return;
     }
+
+    public unsafe ConnectionReferenceHolder(IConnectionReference* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_08>(p);
+    private unsafe void __dispose() => Module1.Free(ref pPtr);
+    private unsafe void __finalize() => Module1.Free(ref pPtr);
 }
 
 public sealed unsafe partial class ConnectionReferenceObserver : IDisposable
@@ -83,4 +87,8 @@ public sealed unsafe partial class ConnectionReferenceObserver : IDisposable
         GC.KeepAlive(this);
         return;
     }
+
+    public unsafe ConnectionReferenceObserver(ManagedUI.Interop.fa* p) => pPtr = Module1.Block<Standard.NativeBlock16N21>(p);
+    private unsafe void __dispose() => Module1.Free(ref pPtr);
+    private unsafe void __finalize() => Module1.Free(ref pPtr);
 }

@@ -54,4 +54,8 @@ public sealed partial class DesignerManagerHandle2 : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe DesignerManagerHandle2(global::IMillToolAssemblyDesignerManager* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_22>(p);
+	private unsafe void lrx() => Module1.Free(ref pPtr);
+	private unsafe void lrw() => Module1.Free(ref pPtr);
 }

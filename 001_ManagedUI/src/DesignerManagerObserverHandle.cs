@@ -38,4 +38,8 @@ public sealed partial class DesignerManagerObserverHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe DesignerManagerObserverHandle(DesignerManagerObserverTarget* p) => pPtr = Module1.Block<Standard.NativeBlock16N30>(p);
+	private unsafe void lrz() => Module1.Free(ref pPtr);
+	private unsafe void lry() => Module1.Free(ref pPtr);
 }

@@ -50,4 +50,8 @@ public sealed unsafe partial class DesignerParametersHolder : IDisposable
         GC.KeepAlive(this);
         return;
     }
+
+    public unsafe DesignerParametersHolder(IDesignerParameters* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_10>(p);
+    private unsafe void __dispose() => Module1.Free(ref pPtr);
+    private unsafe void __finalize() => Module1.Free(ref pPtr);
 }

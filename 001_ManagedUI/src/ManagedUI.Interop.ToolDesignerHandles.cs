@@ -46,6 +46,10 @@ public sealed unsafe partial class DesignerManagerHandle : global::System.IDispo
         global::System.GC.SuppressFinalize(this);
         global::System.GC.KeepAlive(this);
     }
+
+    public unsafe DesignerManagerHandle(global::IToolDesignerManager* p) => pPtr = Module1.Block<global::Standard.NativeBlock16N05>(p);
+    private unsafe void Dealloc() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 public sealed unsafe partial class TreeItemObserverHandle : global::System.IDisposable
 {
@@ -75,4 +79,8 @@ public sealed unsafe partial class TreeItemObserverHandle : global::System.IDisp
         global::System.GC.SuppressFinalize(this);
         global::System.GC.KeepAlive(this);
     }
+
+    public unsafe TreeItemObserverHandle(global::ManagedUI.Interop.NativeTreeItemObserver* p) => pPtr = Module1.Block<global::Standard.NativeBlock16N43>(p);
+    private unsafe void Dealloc() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

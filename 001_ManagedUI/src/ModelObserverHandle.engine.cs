@@ -1,7 +1,7 @@
 using System;
 using ManagedUI.Interop;
 
-public sealed partial class ModelObserverHandle
+public sealed partial class MatingObserverHandle
 {
   protected void Dispose(bool disposing){
     if(disposing){

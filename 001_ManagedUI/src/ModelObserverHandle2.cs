@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 
-public sealed partial class ModelObserverHandle2 : IDisposable
+public sealed partial class HolderDesignerObserverHandle : IDisposable
 {
   private unsafe Standard.NativeBlock16N24 *pPtr;
 
@@ -32,4 +32,8 @@ public sealed partial class ModelObserverHandle2 : IDisposable
     GC.SuppressFinalize(this);
     GC.KeepAlive(this);
   }
+
+  public unsafe HolderDesignerObserverHandle(global::ManagedUI.Interop.NativeModelObserverTarget* p) => pPtr = Module1.Block<Standard.NativeBlock16N24>(p);
+  private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -36,4 +36,8 @@ public sealed partial class NativeHandleOwner : IDisposable
     global::Module1.ResetNativeHandleOwner(pPtr, ptr);
     GC.KeepAlive(this);
   }
+
+  public unsafe NativeHandleOwner(global::ManagedUI.Interop.NativeTarget* p) => pPtr = Module1.Block<Standard.NativeBlock16N41>(p);
+  private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

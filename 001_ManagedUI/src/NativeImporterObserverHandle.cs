@@ -47,4 +47,8 @@ public sealed partial class NativeImporterObserverHandle : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe NativeImporterObserverHandle(NativeImporterRecord* p) => pPtr = Module1.Block<NativeBlock16N44>(p);
+    private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

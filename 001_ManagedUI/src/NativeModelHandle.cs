@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 
-public sealed partial class NativeModelHandle : IDisposable
+public sealed partial class HolderDesignerModelHandle : IDisposable
 {
   private unsafe Standard.OpaqueBlock16_16 *pPtr;
 
@@ -52,4 +52,8 @@ public sealed partial class NativeModelHandle : IDisposable
     GC.SuppressFinalize(this);
     GC.KeepAlive(this);
   }
+
+  public unsafe HolderDesignerModelHandle(global::IHolderDesignerManager* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_16>(p);
+  private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

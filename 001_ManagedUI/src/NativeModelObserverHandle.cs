@@ -15,7 +15,7 @@ using System.Security;
 
 #nullable enable
 
-public sealed partial class NativeModelObserverHandle : IDisposable
+public sealed partial class ToolItemRecordObserverHandle : IDisposable
 {
     private unsafe NativeBlock16N45* pPtr;
     [HandleProcessCorruptedStateExceptions]
@@ -46,4 +46,8 @@ public sealed partial class NativeModelObserverHandle : IDisposable
         global::NativeModule.ResetModelObserverHandle(pPtr, ptr);
         GC.KeepAlive(this);
     }
+
+    public unsafe ToolItemRecordObserverHandle(NativeModelRecord* p) => pPtr = Module1.Block<NativeBlock16N45>(p);
+    private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

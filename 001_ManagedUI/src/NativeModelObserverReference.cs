@@ -41,4 +41,8 @@ public sealed partial class NativeModelObserverReference : System.IDisposable
     Module1.hxt(this.pPtr, ptr);
     GC.KeepAlive((object) this);
   }
+
+  public unsafe NativeModelObserverReference(ManagedUI.Interop.qv* p) => pPtr = Module1.Block<NativeBlock16N25>(p);
+  private unsafe void kts() => Module1.Free(ref pPtr);
+  private unsafe void ktr() => Module1.Free(ref pPtr);
 }

@@ -56,4 +56,8 @@ public sealed partial class NativeModelReference : System.IDisposable
     GC.SuppressFinalize((object) this);
     GC.KeepAlive((object) this);
   }
+
+  public unsafe NativeModelReference(IInsertAndDefinitionModal* p) => pPtr = Module1.Block<OpaqueBlock16_17>(p);
+  private unsafe void ktq() => Module1.Free(ref pPtr);
+  private unsafe void ktp() => Module1.Free(ref pPtr);
 }

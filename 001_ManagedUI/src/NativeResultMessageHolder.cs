@@ -46,4 +46,8 @@ public sealed partial class NativeResultMessageHolder : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe NativeResultMessageHolder(IResultMessage* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_32>(p);
+    private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+    private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

@@ -32,4 +32,8 @@ public sealed partial class NativeResultMessageObserver : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe NativeResultMessageObserver(ManagedUI.Interop.NativeResultMessageObserverImpl* p) => pPtr = Module1.Block<Standard.NativeBlock16N32>(p);
+    private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+    private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

@@ -46,4 +46,8 @@ public sealed partial class NativeSaveAsGeometryHolder : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe NativeSaveAsGeometryHolder(ISaveAsGeometryManager* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_34>(p);
+    private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+    private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

@@ -33,4 +33,8 @@ public sealed partial class NativeSaveAsGeometryObserver : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe NativeSaveAsGeometryObserver(ManagedUI.Interop.NativeSaveAsGeometryObserverImpl* p) => pPtr = Module1.Block<Standard.NativeBlock16N33>(p);
+    private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+    private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

@@ -64,4 +64,8 @@ public sealed partial class NativeToolImporterHandle : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe NativeToolImporterHandle(IToolImporter* p) => pPtr = Module1.Block<NativeBlock16N06>(p);
+    private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

@@ -54,5 +54,9 @@ public sealed partial class SaveToLibraryHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe SaveToLibraryHandle(ISaveToLibraryManager* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_35>(p);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 #pragma warning restore

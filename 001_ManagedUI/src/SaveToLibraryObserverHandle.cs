@@ -9,7 +9,7 @@ public sealed partial class SaveToLibraryObserverHandle : IDisposable
 	/// <summary>
 	/// The observer pointer passed in replaces the one held by the native block.
 	/// </summary>
-	public unsafe void reset(NativeModelObserver* ptr)
+	public unsafe void reset(ManagedUI.Interop.NativeModelObserver* ptr)
 	{
 		NativeModule.ResetSaveToLibraryObserver(pPtr, ptr);
 		GC.KeepAlive(this);
@@ -35,5 +35,9 @@ public sealed partial class SaveToLibraryObserverHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe SaveToLibraryObserverHandle(ManagedUI.Interop.NativeModelObserver* p) => pPtr = Module1.Block<Standard.NativeBlock16N34>(p);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 #pragma warning restore

@@ -53,5 +53,9 @@ public sealed partial class SelectInsertDefinitionHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe SelectInsertDefinitionHandle(ISelectInsertDefinitionManager* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_36>(p);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 #pragma warning restore

@@ -35,5 +35,9 @@ public sealed partial class SelectInsertObserverHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe SelectInsertObserverHandle(NativeSelectInsertObserver* p) => pPtr = Module1.Block<Standard.NativeBlock16N35>(p);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 #pragma warning restore

@@ -20,4 +20,8 @@ public sealed partial class ToolAssemblyMatingHandle : IDisposable
     GC.KeepAlive(this);
     return result;
   }
+
+  public unsafe ToolAssemblyMatingHandle(void* p) => pPtr = Module1.Block<NativeBlock16N01>(p);
+  private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

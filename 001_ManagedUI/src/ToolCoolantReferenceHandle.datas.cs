@@ -19,4 +19,8 @@ public sealed partial class ToolCoolantReferenceHandle : IDisposable
     GC.KeepAlive(this);
     return result;
   }
+
+  public unsafe ToolCoolantReferenceHandle(void* p) => pPtr = Module1.Block<NativeBlock16N04>(p);
+  private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

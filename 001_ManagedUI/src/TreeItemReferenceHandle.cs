@@ -60,4 +60,8 @@ public sealed partial class TreeItemReferenceHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe TreeItemReferenceHandle(global::IMillToolAssemblyTreeItemReference* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_23>(p);
+	private unsafe void lrf() => Module1.Free(ref pPtr);
+	private unsafe void lre() => Module1.Free(ref pPtr);
 }

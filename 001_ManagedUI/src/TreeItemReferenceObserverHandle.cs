@@ -38,4 +38,8 @@ public sealed partial class TreeItemReferenceObserverHandle : IDisposable
 		Module1.itp(this.pPtr, ptr);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe TreeItemReferenceObserverHandle(TreeItemObserverTarget* p) => pPtr = Module1.Block<Standard.NativeBlock16N31>(p);
+	private unsafe void lrh() => Module1.Free(ref pPtr);
+	private unsafe void lrg() => Module1.Free(ref pPtr);
 }

@@ -49,4 +49,8 @@ public sealed partial class ComponentTabNativeHolder : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe ComponentTabNativeHolder(IComponentTab* p) => pPtr = Module1.Block<NativeLayouts.NativeComponentTabPointer>(p);
+    private unsafe void aamk() => Module1.Free(ref pPtr);
+    private unsafe void aamj() => Module1.Free(ref pPtr);
 }

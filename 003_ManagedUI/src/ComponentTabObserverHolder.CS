@@ -31,4 +31,8 @@ public sealed partial class ComponentTabObserverHolder : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe ComponentTabObserverHolder(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int034>(p);
+    private unsafe void aamm() => Module1.Free(ref pPtr);
+    private unsafe void aaml() => Module1.Free(ref pPtr);
 }

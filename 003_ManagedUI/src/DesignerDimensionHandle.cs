@@ -51,4 +51,8 @@ public sealed unsafe partial class DesignerDimensionHandle : IDisposable
 	{
 		Dispose(false);
 	}
+
+	public unsafe DesignerDimensionHandle(IDesignerDimension* p) => pPtr = Module1.Block<NativeDesignerDimension>(p);
+	private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+	private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

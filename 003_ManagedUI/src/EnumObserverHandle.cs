@@ -53,4 +53,8 @@ public sealed partial class EnumObserverHandle:IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe EnumObserverHandle(NativeEnumValues* p) => pPtr = Module1.Block<Block16Int027>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }

@@ -59,6 +59,10 @@ public sealed partial class MeasurementFilterHandle : IDisposable
         System.GC.SuppressFinalize(this);
         System.GC.KeepAlive(this);
     }
+
+    public unsafe MeasurementFilterHandle(Cnc.Tool.Applets.MillToolDesigner.Observable.IStandardSizeToolList.IEditableMeasurementSystemFilter* p) => pPtr = Module1.Block<NativeLayouts.MeasurementFilterNative>(p);
+    private unsafe void DisposeMulti() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeMulti() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class MeasurementFilterObserverHandle : IDisposable
@@ -88,4 +92,8 @@ public sealed partial class MeasurementFilterObserverHandle : IDisposable
         System.GC.SuppressFinalize(this);
         System.GC.KeepAlive(this);
     }
+
+    public unsafe MeasurementFilterObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int052>(p);
+    private unsafe void DisposeMulti() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeMulti() => Module1.Free(ref pPtr);
 }

@@ -58,6 +58,10 @@ public sealed partial class ToolListHandle : IDisposable
         System.GC.SuppressFinalize(this);
         System.GC.KeepAlive(this);
     }
+
+    public unsafe ToolListHandle(Cnc.Tool.Applets.MillToolDesigner.Observable.IStandardSizeToolList* p) => pPtr = Module1.Block<NativeLayouts.ToolListNative>(p);
+    private unsafe void DisposeMulti() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeMulti() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class ToolListObserverHandle : IDisposable
@@ -87,4 +91,8 @@ public sealed partial class ToolListObserverHandle : IDisposable
         System.GC.SuppressFinalize(this);
         System.GC.KeepAlive(this);
     }
+
+    public unsafe ToolListObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int053>(p);
+    private unsafe void DisposeMulti() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeMulti() => Module1.Free(ref pPtr);
 }

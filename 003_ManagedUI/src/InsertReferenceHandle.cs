@@ -57,4 +57,8 @@ public sealed partial class InsertReferenceHandle : IDisposable
         GC.SuppressFinalize((object)this);
         GC.KeepAlive((object)this);
     }
+
+    public unsafe InsertReferenceHandle(IInsertReference* p) => pPtr = Module1.Block<NativeLayouts.bil>(p);
+    private unsafe void adkb() => Module1.Free(ref pPtr);
+    private unsafe void adka() => Module1.Free(ref pPtr);
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner;
+using static Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner;
 
 #region Class ShankStyleModelHandle
 
@@ -47,6 +47,10 @@ public sealed partial class ShankStyleModelHandle : IDisposable
 		// already released the block.
 		GC.SuppressFinalize(this);
 	}
+
+	public unsafe ShankStyleModelHandle(IEditableShankStyle* p) => pPtr = Module1.Block<NativeLayouts.NativeShankStyleModel>(p);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 #endregion
@@ -81,6 +85,10 @@ public sealed partial class ShankStyleObserverHandle : IDisposable
 		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
+
+	public unsafe ShankStyleObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int048>(p);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 #endregion

@@ -40,4 +40,8 @@ public sealed partial class ModelObserverHandle2:IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe ModelObserverHandle2(void* p) => pPtr = Module1.Block<Block16Int050>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }

@@ -38,4 +38,8 @@ public sealed partial class ModelObserverHandle4 : global::System.IDisposable
 		global::System.GC.SuppressFinalize(this);
 		global::System.GC.KeepAlive(this);
 	}
+
+	public unsafe ModelObserverHandle4(void* p) => pPtr = Module1.Block<global::NativeLayouts.Block16Int056>(p);
+	private unsafe void __nativeDispose() => Module1.Free(ref pPtr);
+	private unsafe void __nativeFinalize() => Module1.Free(ref pPtr);
 }

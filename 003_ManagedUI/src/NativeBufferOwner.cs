@@ -65,4 +65,7 @@ public sealed unsafe partial class NativeBufferOwner : IDisposable
 	{
 		Dispose(false);
 	}
+
+	private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+	private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

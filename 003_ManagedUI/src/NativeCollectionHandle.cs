@@ -39,4 +39,7 @@ public sealed partial class NativeCollectionHandle : IDisposable
       GC.SuppressFinalize (this);
     }
   #endregion
+  public unsafe NativeCollectionHandle(ManagedUI.Interop.CollectionObserver* p) => pPtr = Module1.Block<NativeLayouts.Block16Int022>(p);
+  private unsafe void ReleaseHandle() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

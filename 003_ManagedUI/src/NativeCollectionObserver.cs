@@ -53,4 +53,8 @@ public sealed partial class NativeCollectionObserver : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe NativeCollectionObserver(ManagedUI.Interop.NativeCollectionProxyObserver* p) => pPtr = Module1.Block<NativeLayouts.Block16Int015>(p);
+    private unsafe void DisposeManaged() => Module1.Free(ref pPtr);
+    private unsafe void DisposeNative() => Module1.Free(ref pPtr);
 }

@@ -13,18 +13,18 @@ public sealed partial class NativeCollectionObserverHolder : IDisposable
 	/// </summary>
 	private unsafe Block16Int002* pPtr;
 
-	public unsafe NativeCollectionObserver* GetPointer()
+	public unsafe ManagedUI.Interop.NativeCollectionObserver* GetPointer()
 	{
 		// Reads through pPtr each time, so after reset the result reflects the cleared slot.
-		NativeCollectionObserver* result = *(NativeCollectionObserver**)pPtr;
+		ManagedUI.Interop.NativeCollectionObserver* result = *(ManagedUI.Interop.NativeCollectionObserver**)pPtr;
 		GC.KeepAlive(this);
 		return result;
 	}
 
 	[SpecialName]
-	public unsafe NativeCollectionObserver* op_MemberSelection()
+	public unsafe ManagedUI.Interop.NativeCollectionObserver* op_MemberSelection()
 	{
-		NativeCollectionObserver* result = *(NativeCollectionObserver**)pPtr;
+		ManagedUI.Interop.NativeCollectionObserver* result = *(ManagedUI.Interop.NativeCollectionObserver**)pPtr;
 		GC.KeepAlive(this);
 		return result;
 	}
@@ -57,4 +57,8 @@ public sealed partial class NativeCollectionObserverHolder : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe NativeCollectionObserverHolder(ManagedUI.Interop.NativeCollectionObserver* p) => pPtr = Module1.Block<Block16Int002>(p);
+	private unsafe void aasd() => Module1.Free(ref pPtr);
+	private unsafe void aasc() => Module1.Free(ref pPtr);
 }

@@ -74,6 +74,9 @@ public sealed partial class IntegerValueWrappingHandle : IDisposable
         }
         pPtr = pResult;
     }
+
+    private unsafe void abib() => Module1.Free(ref pPtr);
+    private unsafe void abia() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native collection observer of an integer value list.</summary>
@@ -126,6 +129,10 @@ public sealed partial class IntegerValueObserverHandle : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe IntegerValueObserverHandle(ManagedUI.Interop.ManagedHandleK* p) => pPtr = Module1.Block<NativeLayouts.Block16Int011>(p);
+    private unsafe void abid() => Module1.Free(ref pPtr);
+    private unsafe void abic() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native wrapping block of a spot drill column list.</summary>
@@ -192,6 +199,9 @@ public sealed partial class SpotDrillWrappingHandle : IDisposable
         }
         pPtr = pResult;
     }
+
+    private unsafe void abih() => Module1.Free(ref pPtr);
+    private unsafe void abig() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native collection observer of a spot drill column list.</summary>
@@ -240,6 +250,10 @@ public sealed partial class SpotDrillObserverHandle : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe SpotDrillObserverHandle(ManagedUI.Interop.ManagedHandleL* p) => pPtr = Module1.Block<NativeLayouts.Block16Int009>(p);
+    private unsafe void abij() => Module1.Free(ref pPtr);
+    private unsafe void abii() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native wrapping block of a center drill column list.</summary>
@@ -306,6 +320,9 @@ public sealed partial class CenterDrillWrappingHandle : IDisposable
         }
         pPtr = pResult;
     }
+
+    private unsafe void abin() => Module1.Free(ref pPtr);
+    private unsafe void abim() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native collection observer of a center drill column list.</summary>
@@ -354,6 +371,10 @@ public sealed partial class CenterDrillObserverHandle : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe CenterDrillObserverHandle(ManagedUI.Interop.ManagedHandleM* p) => pPtr = Module1.Block<NativeLayouts.Block16Int008>(p);
+    private unsafe void abip() => Module1.Free(ref pPtr);
+    private unsafe void abio() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native wrapping block of a brad point drill column list.</summary>
@@ -420,6 +441,9 @@ public sealed partial class BradPointWrappingHandle : IDisposable
         }
         pPtr = pResult;
     }
+
+    private unsafe void abit() => Module1.Free(ref pPtr);
+    private unsafe void abis() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native collection observer of a brad point drill column list.</summary>
@@ -468,6 +492,10 @@ public sealed partial class BradPointObserverHandle : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe BradPointObserverHandle(ManagedUI.Interop.ManagedHandleN* p) => pPtr = Module1.Block<NativeLayouts.Block16Int012>(p);
+    private unsafe void abiv() => Module1.Free(ref pPtr);
+    private unsafe void abiu() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native wrapping block of a tap drill column list.</summary>
@@ -534,6 +562,9 @@ public sealed partial class TapDrillWrappingHandle : IDisposable
         }
         pPtr = pResult;
     }
+
+    private unsafe void abiz() => Module1.Free(ref pPtr);
+    private unsafe void abiy() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native collection observer of a tap drill column list.</summary>
@@ -582,6 +613,10 @@ public sealed partial class TapDrillObserverHandle : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe TapDrillObserverHandle(ManagedUI.Interop.ManagedHandleO* p) => pPtr = Module1.Block<NativeLayouts.Block16Int001>(p);
+    private unsafe void abjb() => Module1.Free(ref pPtr);
+    private unsafe void abja() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native observer of the mill tool designer.</summary>
@@ -632,4 +667,8 @@ public sealed partial class DesignerObserverHandle : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe DesignerObserverHandle(Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner* p) => pPtr = Module1.Block<NativeLayouts.afc>(p);
+    private unsafe void abjf() => Module1.Free(ref pPtr);
+    private unsafe void abje() => Module1.Free(ref pPtr);
 }

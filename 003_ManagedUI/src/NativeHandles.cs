@@ -41,6 +41,10 @@ public sealed partial class CatalogItemReferenceHandle : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe CatalogItemReferenceHandle(ICatalogItemReference* p) => pPtr = Module1.Block<NativeLayouts.ItemReferenceBlock>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }
 
 /// Owns the native observer of a catalog item reference.
@@ -70,6 +74,10 @@ public sealed partial class CatalogItemReferenceCollectionHandle : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe CatalogItemReferenceCollectionHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int061>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }
 
 /// Owns a native catalog item list.
@@ -110,6 +118,10 @@ public sealed partial class CatalogItemListHandle : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe CatalogItemListHandle(Cnc.Tool.Applets.Observable.ICatalogItemList* p) => pPtr = Module1.Block<NativeLayouts.ItemListBlock>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }
 
 /// Owns the native observer of a catalog item list.
@@ -139,6 +151,10 @@ public sealed partial class CatalogItemListObserverHandle : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe CatalogItemListObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int055>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }
 
 /// Owns the native proxy wrapping block of a collection.
@@ -205,6 +221,9 @@ public sealed partial class ProxyWrappingHandle : IDisposable
         // Set after the try, so a handle whose construction failed never holds the freed block.
         pPtr = result;
     }
+
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }
 
 /// Owns the native observer of a collection.
@@ -244,6 +263,10 @@ public sealed partial class CollectionObserverHandle : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe CollectionObserverHandle(ManagedUI.Interop.NativeCollectionObserver* p) => pPtr = Module1.Block<NativeLayouts.Block16Int003>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }
 
 /// Owns a native editable catalog item list.
@@ -273,6 +296,10 @@ public sealed partial class EditableCatalogItemListHandle : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe EditableCatalogItemListHandle(Cnc.Tool.Applets.Observable.IEditableCatalogItemList* p) => pPtr = Module1.Block<NativeLayouts.NullableHandle>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }
 
 /// Owns a native catalog manufacturer list.
@@ -302,4 +329,8 @@ public sealed partial class CatalogManufacturerListHandle : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe CatalogManufacturerListHandle(Cnc.Tool.Applets.Observable.ICatalogManufacturerList* p) => pPtr = Module1.Block<NativeLayouts.FlagSlot>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }

@@ -52,4 +52,8 @@ public sealed partial class NativeModelHandle2 : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe NativeModelHandle2(IToolAssemblyConnection* p) => pPtr = Module1.Block<NativeLayouts.Block16Pub02>(p);
+    private unsafe void DisposeManaged() => Module1.Free(ref pPtr);
+    private unsafe void DisposeNative() => Module1.Free(ref pPtr);
 }

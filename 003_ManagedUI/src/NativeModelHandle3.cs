@@ -52,4 +52,8 @@ public sealed unsafe partial class NativeModelHandle3 : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe NativeModelHandle3(IToolDesignerManager* p) => pPtr = Module1.Block<Block16Pub07>(p);
+    private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

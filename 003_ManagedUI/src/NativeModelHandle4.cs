@@ -60,4 +60,8 @@ public sealed partial class NativeModelHandle4 : global::System.IDisposable
 		global::System.GC.SuppressFinalize(this);
 		global::System.GC.KeepAlive(this);
 	}
+
+	public unsafe NativeModelHandle4(IConnection* p) => pPtr = Module1.Block<global::NativeLayouts.ConnectionPtrBlock>(p);
+	private unsafe void __nativeDispose() => Module1.Free(ref pPtr);
+	private unsafe void __nativeFinalize() => Module1.Free(ref pPtr);
 }

@@ -52,4 +52,8 @@ public sealed partial class NativeModelHandle6 : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe NativeModelHandle6(IDesigner* p) => pPtr = Module1.Block<DesignerSlot>(p);
+	private unsafe void aash() => Module1.Free(ref pPtr);
+	private unsafe void aasg() => Module1.Free(ref pPtr);
 }

@@ -60,4 +60,8 @@ public sealed partial class NativeModelHandle7 : IDisposable {
             System.GC.SuppressFinalize(this);
             System.GC.KeepAlive(this);
         }
+
+        public unsafe NativeModelHandle7(IDesigner* p) => pPtr = Module1.Block<NativeLayouts.NativeModel2>(p);
+        private unsafe void ReleaseManaged() => Module1.Free(ref pPtr);
+        private unsafe void ReleaseUnmanaged() => Module1.Free(ref pPtr);
     }

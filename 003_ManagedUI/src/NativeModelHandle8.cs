@@ -1,5 +1,5 @@
 using System;
-using Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner;
+using static Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner;
 
 public sealed partial class NativeModelHandle8 : IDisposable
 {
@@ -44,4 +44,7 @@ public sealed partial class NativeModelHandle8 : IDisposable
       GC.SuppressFinalize (this);
     }
   #endregion
+  public unsafe NativeModelHandle8(IEditableGeometrySource* p) => pPtr = Module1.Block<NativeLayouts.ModelHandleBlock>(p);
+  private unsafe void ReleaseHandle() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

@@ -35,4 +35,8 @@ public sealed partial class NativeModelObserver : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe NativeModelObserver(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int084>(p);
+    private unsafe void DisposeManaged() => Module1.Free(ref pPtr);
+    private unsafe void DisposeNative() => Module1.Free(ref pPtr);
 }

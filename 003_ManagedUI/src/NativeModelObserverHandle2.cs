@@ -33,4 +33,8 @@ public sealed unsafe partial class NativeModelObserverHandle2 : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe NativeModelObserverHandle2(void* p) => pPtr = Module1.Block<Block16Int089>(p);
+    private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

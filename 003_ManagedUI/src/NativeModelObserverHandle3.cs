@@ -39,4 +39,8 @@ public sealed partial class NativeModelObserverHandle3 : IDisposable {
             System.GC.SuppressFinalize(this);
             System.GC.KeepAlive(this);
         }
+
+        public unsafe NativeModelObserverHandle3(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int041>(p);
+        private unsafe void ReleaseManaged() => Module1.Free(ref pPtr);
+        private unsafe void ReleaseUnmanaged() => Module1.Free(ref pPtr);
     }

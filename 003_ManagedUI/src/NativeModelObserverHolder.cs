@@ -35,4 +35,8 @@ public sealed partial class NativeModelObserverHolder : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe NativeModelObserverHolder(void* p) => pPtr = Module1.Block<Block16Int035>(p);
+	private unsafe void aasj() => Module1.Free(ref pPtr);
+	private unsafe void aasi() => Module1.Free(ref pPtr);
 }

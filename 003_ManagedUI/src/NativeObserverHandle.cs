@@ -31,4 +31,7 @@ public sealed partial class NativeObserverHandle : IDisposable
       GC.SuppressFinalize (this);
     }
   #endregion
+  public unsafe NativeObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int039>(p);
+  private unsafe void ReleaseHandle() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

@@ -58,4 +58,8 @@ public sealed partial class NativeToolAssemblyMatingModel : global::System.IDisp
         global::System.GC.SuppressFinalize(this);
         global::System.GC.KeepAlive(this);
     }
+
+    public unsafe NativeToolAssemblyMatingModel(global::IToolAssemblyMating* p) => pPtr = Module1.Block<global::NativeLayouts.Block16Pub03>(p);
+    private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+    private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

@@ -39,4 +39,8 @@ public sealed partial class NativeToolAssemblyMatingObserver : global::System.ID
         global::System.GC.SuppressFinalize(this);
         global::System.GC.KeepAlive(this);
     }
+
+    public unsafe NativeToolAssemblyMatingObserver(void* p) => pPtr = Module1.Block<global::NativeLayouts.Block16Int085>(p);
+    private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+    private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

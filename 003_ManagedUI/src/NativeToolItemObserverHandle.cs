@@ -31,4 +31,8 @@ public sealed unsafe partial class NativeToolItemObserverHandle : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe NativeToolItemObserverHandle(void* p) => pPtr = Module1.Block<Block16Int091>(p);
+    private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

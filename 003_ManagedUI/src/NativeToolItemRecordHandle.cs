@@ -49,4 +49,8 @@ public sealed unsafe partial class NativeToolItemRecordHandle : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe NativeToolItemRecordHandle(IToolItemRecord* p) => pPtr = Module1.Block<Block16Pub09>(p);
+    private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

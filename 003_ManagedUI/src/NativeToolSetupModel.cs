@@ -60,4 +60,8 @@ public sealed partial class NativeToolSetupModel : global::System.IDisposable
         global::System.GC.SuppressFinalize(this);
         global::System.GC.KeepAlive(this);
     }
+
+    public unsafe NativeToolSetupModel(global::IToolSetup* p) => pPtr = Module1.Block<global::NativeLayouts.Block16Pub10>(p);
+    private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+    private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

@@ -39,4 +39,8 @@ public sealed partial class NativeToolSetupObserver : global::System.IDisposable
         global::System.GC.SuppressFinalize(this);
         global::System.GC.KeepAlive(this);
     }
+
+    public unsafe NativeToolSetupObserver(void* p) => pPtr = Module1.Block<global::NativeLayouts.Block16Int092>(p);
+    private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+    private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

@@ -62,4 +62,8 @@ public sealed partial class NativeUnitSystemHandle : IDisposable {
             System.GC.SuppressFinalize(this);
             System.GC.KeepAlive(this);
         }
+
+        public unsafe NativeUnitSystemHandle(IDesigner.IEditableUnitSystem* p) => pPtr = Module1.Block<NativeLayouts.NativeUnitSystem>(p);
+        private unsafe void ReleaseManaged() => Module1.Free(ref pPtr);
+        private unsafe void ReleaseUnmanaged() => Module1.Free(ref pPtr);
     }

@@ -48,4 +48,8 @@ public sealed partial class NativeUnitSystemObserverHandle : IDisposable {
             System.GC.SuppressFinalize(this);
             System.GC.KeepAlive(this);
         }
+
+        public unsafe NativeUnitSystemObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int040>(p);
+        private unsafe void ReleaseManaged() => Module1.Free(ref pPtr);
+        private unsafe void ReleaseUnmanaged() => Module1.Free(ref pPtr);
     }

@@ -51,4 +51,8 @@ public sealed partial class NativeValueObserverHandle : IDisposable {
             System.GC.SuppressFinalize(this);
             System.GC.KeepAlive(this);
         }
+
+        public unsafe NativeValueObserverHandle(ManagedUI.Interop.NativeValueCollection2* p) => pPtr = Module1.Block<NativeLayouts.Block16Int023>(p);
+        private unsafe void ReleaseManaged() => Module1.Free(ref pPtr);
+        private unsafe void ReleaseUnmanaged() => Module1.Free(ref pPtr);
     }

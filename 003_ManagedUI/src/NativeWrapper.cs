@@ -71,4 +71,7 @@ public sealed partial class NativeWrapper : IDisposable
 		}
 		pPtr = result;
 	}
+
+	private unsafe void aasb() => Module1.Free(ref pPtr);
+	private unsafe void aasa() => Module1.Free(ref pPtr);
 }

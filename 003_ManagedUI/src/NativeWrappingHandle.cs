@@ -64,4 +64,7 @@ public sealed partial class NativeWrappingHandle : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    private unsafe void DisposeManaged() => Module1.Free(ref pPtr);
+    private unsafe void DisposeNative() => Module1.Free(ref pPtr);
 }

@@ -32,6 +32,9 @@ public sealed unsafe partial class ModelObserver : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	private unsafe void ReleasePointer() => Module1.Free(ref pPtr);
+	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }
 
 public sealed unsafe partial class HelixTypeAccessor : IDisposable
@@ -80,6 +83,10 @@ public sealed unsafe partial class HelixTypeAccessor : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe HelixTypeAccessor(IDesigner.IEditableHelixType* p) => pPtr = Module1.Block<NativeLayouts.NativeHelixTypeAccessor>(p);
+	private unsafe void ReleasePointer() => Module1.Free(ref pPtr);
+	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }
 
 public sealed unsafe partial class HelixTypeObserver : IDisposable
@@ -111,6 +118,10 @@ public sealed unsafe partial class HelixTypeObserver : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe HelixTypeObserver(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int046>(p);
+	private unsafe void ReleasePointer() => Module1.Free(ref pPtr);
+	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }
 
 public sealed unsafe partial class ValueObserver : IDisposable
@@ -152,6 +163,10 @@ public sealed unsafe partial class ValueObserver : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe ValueObserver(ManagedUI.Interop.NativeValueObserver* p) => pPtr = Module1.Block<NativeLayouts.Block16Int026>(p);
+	private unsafe void ReleasePointer() => Module1.Free(ref pPtr);
+	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }
 
 public sealed unsafe partial class CustomGeometryAccessor : IDisposable
@@ -198,6 +213,10 @@ public sealed unsafe partial class CustomGeometryAccessor : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe CustomGeometryAccessor(IDesigner.IEditableCustomGeometrySource* p) => pPtr = Module1.Block<NativeLayouts.NativeCustomGeometryAccessor>(p);
+	private unsafe void ReleasePointer() => Module1.Free(ref pPtr);
+	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }
 
 public sealed unsafe partial class CustomGeometryObserver : IDisposable
@@ -231,4 +250,8 @@ public sealed unsafe partial class CustomGeometryObserver : IDisposable
 		// run at the same time.
 		GC.KeepAlive(this);
 	}
+
+	public unsafe CustomGeometryObserver(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int045>(p);
+	private unsafe void ReleasePointer() => Module1.Free(ref pPtr);
+	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }

@@ -37,4 +37,8 @@ public sealed partial class ObserverHandle : IDisposable
         GC.SuppressFinalize((object)this);
         GC.KeepAlive((object)this);
     }
+
+    public unsafe ObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int071>(p);
+    private unsafe void adkd() => Module1.Free(ref pPtr);
+    private unsafe void adkc() => Module1.Free(ref pPtr);
 }

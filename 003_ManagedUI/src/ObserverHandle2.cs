@@ -48,4 +48,8 @@ public sealed unsafe partial class ObserverHandle2 : IDisposable
 	{
 		Dispose(false);
 	}
+
+	public unsafe ObserverHandle2(ModelProxy* p) => pPtr = Module1.Block<Block16Int014>(p);
+	private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+	private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

@@ -57,6 +57,10 @@ public sealed partial class NativeModelHandle5 : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe NativeModelHandle5(void* p) => pPtr = Module1.Block<NativeLayouts.NativeModel>(p);
+	private unsafe void aare() => Module1.Free(ref pPtr);
+	private unsafe void aard() => Module1.Free(ref pPtr);
 }
 public sealed partial class ModelObserverHandle5 : IDisposable
 {
@@ -89,4 +93,8 @@ public sealed partial class ModelObserverHandle5 : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe ModelObserverHandle5(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int036>(p);
+	private unsafe void aarg() => Module1.Free(ref pPtr);
+	private unsafe void aarf() => Module1.Free(ref pPtr);
 }

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner;
+using static Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner;
 using NativeLayouts;
 
 public sealed partial class RenderingModelHandle:IDisposable
@@ -64,4 +64,8 @@ public sealed partial class RenderingModelHandle:IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe RenderingModelHandle(IEditableModelRendering* p) => pPtr = Module1.Block<NativeRenderingModelHandle>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }

@@ -38,4 +38,8 @@ public sealed partial class RenderingObserverHandle:IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe RenderingObserverHandle(void* p) => pPtr = Module1.Block<Block16Int047>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }

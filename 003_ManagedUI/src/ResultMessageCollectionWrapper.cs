@@ -71,6 +71,9 @@ public sealed partial class NativeResultMessageWrapping : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    private unsafe void DestroyPointer() => Module1.Free(ref pPtr);
+    private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class NativeResultCollectionObserver : IDisposable
@@ -114,4 +117,8 @@ public sealed partial class NativeResultCollectionObserver : IDisposable
         Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    public unsafe NativeResultCollectionObserver(ManagedUI.Interop.NativeResultCollection* p) => pPtr = Module1.Block<Block16Int007>(p);
+    private unsafe void DestroyPointer() => Module1.Free(ref pPtr);
+    private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }

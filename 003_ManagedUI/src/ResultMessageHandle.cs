@@ -54,4 +54,8 @@ public sealed partial class ResultMessageHandle : IDisposable
         GC.SuppressFinalize((object)this);
         GC.KeepAlive((object)this);
     }
+
+    public unsafe ResultMessageHandle(IResultMessage* p) => pPtr = Module1.Block<NativeLayouts.bjs>(p);
+    private unsafe void adme() => Module1.Free(ref pPtr);
+    private unsafe void admd() => Module1.Free(ref pPtr);
 }

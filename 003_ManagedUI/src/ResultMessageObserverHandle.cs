@@ -37,4 +37,8 @@ public sealed partial class ResultMessageObserverHandle : IDisposable
         GC.SuppressFinalize((object)this);
         GC.KeepAlive((object)this);
     }
+
+    public unsafe ResultMessageObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int073>(p);
+    private unsafe void admg() => Module1.Free(ref pPtr);
+    private unsafe void admf() => Module1.Free(ref pPtr);
 }

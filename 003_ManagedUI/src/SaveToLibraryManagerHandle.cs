@@ -55,4 +55,8 @@ public sealed partial class SaveToLibraryManagerHandle : IDisposable
         GC.SuppressFinalize((object)this);
         GC.KeepAlive((object)this);
     }
+
+    public unsafe SaveToLibraryManagerHandle(ISaveToLibraryManager* p) => pPtr = Module1.Block<NativeLayouts.bkg>(p);
+    private unsafe void adnc() => Module1.Free(ref pPtr);
+    private unsafe void adnb() => Module1.Free(ref pPtr);
 }

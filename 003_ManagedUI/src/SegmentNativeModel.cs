@@ -56,4 +56,8 @@ public sealed partial class SegmentNativeModel : IDisposable
         GC.KeepAlive(this);
         return;
     }
+
+    public unsafe SegmentNativeModel(Cnc.Tool.Applets.Observable.ISegment* p) => pPtr = Module1.Block<NativeLayouts.NativeSegment>(p);
+    private unsafe void Delete() => Module1.Free(ref pPtr);
+    private unsafe void DeleteFromFinalizer() => Module1.Free(ref pPtr);
 }

@@ -37,4 +37,8 @@ public sealed partial class SegmentObserver : IDisposable
         GC.KeepAlive(this);
         return;
     }
+
+    public unsafe SegmentObserver(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int058>(p);
+    private unsafe void Delete() => Module1.Free(ref pPtr);
+    private unsafe void DeleteFromFinalizer() => Module1.Free(ref pPtr);
 }

@@ -41,4 +41,8 @@ public sealed partial class ShankStyleValuesObserver : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe ShankStyleValuesObserver(ManagedUI.Interop.ShankStyleNativeTarget* p) => pPtr = Module1.Block<NativeLayouts.Block16Int028>(p);
+	private unsafe void DestroyPointer() => Module1.Free(ref pPtr);
+	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }

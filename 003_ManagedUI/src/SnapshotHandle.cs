@@ -34,4 +34,8 @@ public sealed unsafe partial class SnapshotHandle : IDisposable
 	{
 		Dispose(false);
 	}
+
+	public unsafe SnapshotHandle(void* p) => pPtr = Module1.Block<Block16Int057>(p);
+	private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+	private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

@@ -31,4 +31,8 @@ public sealed partial class TapTipTreatmentHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe TapTipTreatmentHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int049>(p);
+	private unsafe void DestroyPointer() => Module1.Free(ref pPtr);
+	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }

@@ -46,4 +46,8 @@ public sealed partial class TapTipTreatmentObserver : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe TapTipTreatmentObserver(IDesigner.IEditableTapTipTreatment* p) => pPtr = Module1.Block<NativeLayouts.TapTipTreatmentNativePointer>(p);
+	private unsafe void DestroyPointer() => Module1.Free(ref pPtr);
+	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }

@@ -40,4 +40,8 @@ public sealed partial class TapTipTreatmentValuesObserver : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe TapTipTreatmentValuesObserver(ManagedUI.Interop.TapTipTreatmentNativeValues* p) => pPtr = Module1.Block<NativeLayouts.Block16Int029>(p);
+	private unsafe void DestroyPointer() => Module1.Free(ref pPtr);
+	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner;
+using static Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner;
 using NativeLayouts;
 
 public sealed partial class ThreadFormNativeHandle:IDisposable
@@ -65,4 +65,8 @@ public sealed partial class ThreadFormNativeHandle:IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe ThreadFormNativeHandle(IEditableThreadForm* p) => pPtr = Module1.Block<NativeThreadFormHandle>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }

@@ -59,4 +59,8 @@ public sealed unsafe partial class ToolImporterHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe ToolImporterHandle(IToolImporter* p) => pPtr = Module1.Block<NativeLayouts.Block16Pub08>(p);
+	private unsafe void DisposeManagedResources() => Module1.Free(ref pPtr);
+	private unsafe void ReleaseNativeResources() => Module1.Free(ref pPtr);
 }

@@ -39,4 +39,8 @@ public sealed unsafe partial class ToolItemCollectionHandle : IDisposable
 		// completed.
 		GC.KeepAlive(this);
 	}
+
+	public unsafe ToolItemCollectionHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int090>(p);
+	private unsafe void DisposeManagedResources() => Module1.Free(ref pPtr);
+	private unsafe void ReleaseNativeResources() => Module1.Free(ref pPtr);
 }

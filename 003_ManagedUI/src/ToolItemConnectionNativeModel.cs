@@ -56,4 +56,8 @@ public sealed partial class ToolItemConnectionNativeModel : IDisposable
         GC.KeepAlive(this);
         return;
     }
+
+    public unsafe ToolItemConnectionNativeModel(Cnc.Tool.Applets.Observable.IToolItemConnection* p) => pPtr = Module1.Block<NativeLayouts.ItemProxyHandle>(p);
+    private unsafe void Delete() => Module1.Free(ref pPtr);
+    private unsafe void DeleteFromFinalizer() => Module1.Free(ref pPtr);
 }

@@ -37,4 +37,8 @@ public sealed partial class ToolItemConnectionObserver : IDisposable
         GC.KeepAlive(this);
         return;
     }
+
+    public unsafe ToolItemConnectionObserver(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int059>(p);
+    private unsafe void Delete() => Module1.Free(ref pPtr);
+    private unsafe void DeleteFromFinalizer() => Module1.Free(ref pPtr);
 }

@@ -49,4 +49,8 @@ public sealed partial class UnitSystemNativeHolder : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe UnitSystemNativeHolder(IComponentTab.IEditableUnitSystem* p) => pPtr = Module1.Block<NativeLayouts.HandleSlot>(p);
+    private unsafe void aamw() => Module1.Free(ref pPtr);
+    private unsafe void aamv() => Module1.Free(ref pPtr);
 }

@@ -31,4 +31,8 @@ public sealed partial class UnitSystemObserverHolder : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe UnitSystemObserverHolder(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int033>(p);
+    private unsafe void aamy() => Module1.Free(ref pPtr);
+    private unsafe void aamx() => Module1.Free(ref pPtr);
 }

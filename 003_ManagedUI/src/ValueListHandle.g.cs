@@ -36,4 +36,8 @@ public sealed partial class ValueListHandle : IDisposable
         System.GC.SuppressFinalize(this);
         System.GC.KeepAlive(this);
     }
+
+    public unsafe ValueListHandle(ManagedUI.Interop.ValueListNative* p) => pPtr = Module1.Block<NativeLayouts.Block16Int031>(p);
+    private unsafe void DisposeMulti() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeMulti() => Module1.Free(ref pPtr);
 }

@@ -40,4 +40,8 @@ public sealed partial class ValueSetNativeHolder : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe ValueSetNativeHolder(ManagedUI.Interop.NativeValueSetView* p) => pPtr = Module1.Block<NativeLayouts.Block16Int019>(p);
+    private unsafe void aane() => Module1.Free(ref pPtr);
+    private unsafe void aand() => Module1.Free(ref pPtr);
 }

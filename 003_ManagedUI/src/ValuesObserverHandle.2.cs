@@ -54,4 +54,8 @@ public sealed partial class ValuesObserverHandle:IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe ValuesObserverHandle(NativeValuesCollection* p) => pPtr = Module1.Block<Block16Int030>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 
-public sealed partial class ValuesObserverHandle : IDisposable
+public sealed partial class PointStyleValuesObserverHandle : IDisposable
 {
 	/// <summary>
 	/// Points to a native block whose first eight bytes hold the NativeValueList pointer.
@@ -46,4 +46,8 @@ public sealed partial class ValuesObserverHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe PointStyleValuesObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int020>(p);
+	private unsafe void aarm() => Module1.Free(ref pPtr);
+	private unsafe void aarl() => Module1.Free(ref pPtr);
 }

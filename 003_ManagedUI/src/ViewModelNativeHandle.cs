@@ -59,4 +59,8 @@ public sealed partial class ViewModelNativeHandle : global::System.IDisposable
 		global::System.GC.SuppressFinalize(this);
 		global::System.GC.KeepAlive(this);
 	}
+
+	public unsafe ViewModelNativeHandle(global::NativeWord27* p) => pPtr = Module1.Block<global::NativeLayouts.NativeModelPtrBlock>(p);
+	private unsafe void __nativeDispose() => Module1.Free(ref pPtr);
+	private unsafe void __nativeFinalize() => Module1.Free(ref pPtr);
 }

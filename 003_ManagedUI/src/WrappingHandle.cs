@@ -74,4 +74,7 @@ public sealed partial class WrappingHandle : IDisposable
         GC.SuppressFinalize((object)this);
         GC.KeepAlive((object)this);
     }
+
+    private unsafe void adkn() => Module1.Free(ref pPtr);
+    private unsafe void adkm() => Module1.Free(ref pPtr);
 }

@@ -67,6 +67,9 @@ public sealed partial class CommonThreadingParametersHandle : IDisposable
 	}					
 	#endregion
 		
+	public unsafe CommonThreadingParametersHandle(void* p) => pPtr = Module1.Block<NativeLayouts.NativeCommonThreadingParameters>(p);
+	private unsafe void disposing_call_Finalize() => Module1.Free(ref pPtr);
+	private unsafe void destructing_call_Finalize() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class CommonThreadingObserverHandle : IDisposable
@@ -101,4 +104,7 @@ public sealed partial class CommonThreadingObserverHandle : IDisposable
 	}					
 	#endregion
 		
+	public unsafe CommonThreadingObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int062>(p);
+	private unsafe void disposing_call_Finalize() => Module1.Free(ref pPtr);
+	private unsafe void destructing_call_Finalize() => Module1.Free(ref pPtr);
 }

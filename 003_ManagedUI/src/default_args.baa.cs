@@ -60,6 +60,9 @@ public sealed partial class DesignerParametersHandle : IDisposable
 	}					
 	#endregion
 		
+	public unsafe DesignerParametersHandle(void* p) => pPtr = Module1.Block<NativeLayouts.NativeDesignerParameters>(p);
+	private unsafe void disposing_call_Finalize() => Module1.Free(ref pPtr);
+	private unsafe void destructing_call_Finalize() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class DesignerParametersObserverHandle : IDisposable
@@ -94,4 +97,7 @@ public sealed partial class DesignerParametersObserverHandle : IDisposable
 	}					
 	#endregion
 		
+	public unsafe DesignerParametersObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int064>(p);
+	private unsafe void disposing_call_Finalize() => Module1.Free(ref pPtr);
+	private unsafe void destructing_call_Finalize() => Module1.Free(ref pPtr);
 }

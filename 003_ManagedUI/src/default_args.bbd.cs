@@ -60,6 +60,9 @@ public sealed partial class ConnectionReferenceHandle : IDisposable
 	}					
 	#endregion
 		
+	public unsafe ConnectionReferenceHandle(void* p) => pPtr = Module1.Block<NativeLayouts.NativeConnectionReference>(p);
+	private unsafe void disposing_call_Finalize() => Module1.Free(ref pPtr);
+	private unsafe void destructing_call_Finalize() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class ConnectionReferenceObserverHandle : IDisposable
@@ -94,4 +97,7 @@ public sealed partial class ConnectionReferenceObserverHandle : IDisposable
 	}					
 	#endregion
 		
+	public unsafe ConnectionReferenceObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int063>(p);
+	private unsafe void disposing_call_Finalize() => Module1.Free(ref pPtr);
+	private unsafe void destructing_call_Finalize() => Module1.Free(ref pPtr);
 }

@@ -80,6 +80,10 @@ public sealed partial class InsertReferenceHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe InsertReferenceHandle(void* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_20>(p);
+	private unsafe void ReleaseManagedResources() => Module1.Free(ref pPtr);
+	private unsafe void ReleaseUnmanagedResources() => Module1.Free(ref pPtr);
 }
 public sealed partial class ObserverHandle : IDisposable
 {
@@ -108,6 +112,10 @@ public sealed partial class ObserverHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe ObserverHandle(ManagedUI.Interop.NativeObserverImpl* p) => pPtr = Module1.Block<Standard.NativeBlock16N28>(p);
+	private unsafe void ReleaseManagedResources() => Module1.Free(ref pPtr);
+	private unsafe void ReleaseUnmanagedResources() => Module1.Free(ref pPtr);
 }
 namespace ManagedUI.Interop
 {

@@ -76,6 +76,10 @@ public sealed partial class NativeReference : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe NativeReference(IInsertDefinitionReference* p) => pPtr = Module1.Block<OpaqueBlock16_18>(p);
+    private unsafe void llm() => Module1.Free(ref pPtr);
+    private unsafe void lll() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class NativeObserver : IDisposable
@@ -111,6 +115,10 @@ public sealed partial class NativeObserver : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe NativeObserver(rn* p) => pPtr = Module1.Block<NativeBlock16N26>(p);
+    private unsafe void llo() => Module1.Free(ref pPtr);
+    private unsafe void lln() => Module1.Free(ref pPtr);
 }
 
 namespace ManagedUI.Interop
@@ -544,6 +552,10 @@ public sealed partial class NativeDesignerManager : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe NativeDesignerManager(IInsertDesignerManager* p) => pPtr = Module1.Block<OpaqueBlock16_19>(p);
+    private unsafe void lml() => Module1.Free(ref pPtr);
+    private unsafe void lmk() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class NativeDesignerObserver : IDisposable
@@ -579,4 +591,8 @@ public sealed partial class NativeDesignerObserver : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe NativeDesignerObserver(sa* p) => pPtr = Module1.Block<NativeBlock16N27>(p);
+    private unsafe void lmn() => Module1.Free(ref pPtr);
+    private unsafe void lmm() => Module1.Free(ref pPtr);
 }

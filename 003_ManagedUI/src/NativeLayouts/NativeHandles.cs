@@ -87,6 +87,10 @@ sealed public unsafe partial class HolderDesignerManagerHandle: IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe HolderDesignerManagerHandle(IHolderDesignerManager* p) => pPtr = Module1.Block<NativeLayouts.HolderDesignerManagerPointer>(p);
+    private unsafe void DestroyOnDispose() => Module1.Free(ref pPtr);
+    private unsafe void DestroyOnFinalize() => Module1.Free(ref pPtr);
 }
 
 sealed public unsafe partial class NativeResettableHandle: IDisposable
@@ -118,6 +122,10 @@ sealed public unsafe partial class NativeResettableHandle: IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe NativeResettableHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int066>(p);
+    private unsafe void DestroyOnDispose() => Module1.Free(ref pPtr);
+    private unsafe void DestroyOnFinalize() => Module1.Free(ref pPtr);
 }
 
 sealed public unsafe partial class InsertDefinitionReferenceHandle: IDisposable
@@ -170,6 +178,10 @@ sealed public unsafe partial class InsertDefinitionReferenceHandle: IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe InsertDefinitionReferenceHandle(IInsertDefinitionReference* p) => pPtr = Module1.Block<NativeLayouts.InsertDefinitionReferencePointer>(p);
+    private unsafe void DestroyOnDispose() => Module1.Free(ref pPtr);
+    private unsafe void DestroyOnFinalize() => Module1.Free(ref pPtr);
 }
 
 sealed public unsafe partial class NativeModelObserverHandle: IDisposable
@@ -201,4 +213,8 @@ sealed public unsafe partial class NativeModelObserverHandle: IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
+
+    public unsafe NativeModelObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int069>(p);
+    private unsafe void DestroyOnDispose() => Module1.Free(ref pPtr);
+    private unsafe void DestroyOnFinalize() => Module1.Free(ref pPtr);
 }

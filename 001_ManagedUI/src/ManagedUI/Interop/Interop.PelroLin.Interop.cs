@@ -308,6 +308,9 @@ public sealed partial class NativeOwnedPointer : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	private unsafe void ReleaseManagedResources() => Module1.Free(ref pPtr);
+	private unsafe void ReleaseUnmanagedResources() => Module1.Free(ref pPtr);
 }
 public sealed partial class CollectionObserverHandle2 : IDisposable
 {
@@ -378,6 +381,10 @@ public sealed partial class CollectionObserverHandle2 : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe CollectionObserverHandle2(ManagedUI.Interop.NativeCollectionObserverImpl* p) => pPtr = Module1.Block<Standard.NativeBlock16N12>(p);
+	private unsafe void ReleaseManagedResources() => Module1.Free(ref pPtr);
+	private unsafe void ReleaseUnmanagedResources() => Module1.Free(ref pPtr);
 }
 public sealed partial class MillDetailsPaneHandle : IDisposable
 {
@@ -423,6 +430,10 @@ public sealed partial class MillDetailsPaneHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe MillDetailsPaneHandle(global::IMillDetailsPaneParameters* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_21>(p);
+	private unsafe void ReleaseManagedResources() => Module1.Free(ref pPtr);
+	private unsafe void ReleaseUnmanagedResources() => Module1.Free(ref pPtr);
 }
 public sealed partial class ModelObserverImplHandle : IDisposable
 {
@@ -452,4 +463,8 @@ public sealed partial class ModelObserverImplHandle : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	public unsafe ModelObserverImplHandle(ManagedUI.Interop.NativeModelProxy* p) => pPtr = Module1.Block<Standard.NativeBlock16N29>(p);
+	private unsafe void ReleaseManagedResources() => Module1.Free(ref pPtr);
+	private unsafe void ReleaseUnmanagedResources() => Module1.Free(ref pPtr);
 }

@@ -14,9 +14,9 @@ namespace ManagedUI.Interop
 
     private EventHandler<DataErrorsChangedEventArgs> m_ErrorsChanged;
 
-    protected readonly global::NativeModelHandle m_spNativeModel;
+    protected readonly global::HolderDesignerModelHandle m_spNativeModel;
 
-    private readonly global::ModelObserverHandle2 m_spModelObserverImpl;
+    private readonly global::HolderDesignerObserverHandle m_spModelObserverImpl;
 
     private bool m_IsDisposed;
 

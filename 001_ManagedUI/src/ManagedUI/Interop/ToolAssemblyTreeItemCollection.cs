@@ -18,7 +18,7 @@ namespace ManagedUI.Interop
 
     private readonly global::WrappingHandle m_spWrapping;
 
-    private readonly global::CollectionObserverHandle m_spCollectionObserver;
+    private readonly global::TreeItemCollectionObserverHandle m_spCollectionObserver;
 
     private unsafe void DestroyNative()
     {

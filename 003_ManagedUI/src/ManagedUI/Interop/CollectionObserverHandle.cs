@@ -58,4 +58,8 @@ public sealed partial class CollectionObserverHandle : IDisposable
         GC.SuppressFinalize((object)this);
         GC.KeepAlive((object)this);
     }
+
+    public unsafe CollectionObserverHandle(ManagedUI.Interop.bir* p) => pPtr = Module1.Block<NativeLayouts.Block16Int005>(p);
+    private unsafe void adkp() => Module1.Free(ref pPtr);
+    private unsafe void adko() => Module1.Free(ref pPtr);
 }

@@ -61,6 +61,10 @@ namespace ManagedUI.Interop
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
         }
+
+        public unsafe CollectionObserverHandle2(ManagedUI.Interop.NativeValueCollection* p) => pPtr = Module1.Block<Block16Int021>(p);
+        private unsafe void ReleaseNativeHandle() => Module1.Free(ref pPtr);
+        private unsafe void FinalizeNativeHandle() => Module1.Free(ref pPtr);
     }
 }
 

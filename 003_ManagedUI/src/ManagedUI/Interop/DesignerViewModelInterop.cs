@@ -10,7 +10,7 @@ using ManagedUI.Interop;
 using Cnc.Tool;
 using System.Diagnostics;
 using PelroLin.ViewModels.MCCore.Infrastructure;
-using PelroLin.ViewModels.MillToolDesigner.DesignerViewModel;
+using static PelroLin.ViewModels.MillToolDesigner.DesignerViewModel;
 
 namespace ManagedUI.Interop
 {

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Diagnostics;
 using ManagedUI.Interop;
-using Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner;
+using static Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner;
 using GeometrySource = PelroLin.ViewModels.MillHolderDesigner.DesignerViewModel.GeometrySource;
 
 namespace ManagedUI.Interop

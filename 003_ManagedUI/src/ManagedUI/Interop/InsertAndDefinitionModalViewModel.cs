@@ -68,6 +68,9 @@ public sealed partial class NativeModelHandle : IDisposable
       GC.KeepAlive( this );
    }
    #endregion
+   public unsafe NativeModelHandle(IInsertAndDefinitionModal* p) => pPtr = Module1.Block<NativeLayouts.ModelSharedPtr>(p);
+   private unsafe void DisposeHandle() => Module1.Free(ref pPtr);
+   private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }
 public sealed partial class ModelObserverHandle3 : IDisposable
 {
@@ -106,6 +109,9 @@ public sealed partial class ModelObserverHandle3 : IDisposable
       GC.KeepAlive( this );
    }
    #endregion
+   public unsafe ModelObserverHandle3(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int068>(p);
+   private unsafe void DisposeHandle() => Module1.Free(ref pPtr);
+   private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }
 namespace ManagedUI.Interop
 {
@@ -339,6 +345,9 @@ public sealed partial class EditableUpDirectionHandle : IDisposable
       GC.KeepAlive( this );
    }
    #endregion
+   public unsafe EditableUpDirectionHandle(IInsertAndDefinitionModal.IEditableUpDirection* p) => pPtr = Module1.Block<NativeLayouts.EditableUpDirectionSharedPtr>(p);
+   private unsafe void DisposeHandle() => Module1.Free(ref pPtr);
+   private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }
 public sealed partial class EditableUpDirectionObserverHandle : IDisposable
 {
@@ -375,6 +384,9 @@ public sealed partial class EditableUpDirectionObserverHandle : IDisposable
       GC.KeepAlive( this );
    }
    #endregion
+   public unsafe EditableUpDirectionObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int067>(p);
+   private unsafe void DisposeHandle() => Module1.Free(ref pPtr);
+   private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }
 namespace ManagedUI.Interop
 {
@@ -592,6 +604,9 @@ public sealed partial class ValueCollectionObserverHandle : IDisposable
       GC.KeepAlive( this );
    }
    #endregion
+   public unsafe ValueCollectionObserverHandle(ManagedUI.Interop.ValueCollectionObserver* p) => pPtr = Module1.Block<NativeLayouts.Block16Int032>(p);
+   private unsafe void DisposeHandle() => Module1.Free(ref pPtr);
+   private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }
 namespace ManagedUI.Interop
 {

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using MCCore.ViewModels;
-using Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner;
+using static Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner;
 
 #region Class CornerTreatmentModelHandle
 
@@ -48,6 +48,10 @@ public sealed partial class CornerTreatmentModelHandle : IDisposable
 		// Keeps the finalizer from releasing the native model a second time.
 		GC.SuppressFinalize(this);
 	}
+
+	public unsafe CornerTreatmentModelHandle(IEditableCornerTreatment* p) => pPtr = Module1.Block<NativeLayouts.NativeCornerTreatmentModel>(p);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 #endregion
@@ -82,6 +86,10 @@ public sealed partial class ModelObserverHandle : IDisposable
 		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
+
+	public unsafe ModelObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int044>(p);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 #endregion

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Windows.Input;
-using PelroLin.ViewModels.MillToolDesigner.DesignerViewModel;
+using static PelroLin.ViewModels.MillToolDesigner.DesignerViewModel;
 
 namespace ManagedUI.Interop
 {

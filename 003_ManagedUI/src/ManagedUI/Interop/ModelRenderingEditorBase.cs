@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Windows.Input;
-using PelroLin.ViewModels.MillToolDesigner.DesignerViewModel;
+using static PelroLin.ViewModels.MillToolDesigner.DesignerViewModel;
 using NativeLayouts;
 
 namespace ManagedUI.Interop

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner;
+using static Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner;
 
 namespace ManagedUI.Interop
 {

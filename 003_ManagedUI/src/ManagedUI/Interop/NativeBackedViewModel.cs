@@ -74,7 +74,7 @@ namespace ManagedUI.Interop
         /// </summary>
         protected bool m_InPropertyDestroyer = false;
 
-        private readonly NativeModelObserverHandle m_spModelObserver;
+        private readonly global::NativeModelObserverHandle m_spModelObserver;
 
         private bool m_IsDisposed = false;
 

@@ -65,6 +65,10 @@ namespace ManagedUI.Interop
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
         }
+
+        public unsafe NativeGeometryTabHandle(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab* p) => pPtr = Module1.Block<GeometryTabSlot>(p);
+        private unsafe void ReleaseNativeHandle() => Module1.Free(ref pPtr);
+        private unsafe void FinalizeNativeHandle() => Module1.Free(ref pPtr);
     }
 }
 

@@ -69,6 +69,10 @@ namespace ManagedUI.Interop
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
         }
+
+        public unsafe NativeTaperStyleHandle(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab.IEditableTaperStyle* p) => pPtr = Module1.Block<NativeTaperStyle>(p);
+        private unsafe void ReleaseNativeHandle() => Module1.Free(ref pPtr);
+        private unsafe void FinalizeNativeHandle() => Module1.Free(ref pPtr);
     }
 }
 

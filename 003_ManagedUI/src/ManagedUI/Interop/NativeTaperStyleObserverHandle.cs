@@ -50,6 +50,10 @@ namespace ManagedUI.Interop
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
         }
+
+        public unsafe NativeTaperStyleObserverHandle(void* p) => pPtr = Module1.Block<Block16Int037>(p);
+        private unsafe void ReleaseNativeHandle() => Module1.Free(ref pPtr);
+        private unsafe void FinalizeNativeHandle() => Module1.Free(ref pPtr);
     }
 }
 

@@ -16,8 +16,8 @@ namespace ManagedUI.Interop
 
         private bool m_IsDisposed;
         private ProxyWrapping m_ProxyWrapping;
-        private readonly global::NativeValueHandle m_spWrapping;
-        private readonly global::NativeNotifierHandle m_spCollectionObserver;
+        private readonly global::IntegerValueWrappingHandle m_spWrapping;
+        private readonly global::IntegerValueObserverHandle m_spCollectionObserver;
 
         /// <summary>
         /// Tears down in a fixed order: drop the wrapping, clear the delegate, pass the live

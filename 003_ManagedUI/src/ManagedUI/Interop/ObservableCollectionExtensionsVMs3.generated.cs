@@ -16,8 +16,8 @@ namespace ManagedUI.Interop
 
         private bool m_IsDisposed;
         private ProxyWrapping m_ProxyWrapping;
-        private readonly global::IntegerValueWrappingHandle m_spWrapping;
-        private readonly global::IntegerValueObserverHandle m_spCollectionObserver;
+        private readonly global::SpotDrillWrappingHandle m_spWrapping;
+        private readonly global::SpotDrillObserverHandle m_spCollectionObserver;
 
         /// <summary>
         /// Tears down in a fixed order: drop the wrapping, clear the delegate, pass the live

@@ -16,8 +16,8 @@ namespace ManagedUI.Interop
 
         private bool m_IsDisposed;
         private ProxyWrapping m_ProxyWrapping;
-        private readonly global::SpotDrillWrappingHandle m_spWrapping;
-        private readonly global::SpotDrillObserverHandle m_spCollectionObserver;
+        private readonly global::CenterDrillWrappingHandle m_spWrapping;
+        private readonly global::CenterDrillObserverHandle m_spCollectionObserver;
 
         /// <summary>
         /// Tears down in a fixed order: drop the wrapping, clear the delegate, pass the live

@@ -16,8 +16,8 @@ namespace ManagedUI.Interop
 
         private bool m_IsDisposed;
         private ProxyWrapping m_ProxyWrapping;
-        private readonly global::BradPointWrappingHandle m_spWrapping;
-        private readonly global::BradPointObserverHandle m_spCollectionObserver;
+        private readonly global::TapDrillWrappingHandle m_spWrapping;
+        private readonly global::TapDrillObserverHandle m_spCollectionObserver;
 
         /// <summary>
         /// Tears down in a fixed order: drop the wrapping, clear the delegate, pass the live

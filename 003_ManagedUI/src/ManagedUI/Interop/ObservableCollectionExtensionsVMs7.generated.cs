@@ -16,8 +16,8 @@ namespace ManagedUI.Interop
 
         private bool m_IsDisposed;
         private ProxyWrapping m_ProxyWrapping;
-        private readonly global::TapDrillWrappingHandle m_spWrapping;
-        private readonly global::TapDrillObserverHandle m_spCollectionObserver;
+        private readonly global::StandardSizeToolReferenceWrappingHandle m_spWrapping;
+        private readonly global::StandardSizeToolReferenceObserverHandle m_spCollectionObserver;
 
         /// <summary>
         /// Tears down in a fixed order: drop the wrapping, clear the delegate, pass the live
@@ -29,7 +29,7 @@ namespace ManagedUI.Interop
         {
             m_spWrapping.reset();
             m_ProxyWrapping = null;
-            global::Module1.tgw(m_spCollectionObserver.op_MemberSelection());
+            global::Module1.tgw(m_spCollectionObserver.Dereference());
             m_spCollectionObserver.reset();
 
             // Items are disposed only after the observer is reset, so any change they raise is no

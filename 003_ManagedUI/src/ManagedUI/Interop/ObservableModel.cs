@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner;
+using static Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner;
 
 namespace ManagedUI.Interop
 {

@@ -54,6 +54,10 @@ public sealed partial class GeometrySourceObserverHandle : IDisposable
 		// block a second time.
 		GC.SuppressFinalize(this);
 	}
+
+	public unsafe GeometrySourceObserverHandle(ManagedUI.Interop.GeometrySourceNativeProxy* p) => pPtr = Module1.Block<NativeLayouts.Block16Int025>(p);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 #endregion
@@ -101,6 +105,10 @@ public sealed partial class CornerTreatmentObserverHandle : IDisposable
 		// Prevents the finalizer from releasing the native block again after explicit disposal.
 		GC.SuppressFinalize(this);
 	}
+
+	public unsafe CornerTreatmentObserverHandle(ManagedUI.Interop.CornerTreatmentNativeProxy* p) => pPtr = Module1.Block<NativeLayouts.Block16Int024>(p);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 #endregion

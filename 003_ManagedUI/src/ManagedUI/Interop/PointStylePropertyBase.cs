@@ -30,9 +30,9 @@ namespace ManagedUI.Interop
 
 		private ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.PointStyle> m_RecentValues;
 
-		private readonly ValuesObserverHandle m_spStandardValuesObserver;
+		private readonly PointStyleValuesObserverHandle m_spStandardValuesObserver;
 
-		private readonly ValuesObserverHandle m_spRecentValuesObserver;
+		private readonly PointStyleValuesObserverHandle m_spRecentValuesObserver;
 
 		/// <summary>
 		/// Called with a native value to add to or remove from the given collection;

@@ -258,6 +258,10 @@ public sealed partial class NativeToolAssemblyRecordHandle : IDisposable
 		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
+
+	public unsafe NativeToolAssemblyRecordHandle(global::IToolAssemblyRecord* p) => pPtr = Module1.Block<Block16Pub04>(p);
+	private unsafe void DestroyPointer() => Module1.Free(ref pPtr);
+	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class NativeToolAssemblyRecordObserver : IDisposable
@@ -287,4 +291,8 @@ public sealed partial class NativeToolAssemblyRecordObserver : IDisposable
 		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
+
+	public unsafe NativeToolAssemblyRecordObserver(void* p) => pPtr = Module1.Block<Block16Int086>(p);
+	private unsafe void DestroyPointer() => Module1.Free(ref pPtr);
+	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }

@@ -56,6 +56,10 @@ public sealed partial class NativeToolCoolantHandle : IDisposable
     GC.SuppressFinalize(this);
     GC.KeepAlive(this);
   }
+
+  public unsafe NativeToolCoolantHandle(IToolCoolantReference* p) => pPtr = Module1.Block<Block16Pub06>(p);
+  private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+  private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class NativeObserverHandle2 : IDisposable
@@ -82,6 +86,10 @@ public sealed partial class NativeObserverHandle2 : IDisposable
     GC.SuppressFinalize(this);
     GC.KeepAlive(this);
   }
+
+  public unsafe NativeObserverHandle2(void* p) => pPtr = Module1.Block<Block16Int088>(p);
+  private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+  private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }
 
 namespace ManagedUI.Interop
@@ -350,6 +358,10 @@ public sealed partial class NativeStandardSizeToolHandle : IDisposable
     GC.SuppressFinalize(this);
     GC.KeepAlive(this);
   }
+
+  public unsafe NativeStandardSizeToolHandle(IStandardSizeToolReference* p) => pPtr = Module1.Block<NativeStandardSizeToolState>(p);
+  private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+  private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class NativeResetHandle : IDisposable
@@ -376,4 +388,8 @@ public sealed partial class NativeResetHandle : IDisposable
     GC.SuppressFinalize(this);
     GC.KeepAlive(this);
   }
+
+  public unsafe NativeResetHandle(void* p) => pPtr = Module1.Block<Block16Int054>(p);
+  private unsafe void ReleaseOnDispose() => Module1.Free(ref pPtr);
+  private unsafe void ReleaseOnFinalize() => Module1.Free(ref pPtr);
 }

@@ -793,6 +793,9 @@ public sealed partial class NativeHandle : IDisposable
     }
     this.pPtr = numPtr2;
   }
+
+  private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class NativeObserverHandle3 : IDisposable
@@ -839,6 +842,10 @@ public sealed partial class NativeObserverHandle3 : IDisposable
     GC.SuppressFinalize((object) this);
     GC.KeepAlive((object) this);
   }
+
+  public unsafe NativeObserverHandle3(ManagedHandleI* p) => pPtr = Module1.Block<NativeLayouts.Block16Int010>(p);
+  private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }
 
 namespace ManagedUI.Interop
@@ -951,7 +958,7 @@ namespace ManagedUI.Interop
   }
 }
 
-public sealed partial class NativeValueHandle : IDisposable
+public sealed partial class StandardSizeToolReferenceWrappingHandle : IDisposable
 {
   private unsafe NativeLayouts.Block16Int101* pPtr;
 
@@ -988,7 +995,7 @@ public sealed partial class NativeValueHandle : IDisposable
   /// Same steps as the NativeHandle constructor: a 16-byte block that is freed if CreateValueBuffer
   /// throws, and a null pPtr if the allocation fails.
   /// </summary>
-  public unsafe NativeValueHandle(NativeLayouts.MillDesignerRefF* t)
+  public unsafe StandardSizeToolReferenceWrappingHandle(NativeLayouts.MillDesignerRefF* t)
   {
     NativeLayouts.Block16Int101* numPtr1 = (NativeLayouts.Block16Int101*) Module1.AllocateMemory(16UL);
     bool flag = false;
@@ -1013,9 +1020,12 @@ public sealed partial class NativeValueHandle : IDisposable
     }
     this.pPtr = numPtr2;
   }
+
+  private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }
 
-public sealed partial class NativeNotifierHandle : IDisposable
+public sealed partial class StandardSizeToolReferenceObserverHandle : IDisposable
 {
   private unsafe NativeLayouts.Block16Int013* pPtr;
 
@@ -1057,4 +1067,8 @@ public sealed partial class NativeNotifierHandle : IDisposable
     GC.SuppressFinalize((object) this);
     GC.KeepAlive((object) this);
   }
+
+  public unsafe StandardSizeToolReferenceObserverHandle(ManagedHandleJ* p) => pPtr = Module1.Block<NativeLayouts.Block16Int013>(p);
+  private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }
