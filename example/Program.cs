@@ -63,6 +63,8 @@ internal static partial class Program
                 break;
             case "show":
                 Show(Resolve(s_ViewModel, path));
+                if (path == null)
+                    Console.WriteLine("  host invoked: " + string.Join(", ", s_Host.Invoked.Select(call => $"{call.Name}({call.Parameter})")));
                 break;
             case "set":
                 (object owner, PropertyInfo property) = Property(path);

@@ -98,7 +98,7 @@ namespace ManagedUI.Interop
 {
 	#region Class ObservableModelBase
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public partial class ObservableModelBase : IViewModelBase, IDisposable
+	public partial class CornerTreatmentModelBase : IViewModelBase, IDisposable
 	{
 		#region STATIC
 		public static string IsInvalidPropertyName;

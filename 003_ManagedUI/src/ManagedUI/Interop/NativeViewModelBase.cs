@@ -6,7 +6,7 @@ namespace ManagedUI.Interop
     /// Base class for view models that wrap a native model.
     ///</summary>
     [global::System.ComponentModel.TypeConverter(typeof(global::System.ComponentModel.ExpandableObjectConverter))]
-    public partial class NativeViewModelBase
+    public partial class ToolSetupModelBase
         : IViewModelBase, global::System.IDisposable
     {
         #region Fields
@@ -145,6 +145,29 @@ namespace ManagedUI.Interop
         #endregion
 
         #region Construction/Destruction
+
+            /// <summary>
+            /// Holds the native model and observes it: each change of a host value is raised under
+            /// its name.
+            /// </summary>
+            protected unsafe ToolSetupModelBase(global::IToolSetup* model)
+            {
+                m_spNativeModel = new global::NativeToolSetupModel(model);
+                m_spModelObserver = new global::NativeToolSetupObserver(global::Module1.Observe<global::System.IntPtr>(model, RaisePropertyChanged));
+                m_pModelProxy = (global::IObservableModelProxy*)model;
+            }
+
+            /// <summary>
+            /// Releases every registered property, then lets go of the native model.
+            /// </summary>
+            private void ReleaseManagedResources()
+            {
+                global::System.Action propertyDestroyer = m_PropertyDestroyer;
+                m_PropertyDestroyer = null;
+                propertyDestroyer?.Invoke();
+                m_spNativeModel.reset();
+                m_IsDisposed = true;
+            }
 
             ///<summary>
             ///Registers a method that releases a property when the view model is destroyed.

@@ -471,7 +471,7 @@ namespace ManagedUI.Interop
 
 	#pragma warning disable CA1001
 	[DebuggerDisplay("{DebuggerDisplay,nq}")]
-	public abstract class EditableCornerTreatmentValue : ObservableModelBase, IDisposable
+	public abstract class EditableCornerTreatmentValue : CornerTreatmentModelBase, IDisposable
 	{
 		#region FIELDS
 

@@ -6,9 +6,41 @@ namespace PelroLin.ViewModels
     /// Provides the user interface for managing the tool setup.
     ///</summary>
     public partial class ToolSetupViewModel
-        : global::ManagedUI.Interop.NativeViewModelBase
+        : global::ManagedUI.Interop.ToolSetupModelBase
     {
         #region Construction/Destruction
+
+            /// <summary>
+            /// Creates the commands and the value view models over the host's tool setup; each is
+            /// released by its destroyer.
+            /// </summary>
+            public unsafe ToolSetupViewModel(global::IToolSetup* model)
+                : base(model)
+            {
+                global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+                m_SelectPlungeDirectionCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("SelectPlungeDirection"));
+                RegisterPropertyDestroyer(DestroySelectPlungeDirectionCommandProperty);
+                m_SelectFeedDirectionCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("SelectFeedDirection"));
+                RegisterPropertyDestroyer(DestroySelectFeedDirectionCommandProperty);
+                m_EnumMountingPositionOrientationOptionCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnEnumMountingPositionOrientationOptionCommand);
+                RegisterPropertyDestroyer(DestroyEnumMountingPositionOrientationOptionCommandProperty);
+                m_EnumTurretPositionOptionCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnEnumTurretPositionOptionCommand);
+                RegisterPropertyDestroyer(DestroyEnumTurretPositionOptionCommandProperty);
+                m_EnumDefaultActiveSpindleOptionCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnEnumDefaultActiveSpindleOptionCommand);
+                RegisterPropertyDestroyer(DestroyEnumDefaultActiveSpindleOptionCommandProperty);
+                m_EnumSpindleRotationOptionCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnEnumSpindleRotationOptionCommand);
+                RegisterPropertyDestroyer(DestroyEnumSpindleRotationOptionCommandProperty);
+                m_MountingPositionReverse = new global::ManagedUI.Interop.EditableBoolViewModel(host.Child("MountingPositionReverse"));
+                RegisterPropertyDestroyer(DestroyMountingPositionReverseProperty);
+                m_ShowStock = new global::ManagedUI.Interop.EditableBoolViewModel(host.Child("ShowStock"));
+                RegisterPropertyDestroyer(DestroyShowStockProperty);
+                m_ShowGnomon = new global::ManagedUI.Interop.EditableBoolViewModel(host.Child("ShowGnomon"));
+                RegisterPropertyDestroyer(DestroyShowGnomonProperty);
+                m_MountingAngle = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("MountingAngle"));
+                RegisterPropertyDestroyer(DestroyMountingAngleProperty);
+                m_AxialRotationAngle = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("AxialRotationAngle"));
+                RegisterPropertyDestroyer(DestroyAxialRotationAngleProperty);
+            }
 
             /// <summary>
             /// Set once the managed part of this view model has been released, so a repeated
@@ -293,6 +325,71 @@ namespace PelroLin.ViewModels
                     ((global::System.IDisposable)oldValue).Dispose();
                 global::System.GC.KeepAlive(this);
 
+            }
+
+        #endregion
+
+        #region Properties
+
+            public global::ManagedUI.Interop.EditableBoolViewModel MountingPositionReverse
+            {
+                get { return m_MountingPositionReverse; }
+            }
+
+            public global::ManagedUI.Interop.EditableBoolViewModel ShowStock
+            {
+                get { return m_ShowStock; }
+            }
+
+            public global::ManagedUI.Interop.EditableBoolViewModel ShowGnomon
+            {
+                get { return m_ShowGnomon; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel MountingAngle
+            {
+                get { return m_MountingAngle; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel AxialRotationAngle
+            {
+                get { return m_AxialRotationAngle; }
+            }
+
+            /// <summary>
+            /// The options live in the host under their own names; the model observer raises their
+            /// changes.
+            /// </summary>
+            public unsafe MountingPositionOrientation MountingPositionOrientationOption
+            {
+                get { return global::NativeHost.Native.Of(RawNativeModel).Get<MountingPositionOrientation>("MountingPositionOrientationOption"); }
+                set { global::NativeHost.Native.Of(RawNativeModel)["MountingPositionOrientationOption"] = value; }
+            }
+
+            public unsafe TurretPosition TurretPositionOption
+            {
+                get { return global::NativeHost.Native.Of(RawNativeModel).Get<TurretPosition>("TurretPositionOption"); }
+                set { global::NativeHost.Native.Of(RawNativeModel)["TurretPositionOption"] = value; }
+            }
+
+            public unsafe DefaultActiveSpindle DefaultActiveSpindleOption
+            {
+                get { return global::NativeHost.Native.Of(RawNativeModel).Get<DefaultActiveSpindle>("DefaultActiveSpindleOption"); }
+                set { global::NativeHost.Native.Of(RawNativeModel)["DefaultActiveSpindleOption"] = value; }
+            }
+
+            public unsafe SpindleRotation SpindleRotationOption
+            {
+                get { return global::NativeHost.Native.Of(RawNativeModel).Get<SpindleRotation>("SpindleRotationOption"); }
+                set { global::NativeHost.Native.Of(RawNativeModel)["SpindleRotationOption"] = value; }
+            }
+
+            /// <summary>
+            /// The machine orientation tab of the insert modal is valid while neither angle is.
+            /// </summary>
+            public bool IsValid()
+            {
+                return !(MountingAngle.IsInvalid || AxialRotationAngle.IsInvalid);
             }
 
         #endregion
