@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -110,7 +111,12 @@ internal static unsafe partial class Module1
             m_Source = source;
             m_Wrapping = wrapping;
             m_Items = items;
+            // What the host holds already is no change: it is filled in without notifications, as
+            // the collection's observer handle, which its change handler reads, is not set yet.
+            if (items is Collection<TItem>)
+                m_Items = (IList<TItem>)typeof(Collection<TItem>).GetProperty("Items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(items);
             Fill();
+            m_Items = items;
             ((INotifyCollectionChanged)m_Source).CollectionChanged += OnSourceChanged;
         }
 
