@@ -7,6 +7,7 @@ internal static unsafe partial class Program
 {
     private static readonly Dictionary<string, Func<HostModel, object>> Jobs = new Dictionary<string, Func<HostModel, object>>
     {
+        ["ToolItemRecord"] = host => new PelroLin.ViewModels.ToolItemRecordViewModel(Native.Wrap<IToolItemRecord>(host)),
         ["ToolSetup"] = host => new PelroLin.ViewModels.ToolSetupViewModel(Native.Wrap<IToolSetup>(host)),
     };
 }

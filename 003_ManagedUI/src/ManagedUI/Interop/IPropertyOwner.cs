@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup.Primitives;
-using CNCSoftware.MVVM;
 using System.Windows.Threading;
 using ManagedUI.Interop;
 
@@ -86,6 +85,29 @@ namespace ManagedUI.Interop
 		public void RaiseErrorsChanged(String propertyName)
 		{
 			this.raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
+		}
+		
+		/// <summary>
+		/// Holds the native importer and observes it: each change of a host value is raised under
+		/// its name.
+		/// </summary>
+		protected IPropertyOwner(global::IToolImporter* model)
+		{
+			m_spNativeModel = new global::ToolImporterHandle(model);
+			m_spModelObserver = new global::ToolItemCollectionHandle(global::Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+			m_pModelProxy = (global::IObservableModelProxy*)model;
+		}
+		
+		/// <summary>
+		/// Releases every registered property, then lets go of the native importer.
+		/// </summary>
+		private void DisposeManagedResources()
+		{
+			Action propertyDestroyer = m_PropertyDestroyer;
+			m_PropertyDestroyer = null;
+			propertyDestroyer?.Invoke();
+			m_spNativeModel.reset();
+			m_IsDisposed = true;
 		}
 		
 		[Browsable(false)]

@@ -107,6 +107,29 @@ public partial class NativeResultMessageViewModelBase : IViewModelBase, IDisposa
         raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
     }
 
+    /// <summary>
+    /// Holds the native message and observes it: each change of a host value is raised under its
+    /// name.
+    /// </summary>
+    protected unsafe NativeResultMessageViewModelBase(IResultMessage* model)
+    {
+        m_spNativeModel = new ResultMessageHandle(model);
+        m_spModelObserver = new ResultMessageObserverHandle(Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+        m_pModelProxy = (IObservableModelProxy*)model;
+    }
+
+    /// <summary>
+    /// Releases every registered property, then lets go of the native message.
+    /// </summary>
+    private void admj()
+    {
+        Action propertyDestroyer = m_PropertyDestroyer;
+        m_PropertyDestroyer = null;
+        propertyDestroyer?.Invoke();
+        m_spNativeModel.reset();
+        m_IsDisposed = true;
+    }
+
     [Browsable(false)]
     public unsafe IResultMessage* RawNativeModel
     {

@@ -16,6 +16,18 @@ namespace ManagedUI.Interop
 		private readonly global::NativeResultCollectionObserver m_spCollectionObserver;
 
 		/// <summary>
+		/// Wraps the host's message list: one message view model per host message, made through
+		/// ProxyWrapping; the items then follow the host list.
+		/// </summary>
+		public unsafe ResultMessageCollection(global::NativeStub56* collection)
+			: base(new System.Collections.ObjectModel.ObservableCollection<PelroLin.ViewModels.ResultMessageViewModel>())
+		{
+			m_ProxyWrapping = proxy => new PelroLin.ViewModels.ResultMessageViewModel(proxy);
+			m_spWrapping = new global::NativeResultMessageWrapping(global::Module1.Wrap<global::NativeValue64>(m_ProxyWrapping));
+			m_spCollectionObserver = new global::NativeResultCollectionObserver(global::Module1.ObserveItems<NativeResultCollection, PelroLin.ViewModels.ResultMessageViewModel>(collection, m_spWrapping.GetPointer(), ObservableItems));
+		}
+
+		/// <summary>
 		/// Drops the wrapping before detaching the observer, so late change callbacks cannot build
 		/// new items.
 		/// </summary>
@@ -41,9 +53,9 @@ namespace ManagedUI.Interop
 
 		protected override void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args)
 		{
-			// Change notifications are suppressed once the observer handle is null, so nothing is
-			// raised after teardown.
-			if (m_spCollectionObserver.GetObserverHandle() != null)
+			// Change notifications are suppressed while the observer handle is unset or null, so
+			// nothing is raised while the items are first filled or after teardown.
+			if (m_spCollectionObserver?.GetObserverHandle() != null)
 			{
 				base.OnCollectionChanged(args);
 			}

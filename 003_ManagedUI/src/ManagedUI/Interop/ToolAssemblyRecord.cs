@@ -153,6 +153,29 @@ namespace ManagedUI.Interop
 		}
 
 		/// <summary>
+		/// Holds the native record and observes it: each change of a host value is raised under its
+		/// name.
+		/// </summary>
+		protected unsafe ToolAssemblyRecordViewModelBase(global::IToolAssemblyRecord* model)
+		{
+			m_spNativeModel = new global::NativeToolAssemblyRecordHandle(model);
+			m_spModelObserver = new global::NativeToolAssemblyRecordObserver(global::Module1.Observe<global::System.IntPtr>(model, RaisePropertyChanged));
+			m_pModelProxy = (global::IObservableModelProxy*)model;
+		}
+
+		/// <summary>
+		/// Releases every registered property, then lets go of the native record.
+		/// </summary>
+		private void ReleaseWrapperResources()
+		{
+			Action propertyDestroyer = m_PropertyDestroyer;
+			m_PropertyDestroyer = null;
+			propertyDestroyer?.Invoke();
+			m_spNativeModel.reset();
+			m_IsDisposed = true;
+		}
+
+		/// <summary>
 		/// Returns the implicitly wrapped native code object instance
 		/// raw pointers for the calls to the native code DLL.
 		/// </summary>

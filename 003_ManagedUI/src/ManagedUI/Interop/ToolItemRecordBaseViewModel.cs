@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
-using MCCoreBase.ViewModels;
 
 namespace ManagedUI.Interop
 {
@@ -74,6 +73,29 @@ namespace ManagedUI.Interop
             EventHandler<DataErrorsChangedEventArgs> handler = m_ErrorsChanged;
             if (handler != null)
                 handler(sender, e);
+        }
+
+        /// <summary>
+        /// Holds the native record and observes it: each change of a host value is raised under its
+        /// name.
+        /// </summary>
+        protected ToolItemRecordBaseViewModel(IToolItemRecord* model)
+        {
+            m_spNativeModel = new NativeToolItemRecordHandle(model);
+            m_spModelObserver = new NativeToolItemObserverHandle(Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+            m_pModelProxy = (IObservableModelProxy*)model;
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native record.
+        /// </summary>
+        private void DisposeModel()
+        {
+            Action propertyDestroyer = m_PropertyDestroyer;
+            m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            m_spNativeModel.reset();
+            m_IsDisposed = true;
         }
 
         /// <summary>

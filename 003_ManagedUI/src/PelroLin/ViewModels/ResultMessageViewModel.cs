@@ -22,6 +22,24 @@ public class ResultMessageViewModel : NativeResultMessageViewModelBase
 
     private bool m_IsDisposed;
 
+    /// <summary>
+    /// Makes the view model of one message of a host message list.
+    /// </summary>
+    public unsafe ResultMessageViewModel(IObservableModelProxy* proxy)
+        : base((IResultMessage*)proxy)
+    {
+    }
+
+    /// <summary>
+    /// The message text lives in the host under its own name; the model observer raises its
+    /// changes.
+    /// </summary>
+    public unsafe string Message
+    {
+        get { return global::NativeHost.Native.Of(RawNativeModel).Get<string>("Message"); }
+        set { global::NativeHost.Native.Of(RawNativeModel)["Message"] = value; }
+    }
+
     [HandleProcessCorruptedStateExceptions]
     protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ManagedUI.Interop;
-using QuameFen.MVVM;
-using QuameFen.Controls;
 
 namespace PelroLin.ViewModels
 {
@@ -34,6 +32,18 @@ namespace PelroLin.ViewModels
         /// collection of image files
         /// </summary>
         private IList<byte[]> m_ImageFiles;
+
+        /// <summary>
+        /// Wraps the host's assembly record: its messages and its preview images.
+        /// </summary>
+        public unsafe ToolAssemblyRecordViewModel(IToolAssemblyRecord* record)
+            : base(record)
+        {
+            global::NativeHost.HostModel host = global::NativeHost.Native.Of(record);
+            AssignResultMessages(ref m_ResultMessages, global::NativeHost.Native.Wrap<IResultMessageCollection>(host.Child("ResultMessages")));
+            RegisterPropertyDestroyer(DestroyResultMessagesProperty);
+            ImageFiles = host.Get<IList<byte[]>>("ImageFiles") ?? new List<byte[]>();
+        }
 
         /// <summary>
         /// Returns the ResultMessages instance of the property that

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using ManagedUI.Interop;
-using CNCSoftware.MVVM;
 using System.Windows;
 
 namespace PelroLin.ViewModels
@@ -30,6 +29,22 @@ namespace PelroLin.ViewModels
 			Invalid,
 			Failure
 		};
+
+		/// <summary>
+		/// Wraps the host's record: its messages, its preview images, and the assembly record it
+		/// belongs to, whose changes are reported as changes of Assembly.
+		/// </summary>
+		public unsafe ToolItemRecordViewModel(IToolItemRecord* record)
+			: base(record)
+		{
+			global::NativeHost.HostModel host = global::NativeHost.Native.Of(record);
+			AssignResultMessages(ref m_ResultMessages, global::NativeHost.Native.Wrap<IResultMessageCollection>(host.Child("ResultMessages")));
+			RegisterPropertyDestroyer(DestroyResultMessagesProperty);
+			ImageFiles = host.Get<IList<byte[]>>("ImageFiles") ?? new List<byte[]>();
+			m_AssemblyRefPropertyChangedHandler = OnToolAssemblyRecordPropertyChanged;
+			Assembly = new ToolAssemblyRecordViewModel(global::NativeHost.Native.Wrap<IToolAssemblyRecord>(host.Child("Assembly")));
+			Assembly.PropertyChanged += m_AssemblyRefPropertyChangedHandler;
+		}
 
 		/// <summary>
 		/// Gets the ToolAssemblyRecord interop object as a view-model object.
