@@ -53,9 +53,9 @@ namespace ManagedUI.Interop
 
 		protected override void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args)
 		{
-			// Change notifications are suppressed while the observer handle is unset or null, so
-			// nothing is raised while the items are first filled or after teardown.
-			if (m_spCollectionObserver?.GetObserverHandle() != null)
+			// Change notifications are suppressed once the observer handle is null, so nothing is
+			// raised after teardown.
+			if (m_spCollectionObserver.GetObserverHandle() != null)
 			{
 				base.OnCollectionChanged(args);
 			}
