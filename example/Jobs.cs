@@ -7,6 +7,9 @@ internal static unsafe partial class Program
 {
     private static readonly Dictionary<string, Func<HostModel, object>> Jobs = new Dictionary<string, Func<HostModel, object>>
     {
+        ["HolderDesignerManager"] = host => new PelroLin.ViewModels.HolderDesignerManagerViewModel(Native.Wrap<IHolderDesignerManager>(host)),
+        ["SelectInsertDefinition"] = host => new PelroLin.Interop.SelectInsertDefinitionManagerViewModel(Native.Wrap<ISelectInsertDefinitionManager>(host)),
+        ["ToolDesignerManager"] = host => new PelroLin.ViewModels.ToolDesignerManagerViewModel(Native.Wrap<IToolDesignerManager>(host)),
         ["ToolSetup"] = host => new PelroLin.ViewModels.ToolSetupViewModel(Native.Wrap<IToolSetup>(host)),
     };
 }

@@ -13,6 +13,33 @@ namespace ManagedUI.Interop
         private readonly global::System.Collections.Generic.List<global::System.Delegate> m_PropertyDestroyers;
 
         /// <summary>
+        /// Holds the native model and observes it: each change of a host value is raised under its
+        /// name.
+        /// </summary>
+        protected unsafe NativeViewModelBase(global::ISelectInsertDefinitionManager* model)
+        {
+            m_spNativeModel = new global::SelectInsertDefinitionHandle(model);
+            m_spModelObserverImpl = new global::SelectInsertObserverHandle(global::Module1.Observe<global::NativeSelectInsertObserver>(model, RaisePropertyChanged));
+            m_PropertyDestroyers = new global::System.Collections.Generic.List<global::System.Delegate>();
+        }
+
+        /// <summary>
+        /// The host's verdict on the whole model; no errors are listed per property.
+        /// </summary>
+        public unsafe global::System.Boolean HasErrors
+        {
+            get
+            {
+                return global::NativeHost.Native.Of(RawNativeModel).Get<global::System.Boolean>("HasErrors");
+            }
+        }
+
+        public global::System.Collections.IEnumerable GetErrors(string propertyName)
+        {
+            return global::System.Array.Empty<global::System.Object>();
+        }
+
+        /// <summary>
         /// Runs every registered destroyer with null so each property setter disposes its current
         /// value and raises PropertyChanged, then releases the native model. Commands go first,
         /// then collections and bool view models in registration order.
@@ -205,6 +232,25 @@ namespace PelroLin.Interop
         private global::ManagedUI.Interop.EditableBoolViewModel m_IsBoundaryVisible;
         private global::PelroLin.Interop.DetailsPaneParametersViewModel m_DetailsPaneParameters;
         private global::System.Collections.Specialized.NotifyCollectionChangedEventHandler m_ToolAssemblyTreeItemReferencesCollectionChangedHandler;
+
+        /// <summary>
+        /// Creates the dialog's commands, which ask the host, the tree and the two visibility values
+        /// over the host's manager; their setters register their destroyers. New tree items open
+        /// expanded.
+        /// </summary>
+        public unsafe SelectInsertDefinitionManagerViewModel(global::ISelectInsertDefinitionManager* model)
+            : base(model)
+        {
+            global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+            OKCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("OK"));
+            CancelCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("Cancel"));
+            HelpCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("Help"));
+            SetCollectionProperty(collection => ToolAssemblyTreeItemReferences = collection, global::NativeHost.Native.Wrap<global::IToolAssemblyTreeItemReferenceCollection>(host.Child("ToolAssemblyTreeItemReferences")));
+            IsSolidModelVisible = new global::ManagedUI.Interop.EditableBoolViewModel(host.Child("IsSolidModelVisible"));
+            IsBoundaryVisible = new global::ManagedUI.Interop.EditableBoolViewModel(host.Child("IsBoundaryVisible"));
+            m_ToolAssemblyTreeItemReferencesCollectionChangedHandler = OnToolAssemblyTreeItemReferencesPropertyChanged;
+            ((global::System.Collections.Specialized.INotifyCollectionChanged) m_ToolAssemblyTreeItemReferences).CollectionChanged += m_ToolAssemblyTreeItemReferencesCollectionChangedHandler;
+        }
 
         [global::System.ComponentModel.DisplayName("OK")]
         public global::System.Windows.Input.ICommand OKCommand

@@ -24,6 +24,19 @@ namespace ManagedUI.Interop
 
     private readonly System.Collections.Generic.List<Delegate> m_PropertyDestroyers;
 
+    protected bool m_InPropertyDestroyer;
+
+    /// <summary>
+    /// Holds the native model and observes it: each change of a host value is raised under its
+    /// name.
+    /// </summary>
+    protected unsafe NativeBoundViewModel(global::IHolderDesignerManager* model)
+    {
+      m_spNativeModel = new global::HolderDesignerModelHandle(model);
+      m_spModelObserverImpl = new global::HolderDesignerObserverHandle(global::Module1.Observe<NativeModelObserverTarget>(model, RaisePropertyChanged));
+      m_PropertyDestroyers = new System.Collections.Generic.List<Delegate>();
+    }
+
     /// <summary>
     /// Order matters here: registered setters are called with null first, so that properties drop
     /// commands, strings, collections and stacks while the native model still exists, and only then
@@ -119,6 +132,22 @@ namespace ManagedUI.Interop
       raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
     }
 
+    /// <summary>
+    /// The host's verdict on the whole model; no errors are listed per property.
+    /// </summary>
+    public unsafe bool HasErrors
+    {
+      get
+      {
+        return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors");
+      }
+    }
+
+    public System.Collections.IEnumerable GetErrors(string propertyName)
+    {
+      return Array.Empty<object>();
+    }
+
     public unsafe global::IHolderDesignerManager* RawNativeModel
     {
       get
@@ -127,6 +156,13 @@ namespace ManagedUI.Interop
         GC.KeepAlive(this);
         return result;
       }
+    }
+
+    protected void RegisterPropertyDestroyer(Action destroyer)
+    {
+      // A destroyer that takes no value is kept as a setter that ignores the null it is given.
+      m_PropertyDestroyers.Add(new Action<object>(value => destroyer()));
+      GC.KeepAlive(this);
     }
 
     protected void RegisterEditableStringDestroyer(Action<EditableStringViewModel> setter)

@@ -20,11 +20,23 @@ namespace ManagedUI.Interop
 
     private readonly global::TreeItemCollectionObserverHandle m_spCollectionObserver;
 
+    /// <summary>
+    /// One item view model per host item, made through the wrapping delegate; the observer keeps the
+    /// items in step with the host list.
+    /// </summary>
+    public unsafe ToolAssemblyTreeItemCollection(global::NativeHandleM* collection)
+      : base(new ObservableCollection<ToolAssemblyTreeItemReferenceViewModel>())
+    {
+      m_ProxyWrapping = proxy => new ToolAssemblyTreeItemReferenceViewModel(proxy);
+      m_spWrapping = new global::WrappingHandle(global::Module1.Wrap<global::NativeLayouts.NativeBuffer64>(m_ProxyWrapping));
+      m_spCollectionObserver = new global::TreeItemCollectionObserverHandle(global::Module1.ObserveItems<NativeCollectionHandle, ToolAssemblyTreeItemReferenceViewModel>(collection, m_spWrapping.get(), (System.Collections.Generic.IList<ToolAssemblyTreeItemReferenceViewModel>)Items));
+    }
+
     private unsafe void DestroyNative()
     {
       // The wrapping delegate goes first so that no new item view models are built while the
       // observer is being torn down.
-      m_spWrapping.op_Assign(null);
+      m_spWrapping.reset();
       m_ProxyWrapping = null;
       // The native observer is released while its pointer is still readable, and only then is the
       // handle cleared.

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
-using MCCoreBase.ViewModels;
 
 namespace ManagedUI.Interop
 {
@@ -29,6 +28,29 @@ namespace ManagedUI.Interop
         private readonly NativeModelObserverHandle2 m_spModelObserver;
         private bool m_IsDisposed;
         private Action m_PropertyDestroyer;
+
+        /// <summary>
+        /// Holds the native model and observes it: each change of a host value is raised under its
+        /// name.
+        /// </summary>
+        protected ToolDesignerManagerBaseViewModel(IToolDesignerManager* model)
+        {
+            m_spNativeModel = new NativeModelHandle3(model);
+            m_spModelObserver = new NativeModelObserverHandle2(Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+            m_pModelProxy = (IObservableModelProxy*)model;
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native model.
+        /// </summary>
+        private void DisposeModel()
+        {
+            Action propertyDestroyer = m_PropertyDestroyer;
+            m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            m_spNativeModel.reset();
+            m_IsDisposed = true;
+        }
 
         /// <summary>
         /// Occurs when a property value changes.
@@ -111,9 +133,9 @@ namespace ManagedUI.Interop
         /// Replaces the field with a new wrapper without disposing the previous collection; the
         /// caller must destroy the old one first.
         /// </summary>
-        protected void AssignTreeItemReferences(ref ToolAssemblyTreeItemReferenceCollection field, IToolAssemblyTreeItemReferenceCollection* collection)
+        protected void AssignTreeItemReferences(ref ToolAssemblyTreeItemCollection field, IToolAssemblyTreeItemReferenceCollection* collection)
         {
-            field = new ToolAssemblyTreeItemReferenceCollection((NativeStub78*)collection);
+            field = new ToolAssemblyTreeItemCollection((NativeHandleM*)collection);
         }
 
         [HandleProcessCorruptedStateExceptions]

@@ -5,13 +5,15 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Windows.Input;
-using QuameFen.MVVM;
+using ManagedUI.Controls.Commands;
 using ManagedUI.Interop;
+using NativeHost;
+using PelroLin.Interop;
 
 namespace PelroLin.ViewModels
 {
     //--------------------------------------------------------------------------
-    public class HolderDesignerManagerViewModel: HolderDesignerManagerNativeViewModel
+    public class HolderDesignerManagerViewModel: NativeBoundViewModel
     {
         [SuppressMessage("Microsoft.Reliability", "CA2000:DisposeObjectsBeforeLosingScope", Justification = "Created object is disposed by view model.")]
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Null check is in SetAssemblyName.")]
@@ -24,8 +26,41 @@ namespace PelroLin.ViewModels
         private ICommand m_ImportFromLibraryCommand;
         private ICommand m_MoveUpCommand;
         private ICommand m_MoveDownCommand;
-        private ToolAssemblyTreeItemReferenceCollection m_ToolAssemblyTreeItemReferences;
+        private ToolAssemblyTreeItemCollection m_ToolAssemblyTreeItemReferences;
         private DetailsPaneParametersViewModel m_DetailsPaneParameters;
+
+        //----------------------------------------------------------------------
+        /// <summary>
+        /// Creates the commands, which ask the host, the assembly name and the tree over the host's
+        /// holder designer manager; each is released by its destroyer. New tree items open expanded.
+        /// </summary>
+        public unsafe HolderDesignerManagerViewModel(IHolderDesignerManager* model)
+            : base(model)
+        {
+            HostModel host = Native.Of(model);
+            m_NewToolAssemblyComponentCommand = new DelegateCommand(() => host.Invoke("NewToolAssemblyComponent"));
+            RegisterPropertyDestroyer(DestroyNewToolAssemblyComponentCommandProperty);
+            m_AddComponentAboveCommand = new DelegateCommand(() => host.Invoke("AddComponentAbove"));
+            RegisterPropertyDestroyer(DestroyAddComponentAboveCommandProperty);
+            m_EditCommand = new DelegateCommand(() => host.Invoke("Edit"));
+            RegisterPropertyDestroyer(DestroyEditCommandProperty);
+            m_DeleteCommand = new DelegateCommand(() => host.Invoke("Delete"));
+            RegisterPropertyDestroyer(DestroyDeleteCommandProperty);
+            m_ImportFromLibraryCommand = new DelegateCommand(() => host.Invoke("ImportFromLibrary"));
+            RegisterPropertyDestroyer(DestroyImportFromLibraryCommandProperty);
+            m_MoveUpCommand = new DelegateCommand(() => host.Invoke("MoveUp"));
+            RegisterPropertyDestroyer(DestroyMoveUpCommandProperty);
+            m_MoveDownCommand = new DelegateCommand(() => host.Invoke("MoveDown"));
+            RegisterPropertyDestroyer(DestroyMoveDownCommandProperty);
+            m_AssemblyName = new EditableStringViewModel(host.Child("AssemblyName"));
+            RegisterPropertyDestroyer(DestroyAssemblyNameProperty);
+            InitializeCollection(collection => m_ToolAssemblyTreeItemReferences = collection, Native.Wrap<IToolAssemblyTreeItemReferenceCollection>(host.Child("ToolAssemblyTreeItemReferences")));
+            RegisterPropertyDestroyer(DestroyToolAssemblyTreeItemReferencesProperty);
+            RegisterPropertyDestroyer(DestroyDetailsPaneParametersProperty);
+            m_ToolAssemblyTreeItemReferencesCollectionChangedHandler = OnToolAssemblyTreeItemReferencesPropertyChanged;
+            ((INotifyCollectionChanged) m_ToolAssemblyTreeItemReferences).CollectionChanged += m_ToolAssemblyTreeItemReferencesCollectionChangedHandler;
+            InitializeLate();
+        }
 
         //----------------------------------------------------------------------
         [SuppressMessage("Microsoft.Usage", "CA1816:CallGCSuppressFinalize", Justification = "Virtual method in MC team generated code")]
@@ -242,6 +277,11 @@ namespace PelroLin.ViewModels
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Null check is in SetAssemblyName.")]
         private EditableStringViewModel m_AssemblyName;
 
+        public EditableStringViewModel AssemblyName
+        {
+            get { return m_AssemblyName; }
+        }
+
         /// <summary>
         /// Same order as the command destroyers: take the value, clear the field, notify, then
         /// dispose, so bindings never read a disposed editable string.
@@ -258,7 +298,7 @@ namespace PelroLin.ViewModels
                 sp.Dispose();
         }
 
-        public ToolAssemblyTreeItemReferenceCollection ToolAssemblyTreeItemReferences
+        public ToolAssemblyTreeItemCollection ToolAssemblyTreeItemReferences
         {
             get { return m_ToolAssemblyTreeItemReferences; }
         }
@@ -276,6 +316,11 @@ namespace PelroLin.ViewModels
             RaisePropertyChanged("ToolAssemblyTreeItemReferences");
             if (sp != null)
                 sp.Dispose();
+        }
+
+        public DetailsPaneParametersViewModel DetailsPaneParameters
+        {
+            get { return m_DetailsPaneParameters; }
         }
 
         /// <summary>

@@ -4,10 +4,10 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Windows.Input;
-using CNCSoftware.Collections.ObjectModel;
-using CNCSoftware.MVVM;
+using ManagedUI.Controls.Commands;
 using ManagedUI.Interop;
-using MCCoreBase.ViewModels;
+using NativeHost;
+using PelroLin.Interop;
 using System.Collections.Specialized;
 
 namespace PelroLin.ViewModels
@@ -104,6 +104,58 @@ namespace PelroLin.ViewModels
         private EditableStringViewModel m_ToolName;
         private EditableIntViewModel m_ToolNumber;
         private EditableIntViewModel m_ToolStation;
+
+        /// <summary>
+        /// Creates the commands (the tree's edits ask the host), the tool's values and the tree over
+        /// the host's tool designer manager; each is released by its destroyer. New tree items open
+        /// expanded. The wizard has three tabs: tool type, assembly and tool.
+        /// </summary>
+        public unsafe ToolDesignerManagerViewModel(IToolDesignerManager* model)
+            : base(model)
+        {
+            HostModel host = Native.Of(model);
+            m_EnumDefineToolAsCommand = new DelegateCommand<string>(OnEnumDefineToolAsCommand);
+            RegisterPropertyDestroyer(DestroyEnumDefineToolAsCommandProperty);
+            m_NewToolAssemblyComponentCommand = new DelegateCommand(() => host.Invoke("NewToolAssemblyComponent"));
+            RegisterPropertyDestroyer(DestroyNewToolAssemblyComponentCommandProperty);
+            m_AddComponentAboveCommand = new DelegateCommand(() => host.Invoke("AddComponentAbove"));
+            RegisterPropertyDestroyer(DestroyAddComponentAboveCommandProperty);
+            m_NewInsertCommand = new DelegateCommand(() => host.Invoke("NewInsert"));
+            RegisterPropertyDestroyer(DestroyNewInsertCommandProperty);
+            m_NewDefinitionCommand = new DelegateCommand(() => host.Invoke("NewDefinition"));
+            RegisterPropertyDestroyer(DestroyNewDefinitionCommandProperty);
+            m_EditCommand = new DelegateCommand(() => host.Invoke("Edit"));
+            RegisterPropertyDestroyer(DestroyEditCommandProperty);
+            m_DeleteCommand = new DelegateCommand(() => host.Invoke("Delete"));
+            RegisterPropertyDestroyer(DestroyDeleteCommandProperty);
+            m_ImportFromLibraryCommand = new DelegateCommand(() => host.Invoke("ImportFromLibrary"));
+            RegisterPropertyDestroyer(DestroyImportFromLibraryCommandProperty);
+            m_CopyDefinitionCommand = new DelegateCommand(() => host.Invoke("CopyDefinition"));
+            RegisterPropertyDestroyer(DestroyCopyDefinitionCommandProperty);
+            m_PasteDefinitionCommand = new DelegateCommand(() => host.Invoke("PasteDefinition"));
+            RegisterPropertyDestroyer(DestroyPasteDefinitionCommandProperty);
+            m_MoveUpCommand = new DelegateCommand(() => host.Invoke("MoveUp"));
+            RegisterPropertyDestroyer(DestroyMoveUpCommandProperty);
+            m_MoveDownCommand = new DelegateCommand(() => host.Invoke("MoveDown"));
+            RegisterPropertyDestroyer(DestroyMoveDownCommandProperty);
+            m_WizardBackCommand = new DelegateCommand(OnWizardBackCommand, CanWizardBackCommand);
+            RegisterPropertyDestroyer(DestroyWizardBackCommandProperty);
+            m_WizardNextCommand = new DelegateCommand(OnWizardNextCommand, () => { UpdateMaxWizardTabIndex(); return CanWizardNextCommand(); });
+            RegisterPropertyDestroyer(DestroyWizardNextCommandProperty);
+            m_ToolName = new EditableStringViewModel(host.Child("ToolName"));
+            RegisterPropertyDestroyer(DestroyToolNameProperty);
+            m_ToolNumber = new EditableIntViewModel(host.Child("ToolNumber"));
+            RegisterPropertyDestroyer(DestroyToolNumberProperty);
+            m_ToolStation = new EditableIntViewModel(host.Child("ToolStation"));
+            RegisterPropertyDestroyer(DestroyToolStationProperty);
+            AssignTreeItemReferences(ref m_ToolAssemblyTreeItemReferences, Native.Wrap<IToolAssemblyTreeItemReferenceCollection>(host.Child("ToolAssemblyTreeItemReferences")));
+            RegisterPropertyDestroyer(DestroyToolAssemblyTreeItemReferencesProperty);
+            m_ToolAssemblyTreeItemReferencesCollectionChangedHandler = OnToolAssemblyTreeItemReferencesPropertyChanged;
+            ((INotifyCollectionChanged)m_ToolAssemblyTreeItemReferences).CollectionChanged += m_ToolAssemblyTreeItemReferencesCollectionChangedHandler;
+            ToolTypes = (ToolType[])Enum.GetValues(typeof(ToolType));
+            m_TabValidFunctions = new List<Func<bool>> { () => true, IsAssemblyTabValid, IsToolTabValid };
+            UpdateMaxWizardTabIndex();
+        }
 
         /// <summary>
         /// Only unhooks the collection-changed handler; the collection itself is disposed
@@ -466,6 +518,30 @@ namespace PelroLin.ViewModels
         #endregion
         #region Model Properties
 
+        public EditableStringViewModel ToolName
+        {
+            get { return m_ToolName; }
+        }
+
+        public EditableIntViewModel ToolNumber
+        {
+            get { return m_ToolNumber; }
+        }
+
+        public EditableIntViewModel ToolStation
+        {
+            get { return m_ToolStation; }
+        }
+
+        /// <summary>
+        /// The tool type lives in the host under its own name; the model observer raises its change.
+        /// </summary>
+        public unsafe ToolType DefineToolAs
+        {
+            get { return Native.Of(RawNativeModel).Get<ToolType>("DefineToolAs"); }
+            set { Native.Of(RawNativeModel)["DefineToolAs"] = value; }
+        }
+
         /// <summary>
         /// Same teardown order as the command destroyers: clear the field, notify, then dispose the
         /// old editable view model, skipping it when it is null.
@@ -503,7 +579,7 @@ namespace PelroLin.ViewModels
                 field.Dispose();
         }
 
-        private ToolAssemblyTreeItemReferenceCollection m_ToolAssemblyTreeItemReferences;
+        private ToolAssemblyTreeItemCollection m_ToolAssemblyTreeItemReferences;
 
         /// <summary>
         /// Gets the value of the <see cref="ToolAssemblyTreeItemReferences"/> model property.
@@ -511,7 +587,7 @@ namespace PelroLin.ViewModels
         /// <remarks>
         /// This property type was defined automatically based on it's metadata.
         /// </remarks>
-        public ToolAssemblyTreeItemReferenceCollection ToolAssemblyTreeItemReferences
+        public ToolAssemblyTreeItemCollection ToolAssemblyTreeItemReferences
         {
             get { return m_ToolAssemblyTreeItemReferences; }
         }
@@ -524,7 +600,7 @@ namespace PelroLin.ViewModels
         private void DestroyToolAssemblyTreeItemReferencesProperty()
         {
             m_InPropertyDestroyer = true;
-            ToolAssemblyTreeItemReferenceCollection field = m_ToolAssemblyTreeItemReferences;
+            ToolAssemblyTreeItemCollection field = m_ToolAssemblyTreeItemReferences;
             m_ToolAssemblyTreeItemReferences = null;
             this.RaisePropertyChanged("ToolAssemblyTreeItemReferences");
 
@@ -752,6 +828,33 @@ namespace PelroLin.ViewModels
                         TreeItemsHaveBoundaryError(child, ref isInvalid);
                 }
             }
+        }
+
+        /// <summary>
+        /// The assembly tab is valid while no tree item, at any depth, has a boundary validation error.
+        /// </summary>
+        bool IsAssemblyTabValid()
+        {
+            bool isInvalid = false;
+            foreach (ToolAssemblyTreeItemReferenceViewModel treeItem in ToolAssemblyTreeItemReferences)
+                TreeItemsHaveBoundaryError(treeItem, ref isInvalid);
+            return !isInvalid;
+        }
+
+        bool IsToolTabValid()
+        {
+            return !(ToolName.IsInvalid || ToolNumber.IsInvalid || ToolStation.IsInvalid);
+        }
+
+        /// <summary>
+        /// The first invalid tab is as far as Next may go; with every tab valid there is no limit.
+        /// </summary>
+        void UpdateMaxWizardTabIndex()
+        {
+            int firstInvalid = m_TabValidFunctions.FindIndex(isValid => !isValid());
+            int? maxWizardTabIndex = firstInvalid < 0 ? (int?)null : firstInvalid;
+            if (maxWizardTabIndex != m_MaxWizardTabIndex)
+                MaxWizardTabIndex = maxWizardTabIndex;
         }
 
         #endregion
