@@ -8,5 +8,11 @@ internal static unsafe partial class Program
     private static readonly Dictionary<string, Func<HostModel, object>> Jobs = new Dictionary<string, Func<HostModel, object>>
     {
         ["ToolSetup"] = host => new PelroLin.ViewModels.ToolSetupViewModel(Native.Wrap<IToolSetup>(host)),
+        ["ToolAssemblyMating"] = host => new PelroLin.ViewModels.ToolAssemblyMatingViewModel(Native.Wrap<IToolAssemblyMating>(host)),
+        ["ToolCoolantReferences"] = host => new ManagedUI.Interop.CoolantViewModel((NativeStub79*)Native.Wrap<IToolCoolantReferenceCollection>(host)),
+        ["CatalogManufacturers"] = host => new PelroLin.ViewModels.CatalogManufacturerListViewModel(Native.Wrap<Cnc.Tool.Applets.Observable.ICatalogManufacturerList>(host)),
+        ["CatalogGrades"] = host => new PelroLin.ViewModels.CatalogGradeListViewModel(Native.Wrap<Cnc.Tool.Applets.Observable.IEditableCatalogItemList>(host)),
+        ["CatalogToolMaterials"] = host => new PelroLin.ViewModels.CatalogToolMaterialListViewModel(Native.Wrap<Cnc.Tool.Applets.Observable.ICatalogItemList>(host)),
+        ["CatalogItemReferences"] = host => new ManagedUI.Interop.CatalogItemReferenceCollection((NativeStub51*)Native.Wrap<ICatalogItemReferenceCollection>(host)),
     };
 }

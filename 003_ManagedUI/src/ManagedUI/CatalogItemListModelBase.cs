@@ -64,6 +64,29 @@ namespace ManagedUI
                 }
             }
 
+            /// <summary>
+            /// Holds the native list and observes it: each change of a host value is raised under
+            /// its name.
+            /// </summary>
+            protected unsafe CatalogItemListModelBase(global::Cnc.Tool.Applets.Observable.ICatalogItemList* model)
+            {
+                nativeModel = new global::CatalogItemListHandle(model);
+                m_spModelObserver = new global::CatalogItemListObserverHandle(global::Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+                m_pModelProxy = (global::IObservableModelProxy*)model;
+            }
+
+            /// <summary>
+            /// Releases every registered property, then lets go of the native list.
+            /// </summary>
+            private void DestroyModel()
+            {
+                Action propertyDestroyer = m_PropertyDestroyer;
+                m_PropertyDestroyer = null;
+                propertyDestroyer?.Invoke();
+                nativeModel.reset();
+                m_IsDisposed = true;
+            }
+
             /// Dispose pattern implementation
             /// @param disposing
             protected virtual void Dispose(bool disposing)

@@ -15,11 +15,23 @@ namespace ManagedUI
             private readonly global::ProxyWrappingHandle m_spWrapping;
             private readonly global::CollectionObserverHandle m_spCollectionObserver;
 
+            /// <summary>
+            /// One entry per host item; the entries then follow the host's inserts and removals.
+            /// </summary>
+            public unsafe CatalogItemReferenceCollection(global::NativeStub51* collection)
+                : base(new ObservableCollection<CatalogItemReferenceViewModel>())
+            {
+                m_ProxyWrapping = proxy => new CatalogItemReferenceViewModel(proxy);
+                m_spWrapping = new global::ProxyWrappingHandle(global::Module1.Wrap<global::NativeLayouts.NativeBlock>(m_ProxyWrapping));
+                m_spCollectionObserver = new global::CollectionObserverHandle(global::Module1.ObserveItems<NativeCollectionObserver, CatalogItemReferenceViewModel>(collection, m_spWrapping.GetBlock(), ObservableItems));
+            }
+
             protected override unsafe void OnCollectionChanged(NotifyCollectionChangedEventArgs args)
             {
-                // Change notices are dropped once the native observer is gone, so none are raised
-                // during or after teardown.
-                if (m_spCollectionObserver.GetObserver() != null)
+                // Change notices are dropped until the native observer is held and once it is gone,
+                // so none are raised while the host's items are first taken in, nor during or after
+                // teardown.
+                if (m_spCollectionObserver != null && m_spCollectionObserver.GetObserver() != null)
                 {
                     base.OnCollectionChanged(args);
                 }

@@ -69,6 +69,29 @@ namespace ManagedUI
                 }
             }
 
+            /// <summary>
+            /// Holds the native model and observes it: each change of a host value is raised under
+            /// its name.
+            /// </summary>
+            protected unsafe CatalogItemReferenceModelBase(global::ICatalogItemReference* model)
+            {
+                m_spNativeModel = new global::CatalogItemReferenceHandle(model);
+                m_spModelObserver = new global::CatalogItemReferenceCollectionHandle(global::Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+                m_pModelProxy = (global::IObservableModelProxy*)model;
+            }
+
+            /// <summary>
+            /// Releases every registered property, then lets go of the native model.
+            /// </summary>
+            private void DestroyModel()
+            {
+                Action propertyDestroyer = m_PropertyDestroyer;
+                m_PropertyDestroyer = null;
+                propertyDestroyer?.Invoke();
+                m_spNativeModel.reset();
+                m_IsDisposed = true;
+            }
+
             /// Dispose pattern implementation
             /// @param disposing
             protected virtual void Dispose(bool disposing)

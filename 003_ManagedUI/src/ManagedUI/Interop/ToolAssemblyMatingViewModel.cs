@@ -126,6 +126,29 @@ namespace ManagedUI.Interop
 
       #region Protected methods
 
+      /// <summary>
+      /// Holds the native model and observes it: each change of a host value is raised under its
+      /// name.
+      /// </summary>
+      protected unsafe NativeToolAssemblyMatingViewModel( IToolAssemblyMating* model )
+      {
+         m_spNativeModel = new NativeToolAssemblyMatingModel( model );
+         m_spModelObserver = new NativeToolAssemblyMatingObserver( Module1.Observe<IntPtr>( model, RaisePropertyChanged ) );
+         m_pModelProxy = (IObservableModelProxy*)model;
+      }
+
+      /// <summary>
+      /// Releases every registered property, then lets go of the native model.
+      /// </summary>
+      private void OnDisposing()
+      {
+         Action propertyDestroyer = m_PropertyDestroyer;
+         m_PropertyDestroyer = null;
+         propertyDestroyer?.Invoke();
+         m_spNativeModel.reset();
+         m_IsDisposed = true;
+      }
+
       protected void RegisterPropertyDestroyer( Action destroyer )
       {
          // Adds the destroyer only once. Delegate equality matches the same target and method, so
@@ -209,6 +232,30 @@ namespace PelroLin.ViewModels
 
       #endregion
 
+      #region Construction
+
+      /// <summary>
+      /// The four mates are carried out by the host; the stop-on-contact option is the host's
+      /// editable value. Each is released by its destroyer.
+      /// </summary>
+      public unsafe ToolAssemblyMatingViewModel( IToolAssemblyMating* model )
+         : base( model )
+      {
+         NativeHost.HostModel host = NativeHost.Native.Of( model );
+         m_MateCoincidentCommand = new ManagedUI.Controls.Commands.DelegateCommand( () => host.Invoke( "MateCoincident" ) );
+         RegisterPropertyDestroyer( DestroyMateCoincidentCommandProperty );
+         m_MatePerpendicularCommand = new ManagedUI.Controls.Commands.DelegateCommand( () => host.Invoke( "MatePerpendicular" ) );
+         RegisterPropertyDestroyer( DestroyMatePerpendicularCommandProperty );
+         m_MateParallelCommand = new ManagedUI.Controls.Commands.DelegateCommand( () => host.Invoke( "MateParallel" ) );
+         RegisterPropertyDestroyer( DestroyMateParallelCommandProperty );
+         m_MateDynamicCommand = new ManagedUI.Controls.Commands.DelegateCommand( () => host.Invoke( "MateDynamic" ) );
+         RegisterPropertyDestroyer( DestroyMateDynamicCommandProperty );
+         m_IsStoppingOnContact = new EditableBoolViewModel( host.Child( "IsStoppingOnContact" ) );
+         RegisterPropertyDestroyer( DestroyIsStoppingOnContactProperty );
+      }
+
+      #endregion
+
       #region Public properties
 
       [DisplayName( "MateCoincidentCommand" )]
@@ -282,6 +329,11 @@ namespace PelroLin.ViewModels
          RaisePropertyChanged( "MateDynamicCommand" );
          if( tempProperty is IDisposable ) ( (IDisposable)tempProperty ).Dispose();
          GC.KeepAlive( this );
+      }
+
+      public EditableBoolViewModel IsStoppingOnContact
+      {
+         get { return m_IsStoppingOnContact; }
       }
 
       private void DestroyIsStoppingOnContactProperty()

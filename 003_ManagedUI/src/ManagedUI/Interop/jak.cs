@@ -221,6 +221,30 @@ namespace ManagedUI.Interop
 
     #endregion Implementation
 
+    #region Construction
+    /// <summary>
+    /// Holds the native model and observes it: each change of a host value is raised under its name.
+    /// </summary>
+    protected unsafe NativeViewModelBase3(IToolCoolantReference* model)
+    {
+      this.m_spNativeModel = new NativeToolCoolantHandle(model);
+      this.m_spModelObserver = new NativeObserverHandle2(Module1.Observe<IntPtr>(model, this.RaisePropertyChanged));
+      this.m_pModelProxy = (IObservableModelProxy*)model;
+    }
+
+    /// <summary>
+    /// Releases every registered property, then lets go of the native model.
+    /// </summary>
+    private void ReleaseOnDispose()
+    {
+      Action propertyDestroyer = this.m_PropertyDestroyer;
+      this.m_PropertyDestroyer = null;
+      propertyDestroyer?.Invoke();
+      this.m_spNativeModel.reset();
+      this.m_IsDisposed = true;
+    }
+    #endregion Construction
+
     #region Destructor Support
     protected bool m_InPropertyDestroyer;
     private Action m_PropertyDestroyer;
@@ -240,6 +264,19 @@ namespace PelroLin.ViewModels
 {
   public class ToolCoolantReferenceViewModel : ManagedUI.Interop.NativeViewModelBase3
   {
+    #region Construction
+    /// <summary>
+    /// One coolant row of the host's list: its states are the host's, its positions every Position.
+    /// </summary>
+    public unsafe ToolCoolantReferenceViewModel(IObservableModelProxy* proxy)
+      : base((IToolCoolantReference*)proxy)
+    {
+      this.m_CoolantStates = new MCCoreBase.ViewModels.Toolpath.CoolantStateReferenceViewModelCollection(NativeHost.Native.Of(proxy).Child("CoolantStates"));
+      this.RegisterPropertyDestroyer(this.DestroyCoolantStatesProperty);
+      this.m_Positions = (Position[])Enum.GetValues(typeof(Position));
+    }
+    #endregion Construction
+
     #region Destructor
     private bool m_IsDisposed;
 

@@ -10,6 +10,16 @@ namespace PelroLin.ViewModels
     {
         private bool m_IsDisposed = false;
         private global::ManagedUI.Interop.CatalogItemReferenceCollection m_Items;
+
+        /// <summary>
+        /// The entries are the host list's child of that name.
+        /// </summary>
+        public unsafe CatalogItemListViewModel(global::Cnc.Tool.Applets.Observable.ICatalogItemList* model)
+            : base(model)
+        {
+            InitializeCollection(ref m_Items, global::NativeHost.Native.Wrap<global::ICatalogItemReferenceCollection>(global::NativeHost.Native.Of(model).Child("Items")));
+            RegisterPropertyDestroyer(DestroyItemsProperty);
+        }
         /// Items property
         /// CatalogItemReferenceCollection
         public global::ManagedUI.Interop.CatalogItemReferenceCollection Items

@@ -11,6 +11,14 @@ namespace PelroLin.ViewModels
     {
         private bool m_IsDisposed = false;
 
+        /// <summary>
+        /// One entry of the host's catalog list.
+        /// </summary>
+        public unsafe CatalogItemReferenceViewModel(global::IObservableModelProxy* proxy)
+            : base((global::ICatalogItemReference*)proxy)
+        {
+        }
+
         /// Dispose pattern implementation
         /// @param disposing
         protected override void Dispose(bool disposing)

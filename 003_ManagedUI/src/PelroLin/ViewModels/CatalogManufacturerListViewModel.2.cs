@@ -14,6 +14,18 @@ namespace PelroLin.ViewModels
 	/// </summary>
 	public class CatalogManufacturerListViewModel : EditableCatalogItemListViewModel
 	{
+		/// <summary>
+		/// The host restores its default manufacturers; the command is released by its destroyer.
+		/// </summary>
+		public unsafe CatalogManufacturerListViewModel(global::Cnc.Tool.Applets.Observable.ICatalogManufacturerList* model)
+			: base((global::Cnc.Tool.Applets.Observable.IEditableCatalogItemList*)model)
+		{
+			global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+			this.m_spNativeModel = new global::CatalogManufacturerListHandle(model);
+			this.m_RestoreDefaultsCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("RestoreDefaults"));
+			this.RegisterPropertyDestroyer(this.DestroyRestoreDefaultsCommandProperty);
+		}
+
 		private void __nativeFinalizerBody()
 		{
 			if (!this.m_IsDisposed)

@@ -21,6 +21,25 @@ namespace PelroLin.ViewModels
         /// </summary>
         private readonly global::EditableCatalogItemListHandle m_spNativeModel;
 
+        /// <summary>
+        /// The host adds (by name), cancels the add, edits and deletes its entries; each command is
+        /// released by its destroyer.
+        /// </summary>
+        public unsafe EditableCatalogItemListViewModel(global::Cnc.Tool.Applets.Observable.IEditableCatalogItemList* model)
+            : base((global::Cnc.Tool.Applets.Observable.ICatalogItemList*)model)
+        {
+            global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+            m_spNativeModel = new global::EditableCatalogItemListHandle(model);
+            m_AddItemCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(name => host.Invoke("AddItem", name));
+            RegisterPropertyDestroyer(DestroyAddItemCommandProperty);
+            m_CancelAddItemCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("CancelAddItem"));
+            RegisterPropertyDestroyer(DestroyCancelAddItemCommandProperty);
+            m_EditItemCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(item => host.Invoke("EditItem", item));
+            RegisterPropertyDestroyer(DestroyEditItemCommandProperty);
+            m_DeleteItemCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(item => host.Invoke("DeleteItem", item));
+            RegisterPropertyDestroyer(DestroyDeleteItemCommandProperty);
+        }
+
         /// AddItemCommand property
         /// Add new item command
         /// ICommand
@@ -177,6 +196,11 @@ namespace PelroLin.ViewModels
     public class CatalogGradeListViewModel : global::PelroLin.ViewModels.EditableCatalogItemListViewModel
     {
         private bool m_IsDisposed = false;
+
+        public unsafe CatalogGradeListViewModel(global::Cnc.Tool.Applets.Observable.IEditableCatalogItemList* model)
+            : base(model)
+        {
+        }
 
         /// Dispose pattern implementation
         /// @param disposing

@@ -11,6 +11,11 @@ namespace PelroLin.ViewModels
 	/// </summary>
 	public class CatalogToolMaterialListViewModel : CatalogItemListViewModel
 	{
+		public unsafe CatalogToolMaterialListViewModel(global::Cnc.Tool.Applets.Observable.ICatalogItemList* model)
+			: base(model)
+		{
+		}
+
 		private void __nativeFinalizerBody()
 		{
 			if (!this.m_IsDisposed)
