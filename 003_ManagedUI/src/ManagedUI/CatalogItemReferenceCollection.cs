@@ -15,6 +15,17 @@ namespace ManagedUI
             private readonly global::ProxyWrappingHandle m_spWrapping;
             private readonly global::CollectionObserverHandle m_spCollectionObserver;
 
+            /// <summary>
+            /// One entry per host item; the entries then follow the host's inserts and removals.
+            /// </summary>
+            public unsafe CatalogItemReferenceCollection(global::NativeStub51* collection)
+                : base(new ObservableCollection<CatalogItemReferenceViewModel>())
+            {
+                m_ProxyWrapping = proxy => new CatalogItemReferenceViewModel(proxy);
+                m_spWrapping = new global::ProxyWrappingHandle(global::Module1.Wrap<global::NativeLayouts.NativeBlock>(m_ProxyWrapping));
+                m_spCollectionObserver = new global::CollectionObserverHandle(global::Module1.ObserveItems<NativeCollectionObserver, CatalogItemReferenceViewModel>(collection, m_spWrapping.GetBlock(), ObservableItems));
+            }
+
             protected override unsafe void OnCollectionChanged(NotifyCollectionChangedEventArgs args)
             {
                 // Change notices are dropped once the native observer is gone, so none are raised
