@@ -54,11 +54,12 @@ namespace PelroLin.UI.ToolImporter
         SetSort(obj, null);
       }
 
-      // Turning ascending on turns descending off. That nested change re-enters the descending
-      // callback, which finds nothing more to do.
+      // Turning ascending on turns descending off and sorts ascending. That nested change re-enters
+      // the descending callback, which finds nothing more to do.
       if (sortAscending == true)
       {
         SetSortDescending(obj, false);
+        SetSort(obj, true);
       }
     }
 
@@ -77,6 +78,7 @@ namespace PelroLin.UI.ToolImporter
       if (sortDescending == true)
       {
         SetSortAscending(obj, false);
+        SetSort(obj, false);
       }
     }
 
@@ -212,7 +214,7 @@ namespace PelroLin.UI.ToolImporter
 
     /// <summary>
     /// The flags are also set explicitly because SetSort fires no callback when Sort already holds
-    /// the value. For example, Sort may still be true after descending was switched on directly.
+    /// the value.
     /// </summary>
     private void OnSortAscendingMenuItemClickEvent(object sender, RoutedEventArgs e)
     {

@@ -27,7 +27,7 @@ namespace PelroLin.UI.ToolImporter
     {
       Size size = base.ArrangeOverride(arrangeBounds);
 
-      var scrollViewer = this.GetAllChildren(ToolList).OfType<ScrollViewer>().First();
+      var scrollViewer = this.GetAllChildren(ToolList).OfType<ScrollViewer>().FirstOrDefault();
       if (scrollViewer?.Template?.FindName("PART_VerticalScrollBar", scrollViewer) is ScrollBar vScrollbar)
       {
         this.CorrectionColumn.Width = new GridLength(10 + vScrollbar.ActualWidth);
@@ -81,7 +81,7 @@ namespace PelroLin.UI.ToolImporter
     private void ValidateButton_OnClick(object sender, ActiproSoftware.Windows.Controls.Ribbon.Controls.ExecuteRoutedEventArgs e)
     {
       // Brings the list back to its first row.
-      this.GetAllChildren(ToolList).OfType<ScrollViewer>().First()?.ScrollToTop();
+      this.GetAllChildren(ToolList).OfType<ScrollViewer>().FirstOrDefault()?.ScrollToTop();
     }
   }
 }
