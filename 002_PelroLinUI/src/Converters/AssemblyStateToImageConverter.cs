@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
-using PelroLin.Assembly;
+using AssemblyState = PelroLin.ViewModels.ToolAssemblyRecordViewModel.RecordState;
 
 namespace PelroLin.UI.Converters;
 

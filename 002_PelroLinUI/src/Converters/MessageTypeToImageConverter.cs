@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
-using PelroLin.Checking;
+using CheckMessageType = PelroLin.ViewModels.ResultMessageViewModel.ResultMessageType;
 
 namespace PelroLin.UI.Converters;
 

@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
-using PelroLin.Tooling;
+using ToolItemType = PelroLin.ViewModels.ToolItemRecordViewModel.ToolItemType;
 
 namespace PelroLin.UI.Converters;
 
