@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -84,6 +85,16 @@ internal static unsafe partial class Module1
     internal static T* ObserveItems<T, TItem>(void* collection, void* wrapping, IList<TItem> items) where T : unmanaged
         => Wrap<T>(new ItemsObserver<TItem>(Native.Of(collection).Items, wrapping, items));
 
+    /// <summary>What a host list of values passes on: one element, in a value block that lives for the call.</summary>
+    internal delegate void ValuePassing<TValue>(TValue* spValue) where TValue : unmanaged;
+
+    /// <summary>
+    /// A new observer of the host list of values of that name (the model's child of that name): each
+    /// element already there or added is passed to added, each removed to removed.
+    /// </summary>
+    internal static T* ObserveValues<T, TValue>(void* model, string name, ValuePassing<TValue> added, ValuePassing<TValue> removed) where T : unmanaged where TValue : unmanaged
+        => Wrap<T>(new ValuesObserver<TValue>(Native.Of(model).Child(name).Items, added, removed));
+
     private sealed class ModelObserver : IDisposable
     {
         private readonly HostModel m_Model;
@@ -97,6 +108,50 @@ internal static unsafe partial class Module1
         }
 
         public void Dispose() => m_Model.Changed -= m_Changed;
+    }
+
+    private sealed class ValuesObserver<TValue> : IDisposable where TValue : unmanaged
+    {
+        private readonly ObservableCollection<HostModel> m_Source;
+        private readonly ValuePassing<TValue> m_Added;
+        private readonly ValuePassing<TValue> m_Removed;
+        private List<HostModel> m_Values = new List<HostModel>();
+
+        public ValuesObserver(ObservableCollection<HostModel> source, ValuePassing<TValue> added, ValuePassing<TValue> removed)
+        {
+            m_Source = source;
+            m_Added = added;
+            m_Removed = removed;
+            OnSourceChanged(null, null);
+            m_Source.CollectionChanged += OnSourceChanged;
+        }
+
+        public void Dispose() => m_Source.CollectionChanged -= OnSourceChanged;
+
+        private void OnSourceChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            List<HostModel> values = new List<HostModel>(m_Source);
+            foreach (HostModel value in m_Values)
+                if (!values.Contains(value))
+                    Pass(m_Removed, value);
+            foreach (HostModel value in values)
+                if (!m_Values.Contains(value))
+                    Pass(m_Added, value);
+            m_Values = values;
+        }
+
+        private static void Pass(ValuePassing<TValue> passing, HostModel value)
+        {
+            TValue* spValue = Block<TValue>(Native.Wrap<IObservableModelProxy>(value));
+            try
+            {
+                passing(spValue);
+            }
+            finally
+            {
+                Free(ref spValue);
+            }
+        }
     }
 
     private sealed class ItemsObserver<TItem> : IDisposable

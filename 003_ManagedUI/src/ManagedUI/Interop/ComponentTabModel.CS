@@ -52,10 +52,10 @@ namespace ManagedUI.Interop
             this.raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
 
-        public virtual bool HasErrors
+        public unsafe virtual bool HasErrors
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get;
+            get { return NativeHost.Native.Of(this.RawNativeModel).Get<bool>("HasErrors"); }
         }
 
         public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
@@ -82,16 +82,42 @@ namespace ManagedUI.Interop
         }
 
         ///<summary>Gets the IsInvalid.</summary>
-        public bool IsInvalid
+        public unsafe bool IsInvalid
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get;
+            get { return NativeHost.Native.Of(this.RawNativeModel).Get<bool>("IsInvalid"); }
         }
 
         [Browsable(false)]
         public unsafe IComponentTab* RawNativeModel
         {
             get { IComponentTab* RetVal_6 = this.m_spNativeModel.GetNativeModel(); GC.KeepAlive(this); return RetVal_6; }
+        }
+
+        /// <summary>
+        /// Holds the native component tab and observes it: each change of a host value is raised under
+        /// its name.
+        /// </summary>
+        protected unsafe ComponentTabModel(IComponentTab* model)
+        {
+            this.m_spNativeModel = new ComponentTabNativeHolder(model);
+            this.m_spModelObserver = new ComponentTabObserverHolder(Module1.Observe<IntPtr>(model, this.RaisePropertyChanged));
+            this.m_pModelProxy = (IObservableModelProxy*) model;
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native component tab.
+        /// </summary>
+        private void aamp()
+        {
+            Action propertyDestroyer = this.m_PropertyDestroyer;
+            this.m_PropertyDestroyer = null;
+            if (propertyDestroyer != null)
+            {
+                propertyDestroyer();
+            }
+            this.m_spNativeModel.reset();
+            this.m_IsDisposed = true;
         }
 
         protected void RegisterPropertyDestroyer(Action destroyer)

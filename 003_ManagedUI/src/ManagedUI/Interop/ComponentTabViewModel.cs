@@ -19,6 +19,16 @@ namespace ManagedUI.Interop
         private bool m_IsDisposed;
 
         private ICommand m_AssignValueCommand;
+
+        /// <summary>
+        /// Creates the assign-value command over the host's editable unit system.
+        /// </summary>
+        public unsafe EditableEnumViewModel(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IComponentTab.IEditableUnitSystem* model)
+            : base(model)
+        {
+            m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnAssignValueCommand);
+            RegisterPropertyDestroyer(DestroyAssignValueCommandProperty);
+        }
         #region AssignValueCommand
         [Browsable(false)]
         [DisplayName("AssignValueCommand")]
@@ -52,10 +62,28 @@ namespace ManagedUI.Interop
 
         #region Value
 
-        public override global::PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.UnitSystem Value
+        /// <summary>
+        /// The value is the host's, read and written under the name Value; the model observer
+        /// raises its changes.
+        /// </summary>
+        public override unsafe global::PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.UnitSystem Value
         {
-            get;
-            set;
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<global::PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.UnitSystem>("Value"); }
+            set { global::NativeHost.Native.Of(RawNativeModel)["Value"] = value; }
+        }
+
+        /// <summary>
+        /// Called by the value observers with one element of the host's list, whose value is its
+        /// Value.
+        /// </summary>
+        protected override unsafe void AddCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<global::PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.UnitSystem> collection, global::NativeLayouts.NativeValuePointer* spValue)
+        {
+            collection.Add(global::NativeHost.Native.Of(*(void**)spValue).Get<global::PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.UnitSystem>("Value"));
+        }
+
+        protected override unsafe void RemoveCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<global::PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.UnitSystem> collection, global::NativeLayouts.NativeValuePointer* spValue)
+        {
+            collection.Remove(global::NativeHost.Native.Of(*(void**)spValue).Get<global::PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.UnitSystem>("Value"));
         }
         #endregion
 
@@ -124,6 +152,63 @@ namespace PelroLin.ViewModels.LatheCenterDesigner
         private global::ManagedUI.Interop.EditableDoubleViewModel m_MaximumWeight;
         private global::ManagedUI.Interop.EditableIntViewModel m_MaximumRPM;
         private global::PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.EditableUnitSystemViewModel m_DefineUnitsAs;
+
+        /// <summary>
+        /// Creates the tab's value view models over the host's component tab; each is released by
+        /// its destroyer. The catalog manufacturer list is not created here.
+        /// </summary>
+        public unsafe ComponentTabViewModel(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IComponentTab* model)
+            : base(model)
+        {
+            global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+            m_ToolNumber = new global::ManagedUI.Interop.EditableIntViewModel(host.Child("ToolNumber"));
+            RegisterPropertyDestroyer(DestroyToolNumberProperty);
+            m_ToolOffsetNumber = new global::ManagedUI.Interop.EditableIntViewModel(host.Child("ToolOffsetNumber"));
+            RegisterPropertyDestroyer(DestroyToolOffsetNumberProperty);
+            m_CompressionLength = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("CompressionLength"));
+            RegisterPropertyDestroyer(DestroyCompressionLengthProperty);
+            m_MaximumWeight = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("MaximumWeight"));
+            RegisterPropertyDestroyer(DestroyMaximumWeightProperty);
+            m_MaximumRPM = new global::ManagedUI.Interop.EditableIntViewModel(host.Child("MaximumRPM"));
+            RegisterPropertyDestroyer(DestroyMaximumRPMProperty);
+            m_DefineUnitsAs = new EditableUnitSystemViewModel(global::NativeHost.Native.Wrap<global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IComponentTab.IEditableUnitSystem>(host.Child("DefineUnitsAs")));
+            RegisterPropertyDestroyer(DestroyDefineUnitsAsProperty);
+        }
+
+        public CatalogManufacturerListViewModel CatalogManufacturers
+        {
+            get { return m_CatalogManufacturers; }
+        }
+
+        public global::ManagedUI.Interop.EditableIntViewModel ToolNumber
+        {
+            get { return m_ToolNumber; }
+        }
+
+        public global::ManagedUI.Interop.EditableIntViewModel ToolOffsetNumber
+        {
+            get { return m_ToolOffsetNumber; }
+        }
+
+        public global::ManagedUI.Interop.EditableDoubleViewModel CompressionLength
+        {
+            get { return m_CompressionLength; }
+        }
+
+        public global::ManagedUI.Interop.EditableDoubleViewModel MaximumWeight
+        {
+            get { return m_MaximumWeight; }
+        }
+
+        public global::ManagedUI.Interop.EditableIntViewModel MaximumRPM
+        {
+            get { return m_MaximumRPM; }
+        }
+
+        public global::PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.EditableUnitSystemViewModel DefineUnitsAs
+        {
+            get { return m_DefineUnitsAs; }
+        }
 
         /// <summary>
         /// Each destroyer follows the same order: take the field, null it, raise the change, then
@@ -255,6 +340,11 @@ namespace PelroLin.ViewModels.LatheCenterDesigner
         public class EditableUnitSystemViewModel : EditableEnumViewModel
         {
             private bool m_IsDisposed;
+
+            public unsafe EditableUnitSystemViewModel(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IComponentTab.IEditableUnitSystem* model)
+                : base(model)
+            {
+            }
 
             [HandleProcessCorruptedStateExceptions]
             protected override void Dispose([MarshalAs(UnmanagedType.U1)]Boolean disposing)

@@ -37,6 +37,23 @@ namespace ManagedUI.Interop
         protected abstract unsafe void RemoveCollectionValue(ObservableCollection<global::PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.TaperStyle> collection, NativeCollectionValue* spValue);
 
         /// <summary>
+        /// Creates the editor's commands and fills its standard and recent values from the host's
+        /// lists of those names; the value observers keep them in step with the host.
+        /// </summary>
+        protected unsafe EditableTaperStyleViewModel2(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab.IEditableTaperStyle* model)
+            : base(model)
+        {
+            global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+            m_EnterKeyCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("EnterKey"));
+            RegisterPropertyDestroyer(DestroyEnterKeyCommandProperty);
+            m_DeleteCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(value => host.Invoke("Delete", value));
+            m_StandardValuesField = new ObservableCollection<global::PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.TaperStyle>();
+            m_RecentValuesField = new ObservableCollection<global::PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.TaperStyle>();
+            m_spStandardValuesObserver = new CollectionObserverHandle2(global::Module1.ObserveValues<NativeValueCollection, NativeCollectionValue>(model, "StandardValues", spValue => AddCollectionValue(m_StandardValuesField, spValue), spValue => RemoveCollectionValue(m_StandardValuesField, spValue)));
+            m_spRecentValuesObserver = new CollectionObserverHandle2(global::Module1.ObserveValues<NativeValueCollection, NativeCollectionValue>(model, "RecentValues", spValue => AddCollectionValue(m_RecentValuesField, spValue), spValue => RemoveCollectionValue(m_RecentValuesField, spValue)));
+        }
+
+        /// <summary>
         /// Each observer is detached from its native collection before its slot is reset, so no
         /// callback can arrive through a cleared slot.
         /// </summary>

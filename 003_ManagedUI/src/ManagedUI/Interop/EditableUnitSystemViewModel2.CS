@@ -24,6 +24,23 @@ namespace ManagedUI.Interop
 
         protected abstract unsafe void AddCollectionValue(ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.UnitSystem> collection, NativeLayouts.NativeValuePointer* spValue);
         protected abstract unsafe void RemoveCollectionValue(ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.UnitSystem> collection, NativeLayouts.NativeValuePointer* spValue);
+        /// <summary>
+        /// Creates the editor's commands and fills its standard and recent values from the host's
+        /// lists of those names; the value observers keep them in step with the host.
+        /// </summary>
+        protected unsafe EditableUnitSystemViewModel2(Cnc.Tool.Applets.LatheCenterDesigner.Observable.IComponentTab.IEditableUnitSystem* model)
+            : base(model)
+        {
+            NativeHost.HostModel host = NativeHost.Native.Of(model);
+            this.m_EnterKeyCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("EnterKey"));
+            this.RegisterPropertyDestroyer(this.DestroyEnterKeyCommandProperty);
+            this.m_DeleteCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(value => host.Invoke("Delete", value));
+            this.m_StandardValues = new ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.UnitSystem>();
+            this.m_RecentValues = new ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.ComponentTabViewModel.UnitSystem>();
+            this.m_spStandardValuesObserver = new ValueSetNativeHolder(Module1.ObserveValues<NativeValueSetView, NativeLayouts.NativeValuePointer>(model, "StandardValues", spValue => this.AddCollectionValue(this.m_StandardValues, spValue), spValue => this.RemoveCollectionValue(this.m_StandardValues, spValue)));
+            this.m_spRecentValuesObserver = new ValueSetNativeHolder(Module1.ObserveValues<NativeValueSetView, NativeLayouts.NativeValuePointer>(model, "RecentValues", spValue => this.AddCollectionValue(this.m_RecentValues, spValue), spValue => this.RemoveCollectionValue(this.m_RecentValues, spValue)));
+        }
+
         private unsafe void ReleaseManagedResources()
         {
             Module1.rpr(this.m_spStandardValuesObserver.op_MemberSelection());

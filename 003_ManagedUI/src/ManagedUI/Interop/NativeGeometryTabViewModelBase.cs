@@ -64,9 +64,9 @@ namespace ManagedUI.Interop
             raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
 
-        public virtual bool HasErrors
+        public unsafe virtual bool HasErrors
         {
-            get;
+            get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
         }
 
         public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
@@ -92,9 +92,9 @@ namespace ManagedUI.Interop
                 handler(sender, e);
         }
 
-        public bool IsInvalid
+        public unsafe bool IsInvalid
         {
-            get;
+            get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); }
         }
 
         /// <summary>
@@ -110,6 +110,29 @@ namespace ManagedUI.Interop
                 GC.KeepAlive(this);
                 return model;
             }
+        }
+
+        /// <summary>
+        /// Holds the native geometry tab and observes it: each change of a host value is raised under
+        /// its name.
+        /// </summary>
+        protected unsafe NativeGeometryTabViewModelBase(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab* model)
+        {
+            m_spNativeModel = new NativeGeometryTabHandle(model);
+            m_spModelObserver = new NativeModelObserverHandle(Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+            m_pModelProxy = (global::IObservableModelProxy*)model;
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native geometry tab.
+        /// </summary>
+        private void ReleaseNativeModel()
+        {
+            Action propertyDestroyer = m_PropertyDestroyer;
+            m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            m_spNativeModel.reset();
+            m_IsDisposed = true;
         }
 
         /// <summary>

@@ -61,9 +61,9 @@ namespace ManagedUI.Interop
             raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
 
-        public virtual bool HasErrors
+        public unsafe virtual bool HasErrors
         {
-            get;
+            get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
         }
 
         public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
@@ -94,9 +94,9 @@ namespace ManagedUI.Interop
             raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
         }
 
-        public bool IsInvalid
+        public unsafe bool IsInvalid
         {
-            get;
+            get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); }
         }
 
         /// <summary>
@@ -111,6 +111,29 @@ namespace ManagedUI.Interop
                 GC.KeepAlive(this);
                 return model;
             }
+        }
+
+        /// <summary>
+        /// Holds the native taper style and observes it: each change of a host value is raised under
+        /// its name.
+        /// </summary>
+        protected unsafe NativeTaperStyleViewModelBase(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab.IEditableTaperStyle* model)
+        {
+            m_spNativeModel = new NativeTaperStyleHandle(model);
+            m_spModelObserver = new NativeTaperStyleObserverHandle(Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+            m_pModelProxy = (global::IObservableModelProxy*)model;
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native taper style.
+        /// </summary>
+        private void ReleaseNativeModel()
+        {
+            Action propertyDestroyer = m_PropertyDestroyer;
+            m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            m_spNativeModel.reset();
+            m_IsDisposed = true;
         }
 
         /// <summary>

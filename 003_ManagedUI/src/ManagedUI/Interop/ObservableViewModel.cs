@@ -72,9 +72,9 @@ namespace ManagedUI.Interop
 			raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 		}
 
-		public virtual bool HasErrors
+		public unsafe virtual bool HasErrors
 		{
-			[return: MarshalAs(UnmanagedType.U1)] get;
+			[return: MarshalAs(UnmanagedType.U1)] get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
 		}
 
 		public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
@@ -108,9 +108,9 @@ namespace ManagedUI.Interop
 			raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
 		}
 
-		public bool IsInvalid
+		public unsafe bool IsInvalid
 		{
-			[return: MarshalAs(UnmanagedType.U1)] get;
+			[return: MarshalAs(UnmanagedType.U1)] get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); }
 		}
 
 		/// <summary>
@@ -125,6 +125,29 @@ namespace ManagedUI.Interop
 				GC.KeepAlive(this);
 				return result;
 			}
+		}
+
+		/// <summary>
+		/// Holds the native point style and observes it: each change of a host value is raised under
+		/// its name.
+		/// </summary>
+		protected unsafe ObservableViewModel(Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab.IEditablePointStyle* model)
+		{
+			m_spNativeModel = new NativeModelHandle5(model);
+			m_spModelObserver = new ModelObserverHandle5(Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+			m_pModelProxy = (global::IObservableModelProxy*)model;
+		}
+
+		/// <summary>
+		/// Releases every registered property, then lets go of the native point style.
+		/// </summary>
+		private void aarj()
+		{
+			Action propertyDestroyer = m_PropertyDestroyer;
+			m_PropertyDestroyer = null;
+			propertyDestroyer?.Invoke();
+			m_spNativeModel.reset();
+			m_IsDisposed = true;
 		}
 
 		/// <summary>

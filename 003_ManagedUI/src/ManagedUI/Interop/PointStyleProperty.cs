@@ -1,4 +1,3 @@
-using QuameFen.Controls;
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -16,6 +15,16 @@ namespace ManagedUI.Interop
 		private bool m_IsDisposed;
 
 		private ICommand m_AssignValueCommand;
+
+		/// <summary>
+		/// Creates the assign-value command over the host's editable value.
+		/// </summary>
+		public unsafe PointStyleProperty(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab.IEditablePointStyle* model)
+			: base(model)
+		{
+			m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnAssignValueCommand);
+			RegisterPropertyDestroyer(DestroyAssignValueCommandProperty);
+		}
 
 		private void DisposeManaged()
 		{
@@ -83,7 +92,28 @@ namespace ManagedUI.Interop
 			GC.KeepAlive(this);
 		}
 
-		public override PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.PointStyle Value { get; set; }
+		/// <summary>
+		/// The value is the host's, read and written under the name Value; the model observer raises its
+		/// changes.
+		/// </summary>
+		public override unsafe PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.PointStyle Value
+		{
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.PointStyle>("Value"); }
+			set { global::NativeHost.Native.Of(RawNativeModel)["Value"] = value; }
+		}
+
+		/// <summary>
+		/// Called by the value observers with one element of the host's list, whose value is its Value.
+		/// </summary>
+		protected override unsafe void AddCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.PointStyle> collection, global::NativePointStyle* spValue)
+		{
+			collection.Add(global::NativeHost.Native.Of(*(void**)spValue).Get<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.PointStyle>("Value"));
+		}
+
+		protected override unsafe void RemoveCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.PointStyle> collection, global::NativePointStyle* spValue)
+		{
+			collection.Remove(global::NativeHost.Native.Of(*(void**)spValue).Get<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.PointStyle>("Value"));
+		}
 
 		private void OnAssignValueCommand(string value)
 		{

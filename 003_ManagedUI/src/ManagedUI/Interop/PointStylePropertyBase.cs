@@ -1,4 +1,3 @@
-using QuameFen.Controls;
 using NativeLayouts;
 using System;
 using System.Collections.ObjectModel;
@@ -41,6 +40,23 @@ namespace ManagedUI.Interop
 		protected abstract unsafe void AddCollectionValue(ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.PointStyle> collection, NativePointStyle* spValue);
 
 		protected abstract unsafe void RemoveCollectionValue(ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.PointStyle> collection, NativePointStyle* spValue);
+
+		/// <summary>
+		/// Creates the editor's commands and fills its standard and recent values from the host's
+		/// lists of those names; the value observers keep them in step with the host.
+		/// </summary>
+		protected unsafe PointStylePropertyBase(Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab.IEditablePointStyle* model)
+			: base(model)
+		{
+			NativeHost.HostModel host = NativeHost.Native.Of(model);
+			m_EnterKeyCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("EnterKey"));
+			RegisterPropertyDestroyer(DestroyEnterKeyCommandProperty);
+			m_DeleteCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(value => host.Invoke("Delete", value));
+			m_StandardValues = new ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.PointStyle>();
+			m_RecentValues = new ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.PointStyle>();
+			m_spStandardValuesObserver = new PointStyleValuesObserverHandle(Module1.ObserveValues<NativeValueList, NativePointStyle>(model, "StandardValues", spValue => AddCollectionValue(m_StandardValues, spValue), spValue => RemoveCollectionValue(m_StandardValues, spValue)));
+			m_spRecentValuesObserver = new PointStyleValuesObserverHandle(Module1.ObserveValues<NativeValueList, NativePointStyle>(model, "RecentValues", spValue => AddCollectionValue(m_RecentValues, spValue), spValue => RemoveCollectionValue(m_RecentValues, spValue)));
+		}
 
 		/// <summary>
 		/// Each native value list is handed to Module1.rxq before its observer is reset, so the

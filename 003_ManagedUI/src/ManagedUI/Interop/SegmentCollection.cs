@@ -29,6 +29,17 @@ namespace ManagedUI.Interop
 		private readonly NativeCollectionObserverHolder m_spCollectionObserver;
 
 		/// <summary>
+		/// Wraps the host's segment list: one segment per host object, kept in step with the list.
+		/// </summary>
+		public unsafe SegmentCollection(NativeStub50* collection)
+			: base(new ObservableCollection<SegmentViewModel>())
+		{
+			m_ProxyWrapping = proxy => new SegmentViewModel(proxy);
+			m_spWrapping = new NativeWrapper(global::Module1.Wrap<NativeLayouts.NativeStateBlock>(m_ProxyWrapping));
+			m_spCollectionObserver = new NativeCollectionObserverHolder(global::Module1.ObserveItems<NativeCollectionObserver, SegmentViewModel>(collection, m_spWrapping.ReadValue(), ObservableItems));
+		}
+
+		/// <summary>
 		/// Order matters: the wrapper and observer are detached before segments are disposed, so no
 		/// native callback can touch a disposed segment.
 		/// </summary>
@@ -70,8 +81,9 @@ namespace ManagedUI.Interop
 		protected override unsafe void OnCollectionChanged(NotifyCollectionChangedEventArgs args)
 		{
 			// Change events are dropped once the observer is reset, which stops notifications
-			// while the collection is being taken apart.
-			if (m_spCollectionObserver.GetPointer() != null)
+			// while the collection is being taken apart, and before it is held: the host's first
+			// segments arrive while the observer is being made.
+			if (m_spCollectionObserver?.GetPointer() != null)
 			{
 				base.OnCollectionChanged(args);
 			}

@@ -91,10 +91,10 @@ namespace ManagedUI.Interop
         /// <summary>
         /// Gets whether this instance contains validation errors.
         /// </summary>
-        public virtual bool HasErrors
+        public unsafe virtual bool HasErrors
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get;
+            get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
         }
 
         private EventHandler<global::System.ComponentModel.DataErrorsChangedEventArgs> m_ErrorsChanged;
@@ -138,10 +138,10 @@ namespace ManagedUI.Interop
         /// Gets whether this instance contains validation errors.
         /// </summary>
         [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods")]
-        public bool IsInvalid
+        public unsafe bool IsInvalid
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get;
+            get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); }
         }
 
         /// <summary>
@@ -159,6 +159,29 @@ namespace ManagedUI.Interop
                 GC.KeepAlive(this);
                 return pValue;
             }
+        }
+
+        /// <summary>
+        /// Holds the native segment and observes it: each change of a host value is raised under
+        /// its name.
+        /// </summary>
+        protected unsafe SegmentModelBase(ISegment* model)
+        {
+            m_spNativeModel = new global::SegmentNativeModel(model);
+            m_spModelObserver = new global::SegmentObserver(Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+            m_pModelProxy = (global::IObservableModelProxy*)model;
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native segment.
+        /// </summary>
+        private void OnRawNativeModelDestroying()
+        {
+            Action propertyDestroyer = m_PropertyDestroyer;
+            m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            m_spNativeModel.reset();
+            m_IsDisposed = true;
         }
 
         /// <summary>

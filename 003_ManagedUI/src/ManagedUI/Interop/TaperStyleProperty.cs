@@ -1,4 +1,3 @@
-using QuameFen.Controls;
 using NativeLayouts;
 using System;
 using System.ComponentModel;
@@ -19,6 +18,16 @@ namespace ManagedUI.Interop
 		private bool m_IsDisposed;
 
 		private ICommand m_AssignValueCommand;
+
+		/// <summary>
+		/// Creates the assign-value command over the host's editable value.
+		/// </summary>
+		public unsafe TaperStyleProperty(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab.IEditableTaperStyle* model)
+			: base(model)
+		{
+			m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnAssignValueCommand);
+			RegisterPropertyDestroyer(DestroyAssignValueCommandProperty);
+		}
 
 		private void DisposeManaged()
 		{
@@ -88,7 +97,28 @@ namespace ManagedUI.Interop
 			GC.KeepAlive(this);
 		}
 		
-		public override PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.TaperStyle Value { get; set; }
+		/// <summary>
+		/// The value is the host's, read and written under the name Value; the model observer raises its
+		/// changes.
+		/// </summary>
+		public override unsafe PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.TaperStyle Value
+		{
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.TaperStyle>("Value"); }
+			set { global::NativeHost.Native.Of(RawNativeModel)["Value"] = value; }
+		}
+
+		/// <summary>
+		/// Called by the value observers with one element of the host's list, whose value is its Value.
+		/// </summary>
+		protected override unsafe void AddCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.TaperStyle> collection, NativeCollectionValue* spValue)
+		{
+			collection.Add(global::NativeHost.Native.Of(*(void**)spValue).Get<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.TaperStyle>("Value"));
+		}
+
+		protected override unsafe void RemoveCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.TaperStyle> collection, NativeCollectionValue* spValue)
+		{
+			collection.Remove(global::NativeHost.Native.Of(*(void**)spValue).Get<PelroLin.ViewModels.LatheCenterDesigner.GeometryTabViewModel.TaperStyle>("Value"));
+		}
 
 		private void OnAssignValueCommand(string value)
 		{

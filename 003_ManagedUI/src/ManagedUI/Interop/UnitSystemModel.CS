@@ -52,10 +52,10 @@ namespace ManagedUI.Interop
             this.raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
 
-        public virtual bool HasErrors
+        public unsafe virtual bool HasErrors
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get;
+            get { return NativeHost.Native.Of(this.RawNativeModel).Get<bool>("HasErrors"); }
         }
 
         public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
@@ -82,16 +82,42 @@ namespace ManagedUI.Interop
         }
 
         ///<summary>Gets the IsInvalid.</summary>
-        public bool IsInvalid
+        public unsafe bool IsInvalid
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get;
+            get { return NativeHost.Native.Of(this.RawNativeModel).Get<bool>("IsInvalid"); }
         }
 
         [Browsable(false)]
         public unsafe IComponentTab.IEditableUnitSystem* RawNativeModel
         {
             get { IComponentTab.IEditableUnitSystem* RetVal_7 = this.m_spNativeModel.GetNativeModel(); GC.KeepAlive(this); return RetVal_7; }
+        }
+
+        /// <summary>
+        /// Holds the native unit system and observes it: each change of a host value is raised under
+        /// its name.
+        /// </summary>
+        protected unsafe UnitSystemModel(IComponentTab.IEditableUnitSystem* model)
+        {
+            this.m_spNativeModel = new UnitSystemNativeHolder(model);
+            this.m_spModelObserver = new UnitSystemObserverHolder(Module1.Observe<IntPtr>(model, this.RaisePropertyChanged));
+            this.m_pModelProxy = (IObservableModelProxy*) model;
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native unit system.
+        /// </summary>
+        private void aanb()
+        {
+            Action propertyDestroyer = this.m_PropertyDestroyer;
+            this.m_PropertyDestroyer = null;
+            if (propertyDestroyer != null)
+            {
+                propertyDestroyer();
+            }
+            this.m_spNativeModel.reset();
+            this.m_IsDisposed = true;
         }
 
         protected void RegisterPropertyDestroyer(Action destroyer)

@@ -78,7 +78,7 @@ namespace ManagedUI.Interop
 		public unsafe virtual bool HasErrors
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get;
+			get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
 		}
 
 		public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
@@ -111,7 +111,7 @@ namespace ManagedUI.Interop
 		public unsafe bool IsInvalid
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get;
+			get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); }
 		}
 
 		[Browsable(false)]
@@ -123,6 +123,29 @@ namespace ManagedUI.Interop
 				GC.KeepAlive(this);
 				return result;
 			}
+		}
+
+		/// <summary>
+		/// Holds the native designer and observes it: each change of a host value is raised under
+		/// its name.
+		/// </summary>
+		protected unsafe ViewModelBase(Cnc.Tool.Applets.LatheCenterDesigner.Observable.IDesigner* model)
+		{
+			m_spNativeModel = new NativeModelHandle6(model);
+			m_spModelObserver = new NativeModelObserverHolder(Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+			m_pModelProxy = (IObservableModelProxy*)model;
+		}
+
+		/// <summary>
+		/// Releases every registered property, then lets go of the native designer.
+		/// </summary>
+		private void aasm()
+		{
+			Action propertyDestroyer = m_PropertyDestroyer;
+			m_PropertyDestroyer = null;
+			propertyDestroyer?.Invoke();
+			m_spNativeModel.reset();
+			m_IsDisposed = true;
 		}
 
 		/// <summary>

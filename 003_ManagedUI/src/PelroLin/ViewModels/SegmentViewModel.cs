@@ -1,19 +1,10 @@
 namespace PelroLin.ViewModels
 {
-    using CNCSoftware.Controls.Selectors;
-    using CNCSoftware.Controls.Validation;
-    using CNCSoftware.MVVM.Commands;
-    using Cnc.Tool.Applets.Base;
-    using Cnc.Tool.Applets.Common;
     using Cnc.Tool.Applets.Observable;
-    using Cnc.Tool.Base.Commands;
     using ManagedUI.Interop;
     using System;
     using System.Diagnostics.CodeAnalysis;
     using PelroLin;
-    using CNCSoftware.Controls;
-    using Cnc.Tool.Applets.Observable.ViewModels;
-    using XamlAnimatedGif.Extensions;
 
     ///<summary>
     /// SegmentViewModel class
@@ -28,6 +19,37 @@ namespace PelroLin.ViewModels
         private EditableDoubleViewModel m_Top;
         private EditableDoubleViewModel m_Height;
         private EditableDoubleViewModel m_Bottom;
+
+        /// <summary>
+        /// One row of the host's segment list, built from its proxy; its values are released by
+        /// their destroyers.
+        /// </summary>
+        public unsafe SegmentViewModel(IObservableModelProxy* proxy)
+            : base((ISegment*)proxy)
+        {
+            NativeHost.HostModel host = NativeHost.Native.Of(proxy);
+            m_Top = new EditableDoubleViewModel(host.Child("Top"));
+            RegisterPropertyDestroyer(DestroyTopProperty);
+            m_Height = new EditableDoubleViewModel(host.Child("Height"));
+            RegisterPropertyDestroyer(DestroyHeightProperty);
+            m_Bottom = new EditableDoubleViewModel(host.Child("Bottom"));
+            RegisterPropertyDestroyer(DestroyBottomProperty);
+        }
+
+        public EditableDoubleViewModel Top
+        {
+            get { return m_Top; }
+        }
+
+        public EditableDoubleViewModel Height
+        {
+            get { return m_Height; }
+        }
+
+        public EditableDoubleViewModel Bottom
+        {
+            get { return m_Bottom; }
+        }
 
         /// <summary>
         /// Disposes this instance.

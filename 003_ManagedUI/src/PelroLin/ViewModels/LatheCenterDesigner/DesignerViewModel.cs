@@ -51,6 +51,66 @@ namespace PelroLin.ViewModels.LatheCenterDesigner {
         private List<Func<bool>> m_TabValidFunctions = new List<Func<bool>>();
 
         /// <summary>
+        /// Creates the wizard commands and both tabs over the host's designer, each released by its
+        /// destroyer, and fills the tab validators; a change on either tab updates how far the
+        /// wizard may go.
+        /// </summary>
+        public unsafe DesignerViewModel(Cnc.Tool.Applets.LatheCenterDesigner.Observable.IDesigner* model)
+            : base(model) {
+            NativeHost.HostModel host = NativeHost.Native.Of(model);
+            this.m_WizardBackCommand = new ManagedUI.Controls.Commands.DelegateCommand(this.OnWizardBackCommand, this.CanWizardBackCommand);
+            this.RegisterPropertyDestroyer(this.DestroyWizardBackCommandProperty);
+            this.m_WizardNextCommand = new ManagedUI.Controls.Commands.DelegateCommand(this.OnWizardNextCommand, this.CanWizardNextCommand);
+            this.RegisterPropertyDestroyer(this.DestroyWizardNextCommandProperty);
+            this.m_ComponentTab = new ComponentTabViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.LatheCenterDesigner.Observable.IComponentTab>(host.Child("ComponentTab")));
+            this.RegisterPropertyDestroyer(this.DestroyComponentTabProperty);
+            this.m_GeometryTab = new GeometryTabViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab>(host.Child("GeometryTab")));
+            this.RegisterPropertyDestroyer(this.DestroyGeometryTabProperty);
+            this.m_TabValidFunctions.Add(this.IsComponentTabValid);
+            this.m_TabValidFunctions.Add(this.IsGeometryTabValid);
+            this.m_ComponentTab.PropertyChanged += this.UpdateMaxWizardTabIndex;
+            this.m_GeometryTab.PropertyChanged += this.UpdateMaxWizardTabIndex;
+            this.UpdateMaxWizardTabIndex(this, null);
+            this.InitializeClass();
+        }
+
+        /// <summary>
+        /// The wizard may go as far as the first tab that is not valid; with every tab valid there
+        /// is no limit (null).
+        /// </summary>
+        private void UpdateMaxWizardTabIndex(object sender, PropertyChangedEventArgs e) {
+            int firstInvalidTab = this.m_TabValidFunctions.FindIndex(isTabValid => !isTabValid());
+            int? maxWizardTabIndex = firstInvalidTab < 0 ? (int?)null : firstInvalidTab;
+            if (maxWizardTabIndex != this.m_MaxWizardTabIndex) {
+                this.MaxWizardTabIndex = maxWizardTabIndex;
+            }
+        }
+
+        /// <summary>
+        /// The selected tab is the host's; the model observer raises its changes.
+        /// </summary>
+        public unsafe Tab SelectedTab {
+            get {
+                return NativeHost.Native.Of(this.RawNativeModel).Get<Tab>("SelectedTab");
+            }
+            set {
+                NativeHost.Native.Of(this.RawNativeModel)["SelectedTab"] = value;
+            }
+        }
+
+        public ComponentTabViewModel ComponentTab {
+            get {
+                return this.m_ComponentTab;
+            }
+        }
+
+        public GeometryTabViewModel GeometryTab {
+            get {
+                return this.m_GeometryTab;
+            }
+        }
+
+        /// <summary>
         ///     Release per-instance dynamic resources.
         /// </summary>
         private void OnDispose() {
@@ -273,10 +333,7 @@ namespace PelroLin.ViewModels.LatheCenterDesigner {
             if(isManual != false) {
                     try
             {
-                if(this.m_IsDisposed == false)
-            {
-                    this.m_IsDisposed = true;
-            }
+                this.OnDispose();
             }
             finally
             {

@@ -69,6 +69,56 @@ namespace PelroLin.ViewModels.LatheCenterDesigner
 		}
 
 		/// <summary>
+		/// Creates the commands, the editors, the values and the segment list over the host's
+		/// geometry tab; each is released by its destroyer. The commands are host work.
+		/// </summary>
+		public unsafe GeometryTabViewModel(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab* model)
+			: base(model)
+		{
+			global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+			m_ImportGeometryFromFileCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ImportGeometryFromFile"));
+			RegisterPropertyDestroyer(DestroyImportGeometryFromFileCommandProperty);
+			m_ImportGeometryFromLibraryCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ImportGeometryFromLibrary"));
+			RegisterPropertyDestroyer(DestroyImportGeometryFromLibraryCommandProperty);
+			m_ImportGeometryFromLevelCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ImportGeometryFromLevel"));
+			RegisterPropertyDestroyer(DestroyImportGeometryFromLevelCommandProperty);
+			m_ExportGeometryToLevelCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ExportGeometryToLevel"));
+			RegisterPropertyDestroyer(DestroyExportGeometryToLevelCommandProperty);
+			m_GaugeLengthGotFocusCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("GaugeLengthGotFocus"));
+			RegisterPropertyDestroyer(DestroyGaugeLengthGotFocusCommandProperty);
+			m_GaugeLengthLostFocusCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("GaugeLengthLostFocus"));
+			RegisterPropertyDestroyer(DestroyGaugeLengthLostFocusCommandProperty);
+			m_AddSegmentCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("AddSegment"));
+			RegisterPropertyDestroyer(DestroyAddSegmentCommandProperty);
+			m_ClearAllSegmentsCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ClearAllSegments"));
+			RegisterPropertyDestroyer(DestroyClearAllSegmentsCommandProperty);
+			m_MoveToTopCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("MoveToTop"));
+			RegisterPropertyDestroyer(DestroyMoveToTopCommandProperty);
+			m_MoveToBottomCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("MoveToBottom"));
+			RegisterPropertyDestroyer(DestroyMoveToBottomCommandProperty);
+			m_MoveUpCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("MoveUp"));
+			RegisterPropertyDestroyer(DestroyMoveUpCommandProperty);
+			m_MoveDownCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("MoveDown"));
+			RegisterPropertyDestroyer(DestroyMoveDownCommandProperty);
+			m_InsertAboveCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("InsertAbove"));
+			RegisterPropertyDestroyer(DestroyInsertAboveCommandProperty);
+			m_InsertBelowCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("InsertBelow"));
+			RegisterPropertyDestroyer(DestroyInsertBelowCommandProperty);
+			m_RemoveSegmentCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("RemoveSegment"));
+			RegisterPropertyDestroyer(DestroyRemoveSegmentCommandProperty);
+			m_DefineTaperStyleAs = new EditableTaperStyleViewModel(global::NativeHost.Native.Wrap<global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab.IEditableTaperStyle>(host.Child("DefineTaperStyleAs")));
+			RegisterPropertyDestroyer(DestroyDefineTaperStyleAsProperty);
+			m_TaperSize = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("TaperSize"));
+			RegisterPropertyDestroyer(DestroyTaperSizeProperty);
+			m_DefinePointStyleAs = new EditablePointStyleViewModel(global::NativeHost.Native.Wrap<global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab.IEditablePointStyle>(host.Child("DefinePointStyleAs")));
+			RegisterPropertyDestroyer(DestroyDefinePointStyleAsProperty);
+			m_GaugeLength = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("GaugeLength"));
+			RegisterPropertyDestroyer(DestroyGaugeLengthProperty);
+			SetSegmentCollection(ref m_Segments, global::NativeHost.Native.Wrap<global::Cnc.Tool.Applets.Observable.ISegmentCollection>(host.Child("Segments")));
+			RegisterPropertyDestroyer(DestroySegmentsProperty);
+		}
+
+		/// <summary>
 		/// Base disposal sits in a finally block so it still runs when this level's cleanup throws.
 		/// </summary>
 		[global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
@@ -628,6 +678,11 @@ private void DestroySegmentsProperty ()
 		{
 			bool m_IsDisposed;
 
+			public unsafe EditableTaperStyleViewModel(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab.IEditableTaperStyle* model)
+				: base(model)
+			{
+			}
+
 			/// <summary>
 			/// Same pattern as the outer class: the flag is set once, and the base disposal always
 			/// runs.
@@ -668,6 +723,11 @@ private void DestroySegmentsProperty ()
 		public class EditablePointStyleViewModel : global::ManagedUI.Interop.PointStyleProperty
 		{
 			bool m_IsDisposed;
+
+			public unsafe EditablePointStyleViewModel(global::Cnc.Tool.Applets.LatheCenterDesigner.Observable.IGeometryTab.IEditablePointStyle* model)
+				: base(model)
+			{
+			}
 
 			/// <summary>
 			/// Same pattern as EditableTaperStyleViewModel.
