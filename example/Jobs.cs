@@ -11,6 +11,8 @@ internal static unsafe partial class Program
         ["HolderDesignerManager"] = host => new PelroLin.ViewModels.HolderDesignerManagerViewModel(Native.Wrap<IHolderDesignerManager>(host)),
         ["SelectInsertDefinition"] = host => new PelroLin.Interop.SelectInsertDefinitionManagerViewModel(Native.Wrap<ISelectInsertDefinitionManager>(host)),
         ["ToolDesignerManager"] = host => new PelroLin.ViewModels.ToolDesignerManagerViewModel(Native.Wrap<IToolDesignerManager>(host)),
+        ["LatheCenterDesigner"] = host => new PelroLin.ViewModels.LatheCenterDesigner.DesignerViewModel(Native.Wrap<Cnc.Tool.Applets.LatheCenterDesigner.Observable.IDesigner>(host)),
+        ["Segment"] = host => new PelroLin.ViewModels.SegmentViewModel(Native.Wrap<IObservableModelProxy>(host)),
         ["ToolSetup"] = host => new PelroLin.ViewModels.ToolSetupViewModel(Native.Wrap<IToolSetup>(host)),
         ["ToolAssemblyMating"] = host => new PelroLin.ViewModels.ToolAssemblyMatingViewModel(Native.Wrap<IToolAssemblyMating>(host)),
         ["ToolCoolantReferences"] = host => new ManagedUI.Interop.CoolantViewModel((NativeStub79*)Native.Wrap<IToolCoolantReferenceCollection>(host)),

@@ -29,6 +29,17 @@ namespace ManagedUI.Interop
 		private readonly NativeCollectionObserverHolder m_spCollectionObserver;
 
 		/// <summary>
+		/// Wraps the host's segment list: one segment per host object, kept in step with the list.
+		/// </summary>
+		public unsafe SegmentCollection(NativeStub50* collection)
+			: base(new ObservableCollection<SegmentViewModel>())
+		{
+			m_ProxyWrapping = proxy => new SegmentViewModel(proxy);
+			m_spWrapping = new NativeWrapper(global::Module1.Wrap<NativeLayouts.NativeStateBlock>(m_ProxyWrapping));
+			m_spCollectionObserver = new NativeCollectionObserverHolder(global::Module1.ObserveItems<NativeCollectionObserver, SegmentViewModel>(collection, m_spWrapping.ReadValue(), ObservableItems));
+		}
+
+		/// <summary>
 		/// Order matters: the wrapper and observer are detached before segments are disposed, so no
 		/// native callback can touch a disposed segment.
 		/// </summary>
