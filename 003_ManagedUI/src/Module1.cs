@@ -84,6 +84,13 @@ internal static unsafe partial class Module1
     internal static T* ObserveItems<T, TItem>(void* collection, void* wrapping, IList<TItem> items) where T : unmanaged
         => Wrap<T>(new ItemsObserver<TItem>(Native.Of(collection).Items, wrapping, items));
 
+    /// <summary>
+    /// A new observer of a host list of values (an editor's standard or recent values): each object
+    /// the host has or adds is passed to added, each it removes to removed, as a block around it.
+    /// </summary>
+    internal static T* ObserveValues<T>(void* values, Action<IntPtr> added, Action<IntPtr> removed) where T : unmanaged
+        => Wrap<T>(new ValuesObserver(Native.Of(values).Items, added, removed));
+
     private sealed class ModelObserver : IDisposable
     {
         private readonly HostModel m_Model;
@@ -158,6 +165,46 @@ internal static unsafe partial class Module1
                 Remove(e.OldStartingIndex);
             for (int i = 0; e.NewItems != null && i < e.NewItems.Count; i++)
                 m_Items.Insert(e.NewStartingIndex + i, Item((HostModel)e.NewItems[i]));
+        }
+    }
+
+    private sealed class ValuesObserver : IDisposable
+    {
+        private readonly IList<HostModel> m_Source;
+        private readonly Action<IntPtr> m_Added;
+        private readonly Action<IntPtr> m_Removed;
+
+        public ValuesObserver(IList<HostModel> source, Action<IntPtr> added, Action<IntPtr> removed)
+        {
+            m_Source = source;
+            m_Added = added;
+            m_Removed = removed;
+            foreach (HostModel value in m_Source)
+                Pass(m_Added, value);
+            ((INotifyCollectionChanged)m_Source).CollectionChanged += OnSourceChanged;
+        }
+
+        public void Dispose() => ((INotifyCollectionChanged)m_Source).CollectionChanged -= OnSourceChanged;
+
+        private static void Pass(Action<IntPtr> action, object value)
+        {
+            byte* block = Block<byte>(Native.Wrap<byte>((HostModel)value));
+            try
+            {
+                action((IntPtr)block);
+            }
+            finally
+            {
+                Free(ref block);
+            }
+        }
+
+        private void OnSourceChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            foreach (object value in e.OldItems ?? Array.Empty<object>())
+                Pass(m_Removed, value);
+            foreach (object value in e.NewItems ?? Array.Empty<object>())
+                Pass(m_Added, value);
         }
     }
 }

@@ -20,6 +20,23 @@ namespace ManagedUI.Interop
         private bool m_IsDisposed = false;
 
         /// <summary>
+        /// Creates the commands, which ask the host, and the standard and recent value lists, which
+        /// follow the host's.
+        /// </summary>
+        protected unsafe MeasurementFilterViewModelBase(Cnc.Tool.Applets.MillToolDesigner.Observable.IStandardSizeToolList.IEditableMeasurementSystemFilter* model)
+            : base(model)
+        {
+            NativeHost.HostModel host = NativeHost.Native.Of(model);
+            m_EnterKeyCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("EnterKey"));
+            RegisterPropertyDestroyer(DestroyEnterKeyCommandProperty);
+            m_DeleteCommand = new ManagedUI.Controls.Commands.DelegateCommand<object>(value => host.Invoke("Delete", value));
+            StandardValues = new ObservableCollection<PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.MeasurementSystemFilter>();
+            m_spStandardValuesObserver = new global::ValueListHandle(global::Module1.ObserveValues<ValueListNative>(NativeHost.Native.Wrap<IntPtr>(host.Child("StandardValues")), value => AddCollectionValue(StandardValues, (NativeLayouts.ValueNative*)value), value => RemoveCollectionValue(StandardValues, (NativeLayouts.ValueNative*)value)));
+            RecentValues = new ObservableCollection<PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.MeasurementSystemFilter>();
+            m_spRecentValuesObserver = new global::ValueListHandle(global::Module1.ObserveValues<ValueListNative>(NativeHost.Native.Wrap<IntPtr>(host.Child("RecentValues")), value => AddCollectionValue(RecentValues, (NativeLayouts.ValueNative*)value), value => RemoveCollectionValue(RecentValues, (NativeLayouts.ValueNative*)value)));
+        }
+
+        /// <summary>
         /// Adds a value to the specified collection.
         /// </summary>
         protected abstract unsafe void AddCollectionValue(ObservableCollection<PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.MeasurementSystemFilter> collection, NativeLayouts.ValueNative* spValue);
@@ -83,13 +100,14 @@ namespace ManagedUI.Interop
         }
         private PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.MeasurementSystemFilter _Value;
 
+        /// <summary>The host's value; the model observer raises its change.</summary>
         [Category("EditableValue")]
-        public virtual PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.MeasurementSystemFilter Value {
+        public virtual unsafe PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.MeasurementSystemFilter Value {
             get {
-                return _Value;
+                return NativeHost.Native.Of(RawNativeModel).Get<PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.MeasurementSystemFilter>("Value");
             }
             set {
-                _Value = value;
+                NativeHost.Native.Of(RawNativeModel)["Value"] = value;
             }
         }
         [Category("EditableValue")]

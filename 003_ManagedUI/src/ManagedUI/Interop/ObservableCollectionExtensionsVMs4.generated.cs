@@ -20,6 +20,18 @@ namespace ManagedUI.Interop
         private readonly global::CenterDrillObserverHandle m_spCollectionObserver;
 
         /// <summary>
+        /// Wraps the host's list: one item per host object, made by the wrapping delegate and kept in
+        /// step with the host's inserts and removals.
+        /// </summary>
+        public unsafe CenterDrillColumnNameValueList(global::NativeStub70* collection)
+            : base(new ObservableCollection<PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.CenterDrillColumnNameValueViewModel>())
+        {
+            m_ProxyWrapping = pProxy => new PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.CenterDrillColumnNameValueViewModel(pProxy);
+            m_spWrapping = new global::CenterDrillWrappingHandle(global::Module1.Wrap<NativeLayouts.MillDesignerRefC>(m_ProxyWrapping));
+            m_spCollectionObserver = new global::CenterDrillObserverHandle(global::Module1.ObserveItems<ManagedHandleM, PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.CenterDrillColumnNameValueViewModel>(collection, m_spWrapping.GetPointer(), ObservableItems));
+        }
+
+        /// <summary>
         /// Tears down in a fixed order: drop the wrapping, clear the delegate, pass the live
         /// observer to Module1.tgn, reset the observer, then dispose the items. Module1.tgn must
         /// run before reset, because reset is what makes op_MemberSelection stop returning the live
@@ -59,8 +71,9 @@ namespace ManagedUI.Interop
         protected override unsafe void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args)
         {
             // Change notifications are forwarded only while the observer pointer is non-null.
-            // After _Dispose resets the observer, the list stays silent.
-            if (m_spCollectionObserver.GetPointer() != null)
+            // Before the observer exists (while the host's objects are first wrapped) and after
+            // _Dispose resets it, the list stays silent.
+            if (m_spCollectionObserver != null && m_spCollectionObserver.GetPointer() != null)
                 base.OnCollectionChanged(args);
         }
 

@@ -20,6 +20,18 @@ namespace ManagedUI.Interop
         private readonly global::BradPointObserverHandle m_spCollectionObserver;
 
         /// <summary>
+        /// Wraps the host's list: one item per host object, made by the wrapping delegate and kept in
+        /// step with the host's inserts and removals.
+        /// </summary>
+        public unsafe BradPointDrillColumnNameValueList(global::NativeStub69* collection)
+            : base(new ObservableCollection<PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.BradPointDrillColumnNameValueViewModel>())
+        {
+            m_ProxyWrapping = pProxy => new PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.BradPointDrillColumnNameValueViewModel(pProxy);
+            m_spWrapping = new global::BradPointWrappingHandle(global::Module1.Wrap<NativeLayouts.MillDesignerRefB>(m_ProxyWrapping));
+            m_spCollectionObserver = new global::BradPointObserverHandle(global::Module1.ObserveItems<ManagedHandleN, PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.BradPointDrillColumnNameValueViewModel>(collection, m_spWrapping.GetPointer(), ObservableItems));
+        }
+
+        /// <summary>
         /// Tears down in a fixed order: drop the wrapping, clear the delegate, pass the live
         /// observer to Module1.tgq, reset the observer, then dispose the items. Module1.tgq must
         /// run before reset, because reset is what makes op_MemberSelection stop returning the live
@@ -59,8 +71,9 @@ namespace ManagedUI.Interop
         protected override unsafe void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args)
         {
             // Change notifications are forwarded only while the observer pointer is non-null.
-            // After _Dispose resets the observer, the list stays silent.
-            if (m_spCollectionObserver.GetPointer() != null)
+            // Before the observer exists (while the host's objects are first wrapped) and after
+            // _Dispose resets it, the list stays silent.
+            if (m_spCollectionObserver != null && m_spCollectionObserver.GetPointer() != null)
                 base.OnCollectionChanged(args);
         }
 

@@ -38,9 +38,9 @@ namespace ManagedUI.Interop
         {
             raise_PropertyChanged(this, new PropertyChangedEventArgs(@propertyName));
         }
-        public virtual Boolean HasErrors {
+        public virtual unsafe Boolean HasErrors {
             [return: MarshalAs(UnmanagedType.U1)]
-            get;
+            get => NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors");
         }
         public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged;
         /// <summary>
@@ -54,9 +54,9 @@ namespace ManagedUI.Interop
         /// <summary>
         /// Gets a value indicating whether any child View Model or this View Model has any errors.
         /// </summary>
-        public Boolean IsInvalid {
+        public unsafe Boolean IsInvalid {
             [return: MarshalAs(UnmanagedType.U1)]
-            get;
+            get => NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid");
         }
 
         protected readonly global::NativeStandardSizeToolHandle m_spNativeModel;
@@ -79,6 +79,29 @@ namespace ManagedUI.Interop
         private readonly global::NativeResetHandle m_spModelObserver;
         private bool m_IsDisposed;
         private Action m_PropertyDestroyer;
+
+        /// <summary>
+        /// Holds the native model and observes it: each change of a host value is raised under its
+        /// name.
+        /// </summary>
+        protected unsafe ToolReferenceModelBase(Cnc.Tool.Applets.MillToolDesigner.Observable.IStandardSizeToolReference* model)
+        {
+            m_spNativeModel = new global::NativeStandardSizeToolHandle(model);
+            m_spModelObserver = new global::NativeResetHandle(global::Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+            m_pModelProxy = (global::IObservableModelProxy*)model;
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native model.
+        /// </summary>
+        private void DestroyModelProperties()
+        {
+            Action propertyDestroyer = m_PropertyDestroyer;
+            m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            m_spNativeModel.reset();
+            m_IsDisposed = true;
+        }
 
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

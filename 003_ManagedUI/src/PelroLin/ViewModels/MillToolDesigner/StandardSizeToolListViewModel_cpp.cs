@@ -9,7 +9,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
+using ManagedUI.Controls.Commands;
 using ManagedUI.Interop;
+using NativeHost;
 
 namespace PelroLin.ViewModels.MillToolDesigner
 {
@@ -42,6 +44,50 @@ namespace PelroLin.ViewModels.MillToolDesigner
     private ICollectionView m_FilteredStandardSizeTools;
     private CollectionViewSource m_FilteringViewSource;
 
+    /// <summary>
+    /// Creates the reset command, which the host carries out, the filter and search text over the
+    /// host's values, and the column and reference lists over the host's lists. The host filters
+    /// the references by its search text and measurement system.
+    /// </summary>
+    public unsafe StandardSizeToolListViewModel(Cnc.Tool.Applets.MillToolDesigner.Observable.IStandardSizeToolList* model)
+      : base(model)
+    {
+      HostModel host = Native.Of(model);
+      this.m_ResetStandardSizeDataGridCommand = new DelegateCommand(() => host.Invoke("ResetStandardSizeDataGrid"));
+      this.RegisterPropertyDestroyer(this.DestroyResetStandardSizeDataGridCommandProperty);
+      this.m_MeasurementSystemFilterSetTo = new StandardSizeToolListViewModel.EditableMeasurementSystemFilterViewModel(Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IStandardSizeToolList.IEditableMeasurementSystemFilter>(host.Child("MeasurementSystemFilterSetTo")));
+      this.RegisterPropertyDestroyer(this.DestroyMeasurementSystemFilterSetToProperty);
+      this.m_ToolSearchText = new EditableStringViewModel(host.Child("ToolSearchText"));
+      this.RegisterPropertyDestroyer(this.DestroyToolSearchTextProperty);
+      this.InitSizeToolCollection(ref this.m_DrillColumnNames, Native.Wrap<NativeWord42>(host.Child("DrillColumnNames")));
+      this.RegisterPropertyDestroyer(this.DestroyDrillColumnNamesProperty);
+      this.InitFilterCollection(ref this.m_DrillColumnDisplayIndexes, Native.Wrap<NativeWord47>(host.Child("DrillColumnDisplayIndexes")));
+      this.RegisterPropertyDestroyer(this.DestroyDrillColumnDisplayIndexesProperty);
+      this.InitMeasurementCollection(ref this.m_SpotDrillColumnNames, Native.Wrap<NativeWord44>(host.Child("SpotDrillColumnNames")));
+      this.RegisterPropertyDestroyer(this.DestroySpotDrillColumnNamesProperty);
+      this.InitFilterCollection(ref this.m_SpotDrillColumnDisplayIndexes, Native.Wrap<NativeWord47>(host.Child("SpotDrillColumnDisplayIndexes")));
+      this.RegisterPropertyDestroyer(this.DestroySpotDrillColumnDisplayIndexesProperty);
+      this.InitRecentCollection(ref this.m_CenterDrillColumnNames, Native.Wrap<NativeWord41>(host.Child("CenterDrillColumnNames")));
+      this.RegisterPropertyDestroyer(this.DestroyCenterDrillColumnNamesProperty);
+      this.InitFilterCollection(ref this.m_CenterDrillColumnDisplayIndexes, Native.Wrap<NativeWord47>(host.Child("CenterDrillColumnDisplayIndexes")));
+      this.RegisterPropertyDestroyer(this.DestroyCenterDrillColumnDisplayIndexesProperty);
+      this.InitStandardCollection(ref this.m_BradPointDrillColumnNames, Native.Wrap<NativeWord40>(host.Child("BradPointDrillColumnNames")));
+      this.RegisterPropertyDestroyer(this.DestroyBradPointDrillColumnNamesProperty);
+      this.InitFilterCollection(ref this.m_BradPointDrillColumnDisplayIndexes, Native.Wrap<NativeWord47>(host.Child("BradPointDrillColumnDisplayIndexes")));
+      this.RegisterPropertyDestroyer(this.DestroyBradPointDrillColumnDisplayIndexesProperty);
+      this.InitValueCollection(ref this.m_TapDrillColumnNames, Native.Wrap<NativeWord45>(host.Child("TapDrillColumnNames")));
+      this.RegisterPropertyDestroyer(this.DestroyTapDrillColumnNamesProperty);
+      this.InitFilterCollection(ref this.m_TapDrillColumnDisplayIndexes, Native.Wrap<NativeWord47>(host.Child("TapDrillColumnDisplayIndexes")));
+      this.RegisterPropertyDestroyer(this.DestroyTapDrillColumnDisplayIndexesProperty);
+      this.InitReferenceCollection(ref this.m_StandardSizeToolReferences, Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IStandardSizeToolReferenceCollection>(host.Child("StandardSizeToolReferences")));
+      this.RegisterPropertyDestroyer(this.DestroyStandardSizeToolReferencesProperty);
+      this.DrillSearchColumns = (StandardSizeToolListViewModel.DrillColumnName[]) Enum.GetValues(typeof(StandardSizeToolListViewModel.DrillColumnName));
+      this.SpotDrillSearchColumns = (StandardSizeToolListViewModel.SpotDrillColumnName[]) Enum.GetValues(typeof(StandardSizeToolListViewModel.SpotDrillColumnName));
+      this.CenterDrillSearchColumns = (StandardSizeToolListViewModel.CenterDrillColumnName[]) Enum.GetValues(typeof(StandardSizeToolListViewModel.CenterDrillColumnName));
+      this.BradPointDrillSearchColumns = (StandardSizeToolListViewModel.BradPointDrillColumnName[]) Enum.GetValues(typeof(StandardSizeToolListViewModel.BradPointDrillColumnName));
+      this.TapDrillSearchColumns = (StandardSizeToolListViewModel.TapDrillColumnName[]) Enum.GetValues(typeof(StandardSizeToolListViewModel.TapDrillColumnName));
+    }
+
     [DisplayName("ResetStandardSizeDataGridCommand")]
     public ICommand ResetStandardSizeDataGridCommand
     {
@@ -70,6 +116,13 @@ namespace PelroLin.ViewModels.MillToolDesigner
       // run partway through it.
       GC.KeepAlive((object) this);
     }
+    public StandardSizeToolListViewModel.EditableMeasurementSystemFilterViewModel MeasurementSystemFilterSetTo
+    {
+      get
+      {
+        return this.m_MeasurementSystemFilterSetTo;
+      }
+    }
     private void DestroyMeasurementSystemFilterSetToProperty()
     {
       this.m_InPropertyDestroyer = true;
@@ -81,6 +134,13 @@ namespace PelroLin.ViewModels.MillToolDesigner
       if (memberEnum != null)
         ((IDisposable) memberEnum).Dispose();
       GC.KeepAlive((object) this);
+    }
+    public EditableStringViewModel ToolSearchText
+    {
+      get
+      {
+        return this.m_ToolSearchText;
+      }
     }
     private void DestroyToolSearchTextProperty()
     {
@@ -362,18 +422,26 @@ namespace PelroLin.ViewModels.MillToolDesigner
       }
     }
     /// <summary>
-    /// The setter raises no PropertyChanged. A binding made before a new view is assigned keeps
-    /// showing the old one.
+    /// The view of the references sorted by diameter, made when it is first asked for (by the grid's
+    /// binding). It is WPF: where its runtime is missing, reading it throws.
     /// </summary>
     public ICollectionView FilteredStandardSizeTools
     {
       get
       {
+        if (this.m_FilteringViewSource == null)
+        {
+          this.m_FilteringViewSource = new CollectionViewSource();
+          this.m_FilteringViewSource.Source = this.m_StandardSizeToolReferences;
+          this.FilteredStandardSizeTools = this.m_FilteringViewSource.View;
+          this.SetSortToDiameter();
+        }
         return this.m_FilteredStandardSizeTools;
       }
       set
       {
         this.m_FilteredStandardSizeTools = value;
+        this.RaisePropertyChanged("FilteredStandardSizeTools");
       }
     }
     /// <summary>
@@ -433,6 +501,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
     {
       private bool m_IsDisposed;
 
+      public unsafe EditableMeasurementSystemFilterViewModel(Cnc.Tool.Applets.MillToolDesigner.Observable.IStandardSizeToolList.IEditableMeasurementSystemFilter* model)
+        : base(model)
+      {
+      }
+
       [HandleProcessCorruptedStateExceptions]
       protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
       {
@@ -458,6 +531,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
     public class DrillColumnNameValueViewModel : DrillColumnValueBase
     {
       private bool m_IsDisposed;
+
+      public unsafe DrillColumnNameValueViewModel(IObservableModelProxy* proxy)
+        : base(proxy)
+      {
+      }
 
       [HandleProcessCorruptedStateExceptions]
       protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -497,6 +575,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
     {
       private bool m_IsDisposed;
 
+      public unsafe SpotDrillColumnNameValueViewModel(IObservableModelProxy* proxy)
+        : base(proxy)
+      {
+      }
+
       [HandleProcessCorruptedStateExceptions]
       protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
       {
@@ -529,6 +612,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
     public class CenterDrillColumnNameValueViewModel : CenterDrillColumnValueBase
     {
       private bool m_IsDisposed;
+
+      public unsafe CenterDrillColumnNameValueViewModel(IObservableModelProxy* proxy)
+        : base(proxy)
+      {
+      }
 
       [HandleProcessCorruptedStateExceptions]
       protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -563,6 +651,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
     {
       private bool m_IsDisposed;
 
+      public unsafe BradPointDrillColumnNameValueViewModel(IObservableModelProxy* proxy)
+        : base(proxy)
+      {
+      }
+
       [HandleProcessCorruptedStateExceptions]
       protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
       {
@@ -596,6 +689,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
     {
       private bool m_IsDisposed;
 
+      public unsafe TapDrillColumnNameValueViewModel(IObservableModelProxy* proxy)
+        : base(proxy)
+      {
+      }
+
       [HandleProcessCorruptedStateExceptions]
       protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
       {
@@ -628,6 +726,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
     public class IntegerValueViewModel : IntegerValueBase
     {
       private bool m_IsDisposed;
+
+      public unsafe IntegerValueViewModel(IObservableModelProxy* proxy)
+        : base(proxy)
+      {
+      }
 
       [HandleProcessCorruptedStateExceptions]
       protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -863,6 +966,18 @@ namespace ManagedUI.Interop
     private readonly global::NativeObserverHandle3 m_spCollectionObserver;
 
     /// <summary>
+    /// Wraps the host's list: one item per host object, made by the wrapping delegate and kept in
+    /// step with the host's inserts and removals.
+    /// </summary>
+    public unsafe DrillColumnNameCollection(global::NativeStub71* collection)
+      : base(new ObservableCollection<PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.DrillColumnNameValueViewModel>())
+    {
+      this.m_ProxyWrapping = proxy => new PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.DrillColumnNameValueViewModel(proxy);
+      this.m_spWrapping = new global::NativeHandle(global::Module1.Wrap<NativeLayouts.MillDesignerRefG>(this.m_ProxyWrapping));
+      this.m_spCollectionObserver = new global::NativeObserverHandle3(global::Module1.ObserveItems<ManagedHandleI, PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.DrillColumnNameValueViewModel>(collection, this.m_spWrapping.GetPointer(), this.ObservableItems));
+    }
+
+    /// <summary>
     /// The order matters. The wrapping and delegate go first so that no new items are created. Then
     /// the observer is detached and reset, so native changes stop arriving and OnCollectionChanged
     /// stays silent. Only after that are the items disposed.
@@ -895,12 +1010,12 @@ namespace ManagedUI.Interop
     }
 
     /// <summary>
-    /// Drops change notifications once the observer has been reset, so listeners never see events
-    /// during or after teardown.
+    /// Drops change notifications before the observer exists (while the host's objects are first
+    /// wrapped) and once it has been reset, so listeners never see events during or after teardown.
     /// </summary>
     protected override unsafe void OnCollectionChanged(NotifyCollectionChangedEventArgs args)
     {
-      if (this.m_spCollectionObserver.GetPointer() == null)
+      if (this.m_spCollectionObserver == null || this.m_spCollectionObserver.GetPointer() == null)
         return;
       base.OnCollectionChanged(args);
     }

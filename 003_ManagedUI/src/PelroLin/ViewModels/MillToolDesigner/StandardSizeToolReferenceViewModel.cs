@@ -15,9 +15,24 @@ namespace PelroLin.ViewModels.MillToolDesigner
     {
         private bool m_IsDisposed = false;
 
-        public StandardSizeToolReferenceViewModel()
+        public unsafe StandardSizeToolReferenceViewModel(IObservableModelProxy* proxy)
+            : base((IStandardSizeToolReference*)proxy)
         {
 
+        }
+
+        /// <summary>
+        /// The sizes the list sorts by: the host's values (drill, brad point and tap rows have a
+        /// Diameter, spot and center drill rows a DrillDiameter).
+        /// </summary>
+        public unsafe double Diameter
+        {
+            get { return NativeHost.Native.Of(RawNativeModel).Get<double>("Diameter"); }
+        }
+
+        public unsafe double DrillDiameter
+        {
+            get { return NativeHost.Native.Of(RawNativeModel).Get<double>("DrillDiameter"); }
         }
         /// <summary>
         /// Both branches always reach base.Dispose, so native handles are released even if the flag
