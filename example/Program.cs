@@ -145,10 +145,8 @@ internal static partial class Program
         }
         if (target is IEnumerable list)
             Console.WriteLine($"count = {list.Cast<object>().Count()}");
-        foreach (PropertyInfo property in target.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+        foreach (PropertyInfo property in Properties(target))
         {
-            if (property.GetIndexParameters().Length > 0 || property.PropertyType.IsPointer)
-                continue;
             string text;
             try
             {
@@ -217,9 +215,28 @@ internal static partial class Program
             if (changed != null && changed.GetIndexParameters().Length == 0)
                 Watch(Get(changed, sender), path + "." + e.PropertyName);
         };
-        foreach (PropertyInfo property in target.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
-            if (property.GetIndexParameters().Length == 0 && !property.PropertyType.IsPointer && !property.PropertyType.IsValueType)
+        foreach (PropertyInfo property in Properties(target))
+            if (!property.PropertyType.IsValueType)
                 Watch(Get(property, target), path + "." + property.Name);
+    }
+
+    /// <summary>The public properties a view would bind to: no indexers, pointers or WPF types.</summary>
+    private static IEnumerable<PropertyInfo> Properties(object target)
+    {
+        foreach (PropertyInfo property in target.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+        {
+            bool shown;
+            try
+            {
+                shown = property.GetIndexParameters().Length == 0 && !property.PropertyType.IsPointer;
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+                shown = false;
+            }
+            if (shown)
+                yield return property;
+        }
     }
 
     private static object Get(PropertyInfo property, object target)

@@ -20,6 +20,18 @@ namespace ManagedUI.Interop
         private readonly global::StandardSizeToolReferenceObserverHandle m_spCollectionObserver;
 
         /// <summary>
+        /// Wraps the host's list: one item per host object, made by the wrapping delegate and kept in
+        /// step with the host's inserts and removals.
+        /// </summary>
+        public unsafe StandardSizeToolReferenceList(global::NativeStub49* collection)
+            : base(new ObservableCollection<PelroLin.ViewModels.MillToolDesigner.StandardSizeToolReferenceViewModel>())
+        {
+            m_ProxyWrapping = pProxy => new PelroLin.ViewModels.MillToolDesigner.StandardSizeToolReferenceViewModel(pProxy);
+            m_spWrapping = new global::StandardSizeToolReferenceWrappingHandle(global::Module1.Wrap<NativeLayouts.MillDesignerRefF>(m_ProxyWrapping));
+            m_spCollectionObserver = new global::StandardSizeToolReferenceObserverHandle(global::Module1.ObserveItems<ManagedHandleJ, PelroLin.ViewModels.MillToolDesigner.StandardSizeToolReferenceViewModel>(collection, m_spWrapping.GetPointer(), ObservableItems));
+        }
+
+        /// <summary>
         /// Tears down in a fixed order: drop the wrapping, clear the delegate, pass the live
         /// observer to Module1.tgw, reset the observer, then dispose the items. Module1.tgw must
         /// run before reset, because reset is what makes op_MemberSelection stop returning the live

@@ -30,8 +30,8 @@ namespace ManagedUI.Interop
 
 		protected override void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args)
 		{
-			// Silent while the items are first filled and after teardown.
-			if (m_spCollectionObserver?.GetObserverHandle() != null)
+			// Silent after teardown.
+			if (m_spCollectionObserver.GetObserverHandle() != null)
 			{
 				base.OnCollectionChanged(args);
 			}
