@@ -8,5 +8,8 @@ internal static unsafe partial class Program
     private static readonly Dictionary<string, Func<HostModel, object>> Jobs = new Dictionary<string, Func<HostModel, object>>
     {
         ["ToolSetup"] = host => new PelroLin.ViewModels.ToolSetupViewModel(Native.Wrap<IToolSetup>(host)),
+        ["CommonThreadingParameters"] = host => new PelroLin.ViewModels.CommonThreadingParametersViewModel(new PelroLin.Implementations.CommonThreadingParametersModel(host)),
+        ["ConnectionReference"] = host => new PelroLin.ViewModels.ConnectionReferenceViewModel(new PelroLin.Implementations.ConnectionReferenceModel(host)),
+        ["ProcessEditor"] = host => new PelroLin.ViewModels.SaveAsGeometry.ProcessEditorViewModel(new PelroLin.Implementations.SaveAsGeometry.ProcessEditorModel(host)),
     };
 }

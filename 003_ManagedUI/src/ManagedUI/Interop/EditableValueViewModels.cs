@@ -8,7 +8,7 @@ namespace ManagedUI.Interop
     /// A view model over one editable value of the host: its Value, read from and written to the host,
     /// and the host's verdict on it, IsInvalid. Each change of the host value is raised by name.
     /// </summary>
-    public class EditableValueViewModelBase<T> : INotifyPropertyChanged, IDisposable
+    public class EditableValueViewModelBase<T> : ManagedUI.Data.ViewModel, INotifyPropertyChanged, IDisposable
     {
         private HostModel m_Value;
 

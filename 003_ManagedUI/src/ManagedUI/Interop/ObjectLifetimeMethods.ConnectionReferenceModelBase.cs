@@ -128,6 +128,37 @@ namespace ManagedUI.Interop
         }
 
         /// <summary>
+        /// Holds the native counterpart of the data model and observes it: each change of a host value is
+        /// raised under its name.
+        /// </summary>
+        protected ConnectionReferenceModelBase(global::ManagedUI.Data.Model model)
+        {
+            global::IConnectionReference* native = global::NativeHost.Native.Wrap<global::IConnectionReference>(model.Native);
+            m_spNativeModel = new global::ConnectionReferenceHandle(native);
+            m_spModelObserver = new global::ConnectionReferenceObserverHandle(global::Module1.Observe<IntPtr>(native, RaisePropertyChanged));
+            m_pModelProxy = (global::IObservableModelProxy*)native;
+        }
+
+        /// <summary>
+        /// The values are read from the native model as they are asked for, so none is loaded ahead.
+        /// </summary>
+        protected void InitializeAllPropertyValues(bool isList = false)
+        {
+        }
+
+        /// <summary>
+        /// Releases every registered property once, then lets go of the native model.
+        /// </summary>
+        private void disposing_call_Finalize()
+        {
+            Action propertyDestroyer = m_PropertyDestroyer;
+            m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            m_spNativeModel.reset();
+            m_IsDisposed = true;
+        }
+
+        /// <summary>
         /// Frees the resources owned by this viewmodel.
         /// </summary>
         /// <param name = "disposing"><see langword = "true"/> when called from <see cref="Dispose()">Dispose</see>, otherwise called from the finalizer.</param>

@@ -115,6 +115,74 @@ namespace PelroLin.ViewModels
             }
         }
 
+        public const string ThreadHeightPropertyName = "ThreadHeight";
+        public const string NumberOfRoughsPropertyName = "NumberOfRoughs";
+        public const string RoughPropertyName = "Rough";
+        public const string ThreadingUnitsByPropertyName = "ThreadingUnitsBy";
+        public const string CutInAngleOfApproachPropertyName = "CutInAngleOfApproach";
+        public const string MinPitchPropertyName = "MinPitch";
+        public const string MaxPitchPropertyName = "MaxPitch";
+
+        /// <summary>
+        /// The values live in the host under their own names; the model observer raises their
+        /// changes.
+        /// </summary>
+        public unsafe double ThreadHeight
+        {
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<double>(ThreadHeightPropertyName); }
+            set { global::NativeHost.Native.Of(RawNativeModel)[ThreadHeightPropertyName] = value; }
+        }
+
+        public unsafe int NumberOfRoughs
+        {
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<int>(NumberOfRoughsPropertyName); }
+            set { global::NativeHost.Native.Of(RawNativeModel)[NumberOfRoughsPropertyName] = value; }
+        }
+
+        public unsafe double Rough
+        {
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<double>(RoughPropertyName); }
+            set { global::NativeHost.Native.Of(RawNativeModel)[RoughPropertyName] = value; }
+        }
+
+        public unsafe ThreadingUnits ThreadingUnitsBy
+        {
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<ThreadingUnits>(ThreadingUnitsByPropertyName); }
+            set { global::NativeHost.Native.Of(RawNativeModel)[ThreadingUnitsByPropertyName] = value; }
+        }
+
+        public unsafe double CutInAngleOfApproach
+        {
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<double>(CutInAngleOfApproachPropertyName); }
+            set { global::NativeHost.Native.Of(RawNativeModel)[CutInAngleOfApproachPropertyName] = value; }
+        }
+
+        [System.ComponentModel.DisplayName("MinPitch")]
+        public EditableDoubleViewModel MinPitch
+        {
+            get
+            {
+                return m_MinPitch;
+            }
+        }
+
+        [System.ComponentModel.DisplayName("MaxPitch")]
+        public EditableDoubleViewModel MaxPitch
+        {
+            get
+            {
+                return m_MaxPitch;
+            }
+        }
+
+        /// <summary>
+        /// The threading parameters of the insert modal are valid while neither pitch is invalid.
+        /// </summary>
+        public bool IsValid()
+        {
+            return !(MinPitch.IsInvalid || MaxPitch.IsInvalid);
+        }
+
         /// <summary>
         /// The pitch child view models are owned by this view model and disposed when it is
         /// destroyed.

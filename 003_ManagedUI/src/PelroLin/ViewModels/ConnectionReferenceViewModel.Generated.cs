@@ -1,12 +1,9 @@
 using ManagedUI.Data;
 using PelroLin.Implementations;
-using PelroLin.Wrappers;
 using ManagedUI.Interop;
 using System.Diagnostics;
 using System.Xml.Serialization;
-using ManagedUI.Data.Implementations;
 using ManagedUI.Data.Interop;
-using ManagedUI.Editor;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;

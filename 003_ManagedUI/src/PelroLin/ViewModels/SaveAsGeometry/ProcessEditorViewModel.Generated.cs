@@ -1,14 +1,12 @@
 using ManagedUI.Data;
 using PelroLin.Implementations;
-using PelroLin.Wrappers;
 using ManagedUI.Interop;
 using System;
 using System.Diagnostics;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using ManagedUI.Data.Implementations;
 using ManagedUI.Data.Interop;
-using ManagedUI.Editor;
+using ViewModelBase = ManagedUI.Data.ViewModelBase;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;

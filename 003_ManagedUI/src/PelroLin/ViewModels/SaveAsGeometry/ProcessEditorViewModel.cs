@@ -115,6 +115,94 @@ namespace PelroLin.ViewModels.SaveAsGeometry
             }
         }
 
+        public const string ProcessEnablePropertyName = "ProcessEnable";
+        public const string ProcessToolNumberPropertyName = "ProcessToolNumber";
+        public const string ProcessDescriptionPropertyName = "ProcessDescription";
+        public const string GeometryOptionPropertyName = "GeometryOption";
+        /// <summary>
+        /// The property cannot take the name of the nested enum ContainmentLabel.
+        /// </summary>
+        public const string ContainmentLabelPropertyName = "ContainmentLabelOption";
+        public const string UseMachineNumberPropertyName = "UseMachineNumber";
+        public const string MachineNumberPropertyName = "MachineNumber";
+        public const string LevelPropertyName = "Level";
+        public const string DeletePreExistingGeometryPropertyName = "DeletePreExistingGeometry";
+        public const string MakeLevelMainLevelPropertyName = "MakeLevelMainLevel";
+        public const string IncrementLevelsPropertyName = "IncrementLevels";
+        public const string LevelIncrementPropertyName = "LevelIncrement";
+
+        /// <summary>
+        /// The values live in the host under their own names; the model observer raises their
+        /// changes.
+        /// </summary>
+        public unsafe bool ProcessEnable
+        {
+            get { return global::NativeHost.Native.Of(m_pModelProxy).Get<bool>(ProcessEnablePropertyName); }
+            set { global::NativeHost.Native.Of(m_pModelProxy)[ProcessEnablePropertyName] = value; }
+        }
+
+        public unsafe int ProcessToolNumber
+        {
+            get { return global::NativeHost.Native.Of(m_pModelProxy).Get<int>(ProcessToolNumberPropertyName); }
+            set { global::NativeHost.Native.Of(m_pModelProxy)[ProcessToolNumberPropertyName] = value; }
+        }
+
+        public unsafe string ProcessDescription
+        {
+            get { return global::NativeHost.Native.Of(m_pModelProxy).Get<string>(ProcessDescriptionPropertyName); }
+            set { global::NativeHost.Native.Of(m_pModelProxy)[ProcessDescriptionPropertyName] = value; }
+        }
+
+        public unsafe Geometry GeometryOption
+        {
+            get { return global::NativeHost.Native.Of(m_pModelProxy).Get<Geometry>(GeometryOptionPropertyName); }
+            set { global::NativeHost.Native.Of(m_pModelProxy)[GeometryOptionPropertyName] = value; }
+        }
+
+        public unsafe ContainmentLabel ContainmentLabelOption
+        {
+            get { return global::NativeHost.Native.Of(m_pModelProxy).Get<ContainmentLabel>(ContainmentLabelPropertyName); }
+            set { global::NativeHost.Native.Of(m_pModelProxy)[ContainmentLabelPropertyName] = value; }
+        }
+
+        public unsafe bool UseMachineNumber
+        {
+            get { return global::NativeHost.Native.Of(m_pModelProxy).Get<bool>(UseMachineNumberPropertyName); }
+            set { global::NativeHost.Native.Of(m_pModelProxy)[UseMachineNumberPropertyName] = value; }
+        }
+
+        public unsafe int MachineNumber
+        {
+            get { return global::NativeHost.Native.Of(m_pModelProxy).Get<int>(MachineNumberPropertyName); }
+            set { global::NativeHost.Native.Of(m_pModelProxy)[MachineNumberPropertyName] = value; }
+        }
+
+        /// <summary>
+        /// Whether the level can be picked and the file browsed is the host's verdict.
+        /// </summary>
+        public unsafe bool CanExecuteSelectLevelCommand
+        {
+            get { return global::NativeHost.Native.Of(m_pModelProxy).Get<bool>("CanExecuteSelectLevelCommand"); }
+        }
+
+        public unsafe bool CanExecuteSelectFileBrowseCommand
+        {
+            get { return global::NativeHost.Native.Of(m_pModelProxy).Get<bool>("CanExecuteSelectFileBrowseCommand"); }
+        }
+
+        /// <summary>
+        /// Picking the level in the graphics and browsing for the file are host work.
+        /// </summary>
+        private unsafe void OnSelectLevelCommand()
+        {
+            global::NativeHost.Native.Of(m_pModelProxy).Invoke("SelectLevel");
+        }
+
+        private unsafe void OnSelectFileBrowseCommand()
+        {
+            global::NativeHost.Native.Of(m_pModelProxy).Invoke("SelectFileBrowse");
+        }
+
         /// <summary>
         /// The command parameter must be the exact name of a Geometry member, such as "Solids" or
         /// "Both". Any other string makes Enum.Parse throw, and GeometryOption is left unchanged.
