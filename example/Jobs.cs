@@ -11,5 +11,7 @@ internal static unsafe partial class Program
         ["CommonThreadingParameters"] = host => new PelroLin.ViewModels.CommonThreadingParametersViewModel(new PelroLin.Implementations.CommonThreadingParametersModel(host)),
         ["ConnectionReference"] = host => new PelroLin.ViewModels.ConnectionReferenceViewModel(new PelroLin.Implementations.ConnectionReferenceModel(host)),
         ["ProcessEditor"] = host => new PelroLin.ViewModels.SaveAsGeometry.ProcessEditorViewModel(new PelroLin.Implementations.SaveAsGeometry.ProcessEditorModel(host)),
+        ["SaveToLibrary"] = host => new PelroLin.Interop.SaveToLibraryManagerViewModel(Native.Wrap<ISaveToLibraryManager>(host)),
+        ["SaveAsGeometry"] = host => new PelroLin.Interop.SaveAsGeometryManagerViewModel(Native.Wrap<ISaveAsGeometryManager>(host)),
     };
 }

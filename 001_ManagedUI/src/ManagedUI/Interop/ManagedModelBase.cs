@@ -1,4 +1,3 @@
-using CNCSoftware.MVVM;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -60,6 +59,29 @@ namespace ManagedUI.Interop
         private readonly List<Delegate> m_PropertyDestroyers =
             new List<Delegate>();
         
+        /// <summary>
+        /// Holds the host's manager and observes it: each change of a host value is raised under its
+        /// name.
+        /// </summary>
+        protected unsafe ManagedModelBase(ISaveToLibraryManager* model)
+        {
+            m_spNativeModel = new SaveToLibraryHandle(model);
+            m_spModelObserverImpl = new SaveToLibraryObserverHandle(Module1.Observe<NativeModelObserver>(model, RaisePropertyChanged));
+        }
+
+        /// <summary>
+        /// Whether the manager has errors is the host's verdict; it names no errors per property.
+        /// </summary>
+        public unsafe bool HasErrors
+        {
+            get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
+        }
+
+        public System.Collections.IEnumerable GetErrors(string propertyName)
+        {
+            return Array.Empty<object>();
+        }
+
         protected void RegisterPropertyDestroyer(Action<EditableBoolViewModel> setter)
         {
             // Stored as Delegate, so teardown must call these through DynamicInvoke.

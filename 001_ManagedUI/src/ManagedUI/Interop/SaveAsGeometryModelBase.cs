@@ -18,6 +18,30 @@ namespace ManagedUI.Interop
         private Action<ICommand> m_CommandDestroyer;
         private readonly List<Delegate> m_PropertyDestroyers;
 
+        /// <summary>
+        /// Holds the host's manager and observes it: each change of a host value is raised under its
+        /// name.
+        /// </summary>
+        protected unsafe SaveAsGeometryModelBase(ISaveAsGeometryManager* model)
+        {
+            m_spNativeModel = new NativeSaveAsGeometryHolder(model);
+            m_spModelObserverImpl = new NativeSaveAsGeometryObserver(Module1.Observe<NativeSaveAsGeometryObserverImpl>(model, RaisePropertyChanged));
+            m_PropertyDestroyers = new List<Delegate>();
+        }
+
+        /// <summary>
+        /// Whether the manager has errors is the host's verdict; it names no errors per property.
+        /// </summary>
+        public unsafe bool HasErrors
+        {
+            get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
+        }
+
+        public System.Collections.IEnumerable GetErrors(string propertyName)
+        {
+            return Array.Empty<object>();
+        }
+
         public unsafe ISaveAsGeometryManager* RawNativeModel
         {
             get

@@ -25,6 +25,39 @@ namespace PelroLin.Interop
 		}
 
 		private bool m_IsDisposed;
+
+		/// <summary>
+		/// Creates the commands and the values over the host's manager; each setter registers its
+		/// destroyer.
+		/// </summary>
+		public unsafe SaveAsGeometryManagerViewModel(ISaveAsGeometryManager* model)
+			: base(model)
+		{
+			NativeHost.HostModel host = NativeHost.Native.Of(model);
+			OKCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("OK"));
+			OKNewCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("OKNew"));
+			CancelCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("Cancel"));
+			HelpCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("Help"));
+			EnumGeometryOptionCommand = new ManagedUI.Controls.Commands.DelegateCommand<string>(OnEnumGeometryOptionCommand);
+			SelectLevelCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("SelectLevel"));
+			SelectFileBrowseCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("SelectFileBrowse"));
+			Level = new ManagedUI.Interop.EditableIntViewModel(host.Child("Level"));
+			DeletePreExistingGeometry = new ManagedUI.Interop.EditableBoolViewModel(host.Child("DeletePreExistingGeometry"));
+			MakeLevelMainLevel = new ManagedUI.Interop.EditableBoolViewModel(host.Child("MakeLevelMainLevel"));
+			IncrementLevels = new ManagedUI.Interop.EditableBoolViewModel(host.Child("IncrementLevels"));
+			LevelIncrement = new ManagedUI.Interop.EditableIntViewModel(host.Child("LevelIncrement"));
+			File = new ManagedUI.Interop.EditableStringViewModel(host.Child("File"));
+		}
+
+		/// <summary>
+		/// The option lives in the host under its own name; the model observer raises its changes.
+		/// </summary>
+		public unsafe Geometry GeometryOption
+		{
+			get { return NativeHost.Native.Of(RawNativeModel).Get<Geometry>("GeometryOption"); }
+			set { NativeHost.Native.Of(RawNativeModel)["GeometryOption"] = value; }
+		}
+
 		private System.Windows.Input.ICommand m_OKCommand;
 		
 		[System.ComponentModel.DisplayName("OK")]

@@ -18,6 +18,45 @@ namespace PelroLin.Interop
 		}
 
 		private bool m_IsDisposed;
+
+		/// <summary>
+		/// Creates the commands and the value over the host's manager; each setter registers its
+		/// destroyer.
+		/// </summary>
+		public unsafe SaveToLibraryManagerViewModel(ISaveToLibraryManager* model)
+			: base(model)
+		{
+			NativeHost.HostModel host = NativeHost.Native.Of(model);
+			OKCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("OK"));
+			OKNewCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("OKNew"));
+			CancelCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("Cancel"));
+			HelpCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("Help"));
+			SelectLibraryBrowseCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("SelectLibraryBrowse"));
+			EnumLatheTypeOptionCommand = new ManagedUI.Controls.Commands.DelegateCommand<string>(OnEnumLatheTypeOptionCommand);
+			EnumMillTypeOptionCommand = new ManagedUI.Controls.Commands.DelegateCommand<string>(OnEnumMillTypeOptionCommand);
+			SaveAsHolderAssemblies = new ManagedUI.Interop.EditableBoolViewModel(host.Child("SaveAsHolderAssemblies"));
+			AfterInitialize();
+		}
+
+		/// <summary>
+		/// The options live in the host under their own names; the model observer raises their
+		/// changes.
+		/// </summary>
+		public unsafe LatheType LatheTypeOption
+		{
+			get { return NativeHost.Native.Of(RawNativeModel).Get<LatheType>("LatheTypeOption"); }
+			set { NativeHost.Native.Of(RawNativeModel)["LatheTypeOption"] = value; }
+		}
+
+		public unsafe MillType MillTypeOption
+		{
+			get { return NativeHost.Native.Of(RawNativeModel).Get<MillType>("MillTypeOption"); }
+			set { NativeHost.Native.Of(RawNativeModel)["MillTypeOption"] = value; }
+		}
+
+		partial void AfterInitialize();
+		partial void BeforeDispose();
+
 		private System.Windows.Input.ICommand m_OKCommand;
 		
 		[System.ComponentModel.DisplayName("OK")]
@@ -247,6 +286,7 @@ namespace PelroLin.Interop
 			{
 				try
 				{
+					BeforeDispose();
 				}
 				finally
 				{
