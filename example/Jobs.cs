@@ -21,5 +21,10 @@ internal static unsafe partial class Program
         ["CatalogToolMaterials"] = host => new PelroLin.ViewModels.CatalogToolMaterialListViewModel(Native.Wrap<Cnc.Tool.Applets.Observable.ICatalogItemList>(host)),
         ["CatalogItemReferences"] = host => new ManagedUI.Interop.CatalogItemReferenceCollection((NativeStub51*)Native.Wrap<ICatalogItemReferenceCollection>(host)),
         ["StandardSizeToolList"] = host => new PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel(Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IStandardSizeToolList>(host)),
+        ["CommonThreadingParameters"] = host => new PelroLin.ViewModels.CommonThreadingParametersViewModel(new PelroLin.Implementations.CommonThreadingParametersModel(host)),
+        ["ConnectionReference"] = host => new PelroLin.ViewModels.ConnectionReferenceViewModel(new PelroLin.Implementations.ConnectionReferenceModel(host)),
+        ["ProcessEditor"] = host => new PelroLin.ViewModels.SaveAsGeometry.ProcessEditorViewModel(new PelroLin.Implementations.SaveAsGeometry.ProcessEditorModel(host)),
+        ["SaveToLibrary"] = host => new PelroLin.Interop.SaveToLibraryManagerViewModel(Native.Wrap<ISaveToLibraryManager>(host)),
+        ["SaveAsGeometry"] = host => new PelroLin.Interop.SaveAsGeometryManagerViewModel(Native.Wrap<ISaveAsGeometryManager>(host)),
     };
 }
