@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using ManagedUI.Controls.Commands;
+using ManagedUI.Interop;
 using NativeHost;
 
 /// <summary>What the host creates for `open Job`: the job's native object and its view model.</summary>
@@ -13,6 +15,9 @@ internal static unsafe partial class Program
         ["ToolDesignerManager"] = host => new PelroLin.ViewModels.ToolDesignerManagerViewModel(Native.Wrap<IToolDesignerManager>(host)),
         ["LatheCenterDesigner"] = host => new PelroLin.ViewModels.LatheCenterDesigner.DesignerViewModel(Native.Wrap<Cnc.Tool.Applets.LatheCenterDesigner.Observable.IDesigner>(host)),
         ["Segment"] = host => new PelroLin.ViewModels.SegmentViewModel(Native.Wrap<IObservableModelProxy>(host)),
+        ["DesignerParameters"] = host => new PelroLin.ViewModels.DesignerParametersViewModel(Native.Wrap<IDesignerParameters>(host)),
+        ["InsertReference"] = host => new PelroLin.ViewModels.InsertReferenceViewModel(Native.Wrap<IInsertReference>(host)),
+        ["ScanToolGeometry"] = host => ScanToolGeometry(host),
         ["ToolSetup"] = host => new PelroLin.ViewModels.ToolSetupViewModel(Native.Wrap<IToolSetup>(host)),
         ["ToolAssemblyMating"] = host => new PelroLin.ViewModels.ToolAssemblyMatingViewModel(Native.Wrap<IToolAssemblyMating>(host)),
         ["ToolCoolantReferences"] = host => new ManagedUI.Interop.CoolantViewModel((NativeStub79*)Native.Wrap<IToolCoolantReferenceCollection>(host)),
@@ -26,5 +31,31 @@ internal static unsafe partial class Program
         ["ProcessEditor"] = host => new PelroLin.ViewModels.SaveAsGeometry.ProcessEditorViewModel(new PelroLin.Implementations.SaveAsGeometry.ProcessEditorModel(host)),
         ["SaveToLibrary"] = host => new PelroLin.Interop.SaveToLibraryManagerViewModel(Native.Wrap<ISaveToLibraryManager>(host)),
         ["SaveAsGeometry"] = host => new PelroLin.Interop.SaveAsGeometryManagerViewModel(Native.Wrap<ISaveAsGeometryManager>(host)),
+    };
+
+    /// <summary>
+    /// The scan tool geometry has no native model: its caller gives it the values over the
+    /// caller's own native object, and focus commands that tell the host which value is edited.
+    /// (Its dialog, ScanToolGeometryModalContentViewModel, is not opened here: its Content is
+    /// declared three times with three types, which a lookup by name cannot tell apart.)
+    /// </summary>
+    private static PelroLin.Interop.ScanToolGeometryViewModel ScanToolGeometry(HostModel host) => new PelroLin.Interop.ScanToolGeometryViewModel
+    {
+        EnableSideClearanceAngle = new EditableBoolViewModel(host.Child("EnableSideClearanceAngle")),
+        SideClearanceAngle = new EditableDoubleViewModel(host.Child("SideClearanceAngle")),
+        EnableEndClearanceAngle = new EditableBoolViewModel(host.Child("EnableEndClearanceAngle")),
+        EndClearanceAngle = new EditableDoubleViewModel(host.Child("EndClearanceAngle")),
+        EnableWidth = new EditableBoolViewModel(host.Child("EnableWidth")),
+        Width = new EditableDoubleViewModel(host.Child("Width")),
+        EnableHeight = new EditableBoolViewModel(host.Child("EnableHeight")),
+        Height = new EditableDoubleViewModel(host.Child("Height")),
+        WidthGotFocusCommand = new DelegateCommand(() => host.Invoke("WidthGotFocus")),
+        WidthLostFocusCommand = new DelegateCommand(() => host.Invoke("WidthLostFocus")),
+        HeightGotFocusCommand = new DelegateCommand(() => host.Invoke("HeightGotFocus")),
+        HeightLostFocusCommand = new DelegateCommand(() => host.Invoke("HeightLostFocus")),
+        SideClearanceAngleGotFocusCommand = new DelegateCommand(() => host.Invoke("SideClearanceAngleGotFocus")),
+        SideClearanceAngleLostFocusCommand = new DelegateCommand(() => host.Invoke("SideClearanceAngleLostFocus")),
+        EndClearanceAngleGotFocusCommand = new DelegateCommand(() => host.Invoke("EndClearanceAngleGotFocus")),
+        EndClearanceAngleLostFocusCommand = new DelegateCommand(() => host.Invoke("EndClearanceAngleLostFocus")),
     };
 }

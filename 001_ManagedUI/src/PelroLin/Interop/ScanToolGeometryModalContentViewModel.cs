@@ -13,6 +13,14 @@ private ScanToolGeometryViewModel m_Content;
 
 #region Construction and Destruction
 
+/// <summary>
+/// The dialog shows this geometry editor and owns it from here on.
+/// </summary>
+public ScanToolGeometryModalContentViewModel(ScanToolGeometryViewModel content)
+{
+    m_Content = content;
+}
+
 [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 protected override void Dispose(bool disposing)
 {

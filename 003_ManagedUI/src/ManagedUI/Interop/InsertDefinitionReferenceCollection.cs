@@ -27,6 +27,18 @@ public partial class InsertDefinitionReferenceCollection : ReadOnlyObservableCol
     private readonly CollectionObserverHandle m_spCollectionObserver;
 
     /// <summary>
+    /// Holds one definition view model per object of the host's collection, in its order, and
+    /// follows the host's inserts and removals.
+    /// </summary>
+    public unsafe InsertDefinitionReferenceCollection(NativeStub54* collection)
+        : base(new ObservableCollection<InsertDefinitionReferenceViewModel>())
+    {
+        m_ProxyWrapping = proxy => new InsertDefinitionReferenceViewModel(proxy);
+        m_spWrapping = new WrappingHandle(Module1.Wrap<NativeLayouts.NativeBuffer64>(m_ProxyWrapping));
+        m_spCollectionObserver = new CollectionObserverHandle(Module1.ObserveItems<bir, InsertDefinitionReferenceViewModel>(collection, m_spWrapping.get(), ObservableItems));
+    }
+
+    /// <summary>
     /// Order matters here. The wrapping and the observer are released first, so no new items arrive
     /// while the existing ones are disposed. FinalizeCollection runs once, guarded by m_IsDisposed.
     /// </summary>

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using QuameFen.MVVM;
 
 namespace ManagedUI.Interop
 {
@@ -81,8 +80,32 @@ namespace ManagedUI.Interop
         private Action m_PropertyDestroyer;
         //----------------------------------------------------------------------
 
+        /// <summary>
+        /// Holds the native model and observes it: each change of a host value is raised under
+        /// its name.
+        /// </summary>
+        protected unsafe NativeBackedViewModel(IInsertDefinitionReference* model)
+        {
+            m_spNativeModel = new InsertDefinitionReferenceHandle(model);
+            m_spModelObserver = new global::NativeModelObserverHandle(Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+            m_pModelProxy = (IObservableModelProxy*)model;
+            InitializeLate();
+        }
+
         private void InitializeLate()
         {
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native model.
+        /// </summary>
+        private void DisposeMembers()
+        {
+            Action propertyDestroyer = m_PropertyDestroyer;
+            m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            m_spNativeModel.reset();
+            m_IsDisposed = true;
         }
 
         [SuppressMessage("Microsoft.Usage", "CA1816:CallGCSuppressFinalize", Justification = "Helper method in generated code")]

@@ -49,6 +49,29 @@ public partial class NativeModelViewModelBase : IViewModelBase, IDisposable
 
     private Action m_PropertyDestroyer;
 
+    /// <summary>
+    /// Holds the native model and observes it: each change of a host value is raised under its
+    /// name.
+    /// </summary>
+    protected unsafe NativeModelViewModelBase(IInsertReference* model)
+    {
+        m_spNativeModel = new InsertReferenceHandle(model);
+        m_spModelObserver = new ObserverHandle(Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+        m_pModelProxy = (IObservableModelProxy*)model;
+    }
+
+    /// <summary>
+    /// Releases every registered property, then lets go of the native model.
+    /// </summary>
+    private void adkg()
+    {
+        Action propertyDestroyer = m_PropertyDestroyer;
+        m_PropertyDestroyer = null;
+        propertyDestroyer?.Invoke();
+        m_spNativeModel.reset();
+        m_IsDisposed = true;
+    }
+
     public virtual event PropertyChangedEventHandler PropertyChanged
     {
         // Synchronized accessors lock on the instance, so adding and removing handlers from

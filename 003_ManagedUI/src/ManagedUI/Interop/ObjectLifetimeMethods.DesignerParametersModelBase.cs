@@ -54,6 +54,29 @@ namespace ManagedUI.Interop
         private Action m_PropertyDestroyer;
 
         /// <summary>
+        /// Holds the native model and observes it: each change of a host value is raised under
+        /// its name.
+        /// </summary>
+        protected DesignerParametersModelBase(global::IDesignerParameters* model)
+        {
+            m_spNativeModel = new global::DesignerParametersHandle(model);
+            m_spModelObserver = new global::DesignerParametersObserverHandle(global::Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+            m_pModelProxy = (global::IObservableModelProxy*)model;
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native model.
+        /// </summary>
+        private void disposing_call_Finalize()
+        {
+            Action propertyDestroyer = m_PropertyDestroyer;
+            m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            m_spNativeModel.reset();
+            m_IsDisposed = true;
+        }
+
+        /// <summary>
         /// Accessors lock on the instance so concurrent subscriptions are not lost.
         /// </summary>
         public virtual event PropertyChangedEventHandler PropertyChanged

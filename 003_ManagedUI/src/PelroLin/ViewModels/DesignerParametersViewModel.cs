@@ -11,6 +11,55 @@ namespace PelroLin.ViewModels
         #region Construction/Destruction
 
             /// <summary>
+            /// Creates the command and the value view models over the host's designer parameters;
+            /// each is released by its destroyer.
+            /// </summary>
+            public unsafe DesignerParametersViewModel(global::IDesignerParameters* model)
+                : base(model)
+            {
+                global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+                m_ComputeFromMaterialCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ComputeFromMaterial"));
+                RegisterPropertyDestroyer(DestroyComputeFromMaterialCommandProperty);
+                m_FeedRate = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("FeedRate"));
+                RegisterPropertyDestroyer(DestroyFeedRateProperty);
+                m_PlungeRate = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("PlungeRate"));
+                RegisterPropertyDestroyer(DestroyPlungeRateProperty);
+                m_PercentMaterialFeed = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("PercentMaterialFeed"));
+                RegisterPropertyDestroyer(DestroyPercentMaterialFeedProperty);
+                m_SpindleSpeed = new global::ManagedUI.Interop.EditableIntViewModel(host.Child("SpindleSpeed"));
+                RegisterPropertyDestroyer(DestroySpindleSpeedProperty);
+                m_PercentMaterialCS = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("PercentMaterialCS"));
+                RegisterPropertyDestroyer(DestroyPercentMaterialCSProperty);
+                m_RoughingDepthOfCut = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("RoughingDepthOfCut"));
+                RegisterPropertyDestroyer(DestroyRoughingDepthOfCutProperty);
+                m_FinishingDepthOfCut = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("FinishingDepthOfCut"));
+                RegisterPropertyDestroyer(DestroyFinishingDepthOfCutProperty);
+                m_RoughingOverlapAmount = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("RoughingOverlapAmount"));
+                RegisterPropertyDestroyer(DestroyRoughingOverlapAmountProperty);
+                m_FacingRetractionAmount = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("FacingRetractionAmount"));
+                RegisterPropertyDestroyer(DestroyFacingRetractionAmountProperty);
+                m_FacingOvercutAmount = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("FacingOvercutAmount"));
+                RegisterPropertyDestroyer(DestroyFacingOvercutAmountProperty);
+                m_FirstDepthOfCut = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("FirstDepthOfCut"));
+                RegisterPropertyDestroyer(DestroyFirstDepthOfCutProperty);
+                m_LastDepthOfCut = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("LastDepthOfCut"));
+                RegisterPropertyDestroyer(DestroyLastDepthOfCutProperty);
+                m_FinishAllowance = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("FinishAllowance"));
+                RegisterPropertyDestroyer(DestroyFinishAllowanceProperty);
+                m_Pulloff = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("Pulloff"));
+                RegisterPropertyDestroyer(DestroyPulloffProperty);
+                m_SpringCuts = new global::ManagedUI.Interop.EditableIntViewModel(host.Child("SpringCuts"));
+                RegisterPropertyDestroyer(DestroySpringCutsProperty);
+                m_StockClearance = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("StockClearance"));
+                RegisterPropertyDestroyer(DestroyStockClearanceProperty);
+                m_BackoffPercent = new global::ManagedUI.Interop.EditableDoubleViewModel(host.Child("BackoffPercent"));
+                RegisterPropertyDestroyer(DestroyBackoffPercentProperty);
+                InsertMaterials = (InsertMaterial[])global::System.Enum.GetValues(typeof(InsertMaterial));
+                SpindleSpeedUnit = (SpindleSpeedUnits[])global::System.Enum.GetValues(typeof(SpindleSpeedUnits));
+                FeedRateUnits = (FeedRateUnit[])global::System.Enum.GetValues(typeof(FeedRateUnit));
+            }
+
+            /// <summary>
             /// Set once the managed part of this view model has been released, so a repeated
             /// Dispose(true) does that part only once.
             /// </summary>
@@ -373,6 +422,105 @@ namespace PelroLin.ViewModels
         #endregion
 
         #region Properties
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel FeedRate
+            {
+                get { return m_FeedRate; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel PlungeRate
+            {
+                get { return m_PlungeRate; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel PercentMaterialFeed
+            {
+                get { return m_PercentMaterialFeed; }
+            }
+
+            public global::ManagedUI.Interop.EditableIntViewModel SpindleSpeed
+            {
+                get { return m_SpindleSpeed; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel PercentMaterialCS
+            {
+                get { return m_PercentMaterialCS; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel RoughingDepthOfCut
+            {
+                get { return m_RoughingDepthOfCut; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel FinishingDepthOfCut
+            {
+                get { return m_FinishingDepthOfCut; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel RoughingOverlapAmount
+            {
+                get { return m_RoughingOverlapAmount; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel FacingRetractionAmount
+            {
+                get { return m_FacingRetractionAmount; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel FacingOvercutAmount
+            {
+                get { return m_FacingOvercutAmount; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel FirstDepthOfCut
+            {
+                get { return m_FirstDepthOfCut; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel LastDepthOfCut
+            {
+                get { return m_LastDepthOfCut; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel FinishAllowance
+            {
+                get { return m_FinishAllowance; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel Pulloff
+            {
+                get { return m_Pulloff; }
+            }
+
+            public global::ManagedUI.Interop.EditableIntViewModel SpringCuts
+            {
+                get { return m_SpringCuts; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel StockClearance
+            {
+                get { return m_StockClearance; }
+            }
+
+            public global::ManagedUI.Interop.EditableDoubleViewModel BackoffPercent
+            {
+                get { return m_BackoffPercent; }
+            }
+
+            /// <summary>
+            /// The parameters tab of the insert modal is valid while none of the values is invalid.
+            /// </summary>
+            public bool IsValid()
+            {
+                return !(FeedRate.IsInvalid || PlungeRate.IsInvalid || PercentMaterialFeed.IsInvalid ||
+                    SpindleSpeed.IsInvalid || PercentMaterialCS.IsInvalid ||
+                    RoughingDepthOfCut.IsInvalid || FinishingDepthOfCut.IsInvalid ||
+                    RoughingOverlapAmount.IsInvalid || FacingRetractionAmount.IsInvalid ||
+                    FacingOvercutAmount.IsInvalid || FirstDepthOfCut.IsInvalid ||
+                    LastDepthOfCut.IsInvalid || FinishAllowance.IsInvalid || Pulloff.IsInvalid ||
+                    SpringCuts.IsInvalid || StockClearance.IsInvalid || BackoffPercent.IsInvalid);
+            }
 
             ///<summary>
             ///A gets/sets the source for the 'InsertMaterial' combo box item source.

@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using QuameFen.MVVM;
 using ManagedUI.Interop;
 
 namespace PelroLin.ViewModels
@@ -16,6 +15,21 @@ namespace PelroLin.ViewModels
         [SuppressMessage("Microsoft.Reliability", "CA2000:DisposeObjectsBeforeLosingScope", Justification = "Created object is disposed by view model.")]
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "Null check is in SetName.")]
         private EditableStringViewModel m_Name;
+
+        /// <summary>
+        /// Creates the name over the host's definition reference; it is released by its destroyer.
+        /// </summary>
+        public unsafe InsertDefinitionReferenceViewModel(IObservableModelProxy* proxy)
+            : base((IInsertDefinitionReference*)proxy)
+        {
+            m_Name = new EditableStringViewModel(NativeHost.Native.Of(proxy).Child("Name"));
+            RegisterPropertyDestroyer(DestroyNameProperty);
+        }
+
+        public EditableStringViewModel Name
+        {
+            get { return m_Name; }
+        }
 
         //----------------------------------------------------------------------
         [SuppressMessage("Microsoft.Usage", "CA1816:CallGCSuppressFinalize", Justification = "Virtual method in generated code")]

@@ -2,13 +2,13 @@ namespace PelroLin.ViewModels
 {
     using System;
     using System.Collections.Generic;
-    using CNCSoftware.MVVM;
     using System.Diagnostics.CodeAnalysis;
-    using ActiproSoftware.Windows;
     using System.ComponentModel;
     using System.Windows.Input;
     using System.Windows;
+    using ManagedUI.Controls.Commands;
     using ManagedUI.Interop;
+    using NativeHost;
 
     public partial class InsertDesignerManagerViewModel : InteropViewModelBase2
     {
@@ -423,6 +423,100 @@ namespace PelroLin.ViewModels
 
         #region Constructors
 
+        /// <summary>
+        /// Creates the commands, the value view models and the parameters over the host's insert
+        /// designer manager; each is released by its destroyer. Nothing is being added or edited
+        /// yet.
+        /// </summary>
+        public unsafe InsertDesignerManagerViewModel(IInsertDesignerManager* model)
+            : base(model)
+        {
+            HostModel host = Native.Of(model);
+            m_AddManufacturerName = string.Empty;
+            m_AddGradeName = string.Empty;
+            m_EditingManufacturerIndex = -1;
+            m_EditingGradeIndex = -1;
+            m_EnumTypeOptionCommand = new DelegateCommand<string>(OnEnumTypeOptionCommand);
+            RegisterPropertyDestroyer(DestroyEnumTypeOptionCommandProperty);
+            m_AddManufacturerCommand = new DelegateCommand(() => host.Invoke("AddManufacturer", AddManufacturerName), CanAddManufacturerCommand);
+            RegisterPropertyDestroyer(DestroyAddManufacturerCommandProperty);
+            m_CancelAddManufacturerCommand = new DelegateCommand(OnCancelAddManufacturerCommand);
+            RegisterPropertyDestroyer(DestroyCancelAddManufacturerCommandProperty);
+            m_RestoreDefaultManufacturersCommand = new DelegateCommand(() => host.Invoke("RestoreDefaultManufacturers"));
+            RegisterPropertyDestroyer(DestroyRestoreDefaultManufacturersCommandProperty);
+            m_EditManufacturerCommand = new DelegateCommand<object>(item => host.Invoke("EditManufacturer", item));
+            RegisterPropertyDestroyer(DestroyEditManufacturerCommandProperty);
+            m_DeleteManufacturerCommand = new DelegateCommand<object>(item => host.Invoke("DeleteManufacturer", item));
+            RegisterPropertyDestroyer(DestroyDeleteManufacturerCommandProperty);
+            m_AddGradeCommand = new DelegateCommand(() => host.Invoke("AddGrade", AddGradeName), CanAddGradeCommand);
+            RegisterPropertyDestroyer(DestroyAddGradeCommandProperty);
+            m_CancelAddGradeCommand = new DelegateCommand(OnCancelAddGradeCommand);
+            RegisterPropertyDestroyer(DestroyCancelAddGradeCommandProperty);
+            m_EditGradeCommand = new DelegateCommand<object>(item => host.Invoke("EditGrade", item));
+            RegisterPropertyDestroyer(DestroyEditGradeCommandProperty);
+            m_DeleteGradeCommand = new DelegateCommand<object>(item => host.Invoke("DeleteGrade", item));
+            RegisterPropertyDestroyer(DestroyDeleteGradeCommandProperty);
+            m_EnumCuttingSideOptionCommand = new DelegateCommand<string>(OnEnumCuttingSideOptionCommand);
+            RegisterPropertyDestroyer(DestroyEnumCuttingSideOptionCommandProperty);
+            m_EnumDefinitionOptionCommand = new DelegateCommand<string>(OnEnumDefinitionOptionCommand);
+            RegisterPropertyDestroyer(DestroyEnumDefinitionOptionCommandProperty);
+            m_SelectInsertModelBrowseCommand = new DelegateCommand(() => host.Invoke("SelectInsertModelBrowse"));
+            RegisterPropertyDestroyer(DestroySelectInsertModelBrowseCommandProperty);
+            m_SelectInsertModelSolidCommand = new DelegateCommand(() => host.Invoke("SelectInsertModelSolid"));
+            RegisterPropertyDestroyer(DestroySelectInsertModelSolidCommandProperty);
+            m_OptimizeInsertCommand = new DelegateCommand(() => host.Invoke("OptimizeInsert"));
+            RegisterPropertyDestroyer(DestroyOptimizeInsertCommandProperty);
+            m_RepairSmallFacesInsertCommand = new DelegateCommand(() => host.Invoke("RepairSmallFacesInsert"));
+            RegisterPropertyDestroyer(DestroyRepairSmallFacesInsertCommandProperty);
+            m_SelectCutWidthCommand = new DelegateCommand(() => host.Invoke("SelectCutWidth"));
+            RegisterPropertyDestroyer(DestroySelectCutWidthCommandProperty);
+            m_SelectCornerRadiusCommand = new DelegateCommand(() => host.Invoke("SelectCornerRadius"));
+            RegisterPropertyDestroyer(DestroySelectCornerRadiusCommandProperty);
+            m_InsertName = new EditableStringViewModel(host.Child("InsertName"));
+            RegisterPropertyDestroyer(DestroyInsertNameProperty);
+            m_IsMultiDirectional = new EditableBoolViewModel(host.Child("IsMultiDirectional"));
+            RegisterPropertyDestroyer(DestroyIsMultiDirectionalProperty);
+            m_ManufacturerCode = new EditableStringViewModel(host.Child("ManufacturerCode"));
+            RegisterPropertyDestroyer(DestroyManufacturerCodeProperty);
+            m_IsMetric = new EditableBoolViewModel(host.Child("IsMetric"));
+            RegisterPropertyDestroyer(DestroyIsMetricProperty);
+            m_ModelName = new EditableStringViewModel(host.Child("ModelName"));
+            RegisterPropertyDestroyer(DestroyModelNameProperty);
+            m_ReliefAngle = new EditableDoubleViewModel(host.Child("ReliefAngle"));
+            RegisterPropertyDestroyer(DestroyReliefAngleProperty);
+            m_InscribedCircleDiameter = new EditableDoubleViewModel(host.Child("InscribedCircleDiameter"));
+            RegisterPropertyDestroyer(DestroyInscribedCircleDiameterProperty);
+            m_Length = new EditableDoubleViewModel(host.Child("Length"));
+            RegisterPropertyDestroyer(DestroyLengthProperty);
+            m_Width = new EditableDoubleViewModel(host.Child("Width"));
+            RegisterPropertyDestroyer(DestroyWidthProperty);
+            m_Thickness = new EditableDoubleViewModel(host.Child("Thickness"));
+            RegisterPropertyDestroyer(DestroyThicknessProperty);
+            m_CornerRadius = new EditableDoubleViewModel(host.Child("CornerRadius"));
+            RegisterPropertyDestroyer(DestroyCornerRadiusProperty);
+            m_NotchPointLocation = new EditableDoubleViewModel(host.Child("NotchPointLocation"));
+            RegisterPropertyDestroyer(DestroyNotchPointLocationProperty);
+            m_FlatWidth = new EditableDoubleViewModel(host.Child("FlatWidth"));
+            RegisterPropertyDestroyer(DestroyFlatWidthProperty);
+            m_LaydownHeight = new EditableDoubleViewModel(host.Child("LaydownHeight"));
+            RegisterPropertyDestroyer(DestroyLaydownHeightProperty);
+            m_ShankWidth = new EditableDoubleViewModel(host.Child("ShankWidth"));
+            RegisterPropertyDestroyer(DestroyShankWidthProperty);
+            m_CutLength = new EditableDoubleViewModel(host.Child("CutLength"));
+            RegisterPropertyDestroyer(DestroyCutLengthProperty);
+            m_EndAngle = new EditableDoubleViewModel(host.Child("EndAngle"));
+            RegisterPropertyDestroyer(DestroyEndAngleProperty);
+            m_DesignerParameters = new DesignerParametersViewModel(Native.Wrap<IDesignerParameters>(host.Child("DesignerParameters")));
+            RegisterPropertyDestroyer(DestroyDesignerParametersProperty);
+            m_DesignerParametersPropertyChangedHandler = OnDesignerParametersPropertyChanged;
+            m_DesignerParameters.PropertyChanged += m_DesignerParametersPropertyChangedHandler;
+            Shapes = (Shape[])Enum.GetValues(typeof(Shape));
+            CrossSections = (CrossSection[])Enum.GetValues(typeof(CrossSection));
+            ThreadingStyles = (ThreadingStyle[])Enum.GetValues(typeof(ThreadingStyle));
+            GroovingStyles = (GroovingStyle[])Enum.GetValues(typeof(GroovingStyle));
+            IsInsertParametersReadOnly = DefinitionOption == Definition.Parametric;
+        }
+
         #endregion
 
         #region Destructors
@@ -487,6 +581,9 @@ namespace PelroLin.ViewModels
                 RaisePropertyChanged("CutWidthToolTipImageKey");
                 RaisePropertyChanged("CutDepthToolTipImageKey");
                 RaisePropertyChanged("GeneralTurningInsertDimensionsViewSelectorKey");
+                RaisePropertyChanged("IsCutWidthDimensionVisible");
+                // A parametric definition is preset and not manually changeable.
+                IsInsertParametersReadOnly = DefinitionOption == Definition.Parametric;
             }
 
         }
@@ -1257,6 +1354,46 @@ namespace PelroLin.ViewModels
             }
         }
 
+
+        /// <summary>
+        /// The options live in the host under their own names; the model observer raises their
+        /// changes.
+        /// </summary>
+        public unsafe Type TypeOption
+        {
+            get { return Native.Of(RawNativeModel).Get<Type>("TypeOption"); }
+            set { Native.Of(RawNativeModel)["TypeOption"] = value; }
+        }
+
+        public unsafe Shape ShapeOption
+        {
+            get { return Native.Of(RawNativeModel).Get<Shape>("ShapeOption"); }
+            set { Native.Of(RawNativeModel)["ShapeOption"] = value; }
+        }
+
+        public unsafe Definition DefinitionOption
+        {
+            get { return Native.Of(RawNativeModel).Get<Definition>("DefinitionOption"); }
+            set { Native.Of(RawNativeModel)["DefinitionOption"] = value; }
+        }
+
+        public unsafe CuttingSide CuttingSideOption
+        {
+            get { return Native.Of(RawNativeModel).Get<CuttingSide>("CuttingSideOption"); }
+            set { Native.Of(RawNativeModel)["CuttingSideOption"] = value; }
+        }
+
+        public unsafe ThreadingStyle ThreadingStyleOption
+        {
+            get { return Native.Of(RawNativeModel).Get<ThreadingStyle>("ThreadingStyleOption"); }
+            set { Native.Of(RawNativeModel)["ThreadingStyleOption"] = value; }
+        }
+
+        public unsafe GroovingStyle GroovingStyleOption
+        {
+            get { return Native.Of(RawNativeModel).Get<GroovingStyle>("GroovingStyleOption"); }
+            set { Native.Of(RawNativeModel)["GroovingStyleOption"] = value; }
+        }
 
         public string GeneralTurningInsertDimensionsViewSelectorKey
         {

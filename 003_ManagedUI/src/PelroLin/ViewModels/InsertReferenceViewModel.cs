@@ -22,6 +22,22 @@ public class InsertReferenceViewModel : NativeModelViewModelBase
     private bool m_IsExpanded;
 
     /// <summary>
+    /// Creates the name over the host's insert reference and the collection of its definitions;
+    /// each is released by its destroyer.
+    /// </summary>
+    public unsafe InsertReferenceViewModel(IInsertReference* model)
+        : base(model)
+    {
+        NativeHost.HostModel host = NativeHost.Native.Of(model);
+        m_Name = new EditableStringViewModel(host.Child("Name"));
+        RegisterPropertyDestroyer(DestroyNameProperty);
+        InitializeCollection(ref m_Definitions, NativeHost.Native.Wrap<IInsertDefinitionReferenceCollection>(host.Child("Definitions")));
+        RegisterPropertyDestroyer(DestroyDefinitionsProperty);
+    }
+
+    public EditableStringViewModel Name => m_Name;
+
+    /// <summary>
     /// Clears the field before raising the change and disposes only afterwards, so bindings that
     /// react see null rather than a disposed object.
     /// </summary>
