@@ -9,6 +9,7 @@ namespace PelroLin.ViewModels
     using ManagedUI.Controls.Commands;
     using ManagedUI.Interop;
     using NativeHost;
+    using PelroLin.Implementations;
 
     public partial class InsertDesignerManagerViewModel : InteropViewModelBase2
     {
@@ -506,10 +507,18 @@ namespace PelroLin.ViewModels
             RegisterPropertyDestroyer(DestroyCutLengthProperty);
             m_EndAngle = new EditableDoubleViewModel(host.Child("EndAngle"));
             RegisterPropertyDestroyer(DestroyEndAngleProperty);
+            m_ManufacturerReferences = new CatalogItemReferenceCollection((NativeStub51*)Native.Wrap<ICatalogItemReferenceCollection>(host.Child("ManufacturerReferences")));
+            RegisterPropertyDestroyer(DestroyManufacturerReferencesProperty);
+            m_GradeReferences = new CatalogItemReferenceCollection((NativeStub51*)Native.Wrap<ICatalogItemReferenceCollection>(host.Child("GradeReferences")));
+            RegisterPropertyDestroyer(DestroyGradeReferencesProperty);
             m_DesignerParameters = new DesignerParametersViewModel(Native.Wrap<IDesignerParameters>(host.Child("DesignerParameters")));
             RegisterPropertyDestroyer(DestroyDesignerParametersProperty);
             m_DesignerParametersPropertyChangedHandler = OnDesignerParametersPropertyChanged;
             m_DesignerParameters.PropertyChanged += m_DesignerParametersPropertyChangedHandler;
+            m_CommonThreadingParameters = new CommonThreadingParametersViewModel(new CommonThreadingParametersModel(host.Child("CommonThreadingParameters")));
+            RegisterPropertyDestroyer(DestroyCommonThreadingParametersProperty);
+            m_CommonThreadingParametersPropertyChangedHandler = OnCommonThreadingParametersPropertyChanged;
+            m_CommonThreadingParameters.PropertyChanged += m_CommonThreadingParametersPropertyChangedHandler;
             Shapes = (Shape[])Enum.GetValues(typeof(Shape));
             CrossSections = (CrossSection[])Enum.GetValues(typeof(CrossSection));
             ThreadingStyles = (ThreadingStyle[])Enum.GetValues(typeof(ThreadingStyle));
