@@ -16,6 +16,7 @@ internal static unsafe partial class Program
         ["LatheCenterDesigner"] = host => new PelroLin.ViewModels.LatheCenterDesigner.DesignerViewModel(Native.Wrap<Cnc.Tool.Applets.LatheCenterDesigner.Observable.IDesigner>(host)),
         ["Segment"] = host => new PelroLin.ViewModels.SegmentViewModel(Native.Wrap<IObservableModelProxy>(host)),
         ["DesignerParameters"] = host => new PelroLin.ViewModels.DesignerParametersViewModel(Native.Wrap<IDesignerParameters>(host)),
+        ["InsertDesigner"] = host => new PelroLin.ViewModels.InsertDesignerManagerViewModel(Native.Wrap<IInsertDesignerManager>(host)),
         ["InsertReference"] = host => new PelroLin.ViewModels.InsertReferenceViewModel(Native.Wrap<IInsertReference>(host)),
         ["ScanToolGeometry"] = host => ScanToolGeometry(host),
         ["ToolSetup"] = host => new PelroLin.ViewModels.ToolSetupViewModel(Native.Wrap<IToolSetup>(host)),
