@@ -12,6 +12,8 @@ internal static unsafe partial class Program
         ["SelectInsertDefinition"] = host => new PelroLin.Interop.SelectInsertDefinitionManagerViewModel(Native.Wrap<ISelectInsertDefinitionManager>(host)),
         ["ToolDesignerManager"] = host => new PelroLin.ViewModels.ToolDesignerManagerViewModel(Native.Wrap<IToolDesignerManager>(host)),
         ["LatheCenterDesigner"] = host => new PelroLin.ViewModels.LatheCenterDesigner.DesignerViewModel(Native.Wrap<Cnc.Tool.Applets.LatheCenterDesigner.Observable.IDesigner>(host)),
+        ["MillHolderDesigner"] = host => new PelroLin.ViewModels.MillHolderDesigner.DesignerViewModel(Native.Wrap<Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner>(host)),
+        ["Connection"] = host => new PelroLin.ViewModels.ConnectionViewModel(Native.Wrap<Cnc.Tool.Applets.Observable.IConnection>(host)),
         ["Segment"] = host => new PelroLin.ViewModels.SegmentViewModel(Native.Wrap<IObservableModelProxy>(host)),
         ["ToolSetup"] = host => new PelroLin.ViewModels.ToolSetupViewModel(Native.Wrap<IToolSetup>(host)),
         ["ToolAssemblyMating"] = host => new PelroLin.ViewModels.ToolAssemblyMatingViewModel(Native.Wrap<IToolAssemblyMating>(host)),

@@ -13,6 +13,16 @@ namespace ManagedUI.Interop
     /// </summary>
     bool m_IsDisposed;
     ICommand m_AssignValueCommand;
+
+    /// <summary>
+    /// Creates the assign-value command over the host's editable geometry source.
+    /// </summary>
+    public unsafe AssignValueEditor (Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner.IEditableGeometrySource* model)
+      : base (model)
+      {
+        m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string> (OnAssignValueCommand);
+        RegisterPropertyDestroyer (DestroyAssignValueCommandProperty);
+      }
     #region Public Methods
     #region IDisposable Members
 
@@ -61,11 +71,29 @@ namespace ManagedUI.Interop
       }
     #endregion
     /// <summary>
-    /// Auto-property hides the base field, so the base Value storage is not used by this class.
+    /// The host's value under the name Value; the model observer raises its changes. The base
+    /// Value storage is not used by this class.
     /// </summary>
-    public override GeometrySource Value {
-        get; 
-        set; }
+    public override unsafe GeometrySource Value {
+        get{
+          return NativeHost.Native.Of (RawNativeModel).Get<GeometrySource> ("Value");
+        }
+        set{
+          NativeHost.Native.Of (RawNativeModel)["Value"] = value;
+        }
+      }
+
+    /// <summary>
+    /// Called by the value observers with one element of the host's list, whose value is its Value.
+    /// </summary>
+    protected override unsafe void AddCollectionValue (System.Collections.ObjectModel.ObservableCollection<GeometrySource> collection, NativeLayouts.CollectionValueBlock* spValue)
+      {
+        collection.Add (NativeHost.Native.Of (*(void**) spValue).Get<GeometrySource> ("Value"));
+      }
+    protected override unsafe void RemoveCollectionValue (System.Collections.ObjectModel.ObservableCollection<GeometrySource> collection, NativeLayouts.CollectionValueBlock* spValue)
+      {
+        collection.Remove (NativeHost.Native.Of (*(void**) spValue).Get<GeometrySource> ("Value"));
+      }
     #endregion
     #region Private Methods
 

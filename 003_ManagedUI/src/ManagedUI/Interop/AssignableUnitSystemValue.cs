@@ -32,6 +32,16 @@ namespace ManagedUI.Interop
         #region NATIVE / CONSTRUCTION / DESTRUCTION
 
         /// <summary>
+        ///     Creates the assign-value command over the host's editable unit system.
+        /// </summary>
+        public unsafe AssignableUnitSystemValue(Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner.IEditableUnitSystem* model)
+            : base(model) {
+            this.m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(this.OnAssignValueCommand);
+            this.RegisterPropertyDestroyer(this.DestroyAssignValueCommandProperty);
+            this.InitializeClass();
+        }
+
+        /// <summary>
         ///     Release per-instance dynamic resources.
         /// </summary>
         private void OnDispose() {
@@ -91,7 +101,23 @@ namespace ManagedUI.Interop
         /// (PropertyDefinition: Value) </summary>
         /// 
         /// <value> The selected unit system. </value>
-        public override UnitSystem Value { get; set; }
+        public override unsafe UnitSystem Value {
+            // The host's value under the name Value; the model observer raises its changes.
+            get { return NativeHost.Native.Of(this.RawNativeModel).Get<UnitSystem>("Value"); }
+            set { NativeHost.Native.Of(this.RawNativeModel)["Value"] = value; }
+        }
+
+        /// <summary>
+        ///     Called by the value observers with one element of the host's list, whose value is its
+        ///     Value.
+        /// </summary>
+        protected override unsafe void AddCollectionValue(System.Collections.ObjectModel.ObservableCollection<UnitSystem> collection, NativeLayouts.NativeValue* spValue) {
+            collection.Add(NativeHost.Native.Of(*(void**)spValue).Get<UnitSystem>("Value"));
+        }
+
+        protected override unsafe void RemoveCollectionValue(System.Collections.ObjectModel.ObservableCollection<UnitSystem> collection, NativeLayouts.NativeValue* spValue) {
+            collection.Remove(NativeHost.Native.Of(*(void**)spValue).Get<UnitSystem>("Value"));
+        }
 
         #endregion // NATIVE / OBSERVABLE PROPERTIES
 

@@ -61,6 +61,23 @@ namespace ManagedUI.Interop
         #region NATIVE / CONSTRUCTION / DESTRUCTION
 
         /// <summary>
+        ///     Creates the editor's commands and fills its standard and recent values from the
+        ///     host's lists of those names; the value observers keep them in step with the host.
+        /// </summary>
+        protected unsafe EditableUnitSystemValue(Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner.IEditableUnitSystem* model)
+            : base(model) {
+            NativeHost.HostModel host = NativeHost.Native.Of(model);
+            this.m_EnterKeyCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("EnterKey"));
+            this.RegisterPropertyDestroyer(this.DestroyEnterKeyCommandProperty);
+            this.m_DeleteCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(value => host.Invoke("Delete", value));
+            this.m_StandardValues = new ObservableCollection<UnitSystem>();
+            this.m_RecentValues = new ObservableCollection<UnitSystem>();
+            this.m_spStandardValuesObserver = new NativeValueObserverHandle(Module1.ObserveValues<NativeValueCollection2, NativeLayouts.NativeValue>(model, "StandardValues", spValue => this.AddCollectionValue(this.m_StandardValues, spValue), spValue => this.RemoveCollectionValue(this.m_StandardValues, spValue)));
+            this.m_spRecentValuesObserver = new NativeValueObserverHandle(Module1.ObserveValues<NativeValueCollection2, NativeLayouts.NativeValue>(model, "RecentValues", spValue => this.AddCollectionValue(this.m_RecentValues, spValue), spValue => this.RemoveCollectionValue(this.m_RecentValues, spValue)));
+            this.InitializeClass();
+        }
+
+        /// <summary>
         ///     Release per-instance dynamic resources.
         /// </summary>
         private unsafe void OnDispose() {

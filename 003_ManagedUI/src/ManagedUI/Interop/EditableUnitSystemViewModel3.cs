@@ -86,8 +86,30 @@ namespace ManagedUI.Interop
 
         #endregion // NATIVE / FIELDS
 
+        /// <summary>
+        ///     Holds the native unit system and observes it: each change of a host value is raised
+        ///     under its name.
+        /// </summary>
+        protected unsafe EditableUnitSystemViewModel3(IDesigner.IEditableUnitSystem* model) {
+            this.m_spNativeModel = new NativeUnitSystemHandle(model);
+            this.m_spModelObserver = new NativeUnitSystemObserverHandle(Module1.Observe<IntPtr>(model, this.RaisePropertyChanged));
+            this.m_pModelProxy = (global::IObservableModelProxy*)model;
+            this.InitializeClass();
+        }
+
         /// <summary>Performs class initialization tasks.</summary>
         private void InitializeClass() {
+        }
+
+        /// <summary>
+        ///     Releases every registered property, then lets go of the native unit system.
+        /// </summary>
+        private void OnDispose() {
+            Action propertyDestroyer = this.m_PropertyDestroyer;
+            this.m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            this.m_spNativeModel.reset();
+            this.m_IsDisposed = true;
         }
 
         #region NATIVE / OBSERVABLE EVENTS
@@ -137,9 +159,9 @@ namespace ManagedUI.Interop
         /// <summary>Gets a value that indicates whether errors exist within the entire data model</summary>
         /// 
         /// <returns> <b>True</b> if the model has errors; otherwise <b>false</b>. </returns>
-        public virtual bool HasErrors {
+        public unsafe virtual bool HasErrors {
 	        [return: MarshalAs(UnmanagedType.U1)]
-	        get;
+	        get { return NativeHost.Native.Of(this.RawNativeModel).Get<bool>("HasErrors"); }
         }
 
         /// <summary>Occurs when model data errors change.</summary>
@@ -182,10 +204,10 @@ namespace ManagedUI.Interop
         #region NATIVE / OBSERVABLE SERVICES
 
         /// <summary> Gets a value that indicates whether inputs are invalid </summary>
-        public bool IsInvalid {
-            // A get-only auto property, fixed after construction.
+        public unsafe bool IsInvalid {
+            // The host's verdict, read on every access.
             [return: MarshalAs(UnmanagedType.U1)]
-            get;
+            get { return NativeHost.Native.Of(this.RawNativeModel).Get<bool>("IsInvalid"); }
         }
 
         /// <summary> Gets the native editable unit system </summary>

@@ -22,8 +22,25 @@ namespace ManagedUI.Interop
     GeometrySource m_Value;
     ObservableCollection<GeometrySource> m_StandardValues;
     ObservableCollection<GeometrySource> m_RecentValues;
-    readonly NativeCollectionHandle m_spStandardValuesObserver;
-    readonly NativeCollectionHandle m_spRecentValuesObserver;
+    readonly global::NativeCollectionHandle m_spStandardValuesObserver;
+    readonly global::NativeCollectionHandle m_spRecentValuesObserver;
+
+    /// <summary>
+    /// Creates the editor's commands and fills its standard and recent values from the host's lists
+    /// of those names; the value observers keep them in step with the host.
+    /// </summary>
+    protected unsafe EditableValueBase (IEditableGeometrySource* model)
+      : base (model)
+      {
+        NativeHost.HostModel host = NativeHost.Native.Of (model);
+        m_EnterKeyCommand = new global::ManagedUI.Controls.Commands.DelegateCommand (() => host.Invoke ("EnterKey"));
+        RegisterPropertyDestroyer (DestroyEnterKeyCommandProperty);
+        m_DeleteCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object> (value => host.Invoke ("Delete", value));
+        m_StandardValues = new ObservableCollection<GeometrySource> ();
+        m_RecentValues = new ObservableCollection<GeometrySource> ();
+        m_spStandardValuesObserver = new global::NativeCollectionHandle (Module1.ObserveValues<CollectionObserver, NativeLayouts.CollectionValueBlock> (model, "StandardValues", spValue => AddCollectionValue (m_StandardValues, spValue), spValue => RemoveCollectionValue (m_StandardValues, spValue)));
+        m_spRecentValuesObserver = new global::NativeCollectionHandle (Module1.ObserveValues<CollectionObserver, NativeLayouts.CollectionValueBlock> (model, "RecentValues", spValue => AddCollectionValue (m_RecentValues, spValue), spValue => RemoveCollectionValue (m_RecentValues, spValue)));
+      }
 
     protected abstract unsafe void AddCollectionValue (ObservableCollection<GeometrySource> collection, NativeLayouts.CollectionValueBlock* spValue);
     protected abstract unsafe void RemoveCollectionValue (ObservableCollection<GeometrySource> collection, NativeLayouts.CollectionValueBlock* spValue);

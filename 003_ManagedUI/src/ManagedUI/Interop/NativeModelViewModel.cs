@@ -16,8 +16,31 @@ namespace ManagedUI.Interop
 
 		public static string InformationSeverity;
 
+		/// <summary>
+		/// Holds the native model and observes it: each change of a host value is raised under
+		/// its name.
+		/// </summary>
+		protected unsafe NativeModelViewModel(global::NativeWord27* model)
+		{
+			this.m_spNativeModel = new global::ViewModelNativeHandle(model);
+			this.m_spModelObserver = new global::ViewModelObserverHandle(global::Module1.Observe<global::System.IntPtr>(model, this.RaisePropertyChanged));
+			this.m_pModelProxy = (global::IObservableModelProxy*)model;
+		}
+
 		private void __nativeFinalizerBody()
 		{
+		}
+
+		/// <summary>
+		/// Releases every registered property, then lets go of the native model.
+		/// </summary>
+		private void __managedFinalizerBody()
+		{
+			global::System.Action propertyDestroyer = this.m_PropertyDestroyer;
+			this.m_PropertyDestroyer = null;
+			propertyDestroyer?.Invoke();
+			this.m_spNativeModel.reset();
+			this.m_IsDisposed = true;
 		}
 
 		public virtual event global::System.ComponentModel.PropertyChangedEventHandler PropertyChanged

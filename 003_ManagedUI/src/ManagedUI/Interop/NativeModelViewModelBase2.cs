@@ -87,8 +87,30 @@ namespace ManagedUI.Interop
 
         #endregion // NATIVE / FIELDS
 
+        /// <summary>
+        ///     Holds the native designer and observes it: each change of a host value is raised under
+        ///     its name.
+        /// </summary>
+        protected unsafe NativeModelViewModelBase2(IDesigner* model) {
+            this.m_spNativeModel = new NativeModelHandle7(model);
+            this.m_spModelObserver = new NativeModelObserverHandle3(Module1.Observe<IntPtr>(model, this.RaisePropertyChanged));
+            this.m_pModelProxy = (global::IObservableModelProxy*)model;
+            this.InitializeClass();
+        }
+
         /// <summary>Performs class initialization tasks.</summary>
         private void InitializeClass() {
+        }
+
+        /// <summary>
+        ///     Releases every registered property, then lets go of the native designer.
+        /// </summary>
+        private void OnDispose() {
+            Action propertyDestroyer = this.m_PropertyDestroyer;
+            this.m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            this.m_spNativeModel.reset();
+            this.m_IsDisposed = true;
         }
 
         #region NATIVE / OBSERVABLE EVENTS
@@ -140,9 +162,9 @@ namespace ManagedUI.Interop
         /// <summary>Gets a value that indicates whether errors exist within the entire data model</summary>
         /// 
         /// <returns> <b>True</b> if the model has errors; otherwise <b>false</b>. </returns>
-        public virtual bool HasErrors {
+        public unsafe virtual bool HasErrors {
 	        [return: MarshalAs(UnmanagedType.U1)]
-	        get;
+	        get { return NativeHost.Native.Of(this.RawNativeModel).Get<bool>("HasErrors"); }
         }
 
         /// <summary>Occurs when model data errors change.</summary>
@@ -191,11 +213,10 @@ namespace ManagedUI.Interop
         /// <summary> Gets a value that indicates whether inputs are invalid </summary>
         /// 
         /// <returns>  </returns>
-        public bool IsInvalid {
-            // A get-only auto property: it can be set only in a constructor, so it stays fixed for
-            // the lifetime of the instance.
+        public unsafe bool IsInvalid {
+            // The host's verdict, read on every access.
             [return: MarshalAs(UnmanagedType.U1)]
-            get;
+            get { return NativeHost.Native.Of(this.RawNativeModel).Get<bool>("IsInvalid"); }
         }
 
 

@@ -25,6 +25,29 @@ namespace ManagedUI.Interop
     bool m_IsDisposed;
     Action m_PropertyDestroyer;
 
+    /// <summary>
+    /// Holds the native geometry source and observes it: each change of a host value is raised
+    /// under its name.
+    /// </summary>
+    protected unsafe ObservableModel (IEditableGeometrySource* model)
+      {
+        m_spNativeModel = new NativeModelHandle8 (model);
+        m_spModelObserver = new NativeObserverHandle (Module1.Observe<IntPtr> (model, RaisePropertyChanged));
+        m_pModelProxy = (global::IObservableModelProxy*) model;
+      }
+
+    /// <summary>
+    /// Releases every registered property, then lets go of the native geometry source.
+    /// </summary>
+    void ReleaseModel ()
+      {
+        Action propertyDestroyer = m_PropertyDestroyer;
+        m_PropertyDestroyer = null;
+        propertyDestroyer?.Invoke ();
+        m_spNativeModel.reset ();
+        m_IsDisposed = true;
+      }
+
     #region PropertyChanged
 
     /// <summary>
@@ -58,7 +81,12 @@ namespace ManagedUI.Interop
     #endregion
     #region ErrorsChanged
 
-    public virtual bool HasErrors { get; }
+    public unsafe virtual bool HasErrors
+      {
+        get{
+          return NativeHost.Native.Of (RawNativeModel).Get<bool> ("HasErrors");
+        }
+      }
 
     public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
       {
@@ -85,7 +113,12 @@ namespace ManagedUI.Interop
       }
     #endregion
 
-    public bool IsInvalid { get; }
+    public unsafe bool IsInvalid
+      {
+        get{
+          return NativeHost.Native.Of (RawNativeModel).Get<bool> ("IsInvalid");
+        }
+      }
 
     [Browsable (false)]
     public unsafe IEditableGeometrySource* RawNativeModel

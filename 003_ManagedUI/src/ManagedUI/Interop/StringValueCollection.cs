@@ -29,6 +29,17 @@ namespace ManagedUI.Interop
 		}
 
 		/// <summary>
+		/// Wraps the host's list of strings: one item per host object, kept in step with the list.
+		/// </summary>
+		public StringValueCollection(global::NativeStub77* collection)
+			: base(new ObservableCollection<ConnectionViewModel.StringValueViewModel>())
+		{
+			m_ProxyWrapping = proxy => new ConnectionViewModel.StringValueViewModel(proxy);
+			m_spWrapping = new global::NativeBufferOwner(global::Module1.Wrap<NativeLayouts.NativeBuffer>(m_ProxyWrapping));
+			m_spCollectionObserver = new global::ObserverHandle2(global::Module1.ObserveItems<global::ModelProxy, ConnectionViewModel.StringValueViewModel>(collection, m_spWrapping.GetValue(), ObservableItems));
+		}
+
+		/// <summary>
 		/// Order matters: the observer is detached and reset before the items are disposed, so no
 		/// change event reaches items already disposed.
 		/// </summary>

@@ -19,8 +19,31 @@ namespace ManagedUI.Interop
 
 		public static string InformationSeverity;
 
+		/// <summary>
+		/// Holds the native connection and observes it: each change of a host value is raised under
+		/// its name.
+		/// </summary>
+		protected unsafe ValidatingNativeViewModel(IConnection* model)
+		{
+			this.m_spNativeModel = new global::NativeModelHandle4(model);
+			this.m_spModelObserver = new global::ModelObserverHandle4(global::Module1.Observe<global::System.IntPtr>(model, this.RaisePropertyChanged));
+			this.m_pModelProxy = (global::IObservableModelProxy*)model;
+		}
+
 		private void __nativeFinalizerBody()
 		{
+		}
+
+		/// <summary>
+		/// Releases every registered property, then lets go of the native connection.
+		/// </summary>
+		private void __managedFinalizerBody()
+		{
+			global::System.Action propertyDestroyer = this.m_PropertyDestroyer;
+			this.m_PropertyDestroyer = null;
+			propertyDestroyer?.Invoke();
+			this.m_spNativeModel.reset();
+			this.m_IsDisposed = true;
 		}
 
 		public virtual event global::System.ComponentModel.PropertyChangedEventHandler PropertyChanged
@@ -62,10 +85,10 @@ namespace ManagedUI.Interop
 			this.raise_PropertyChanged(this, new global::System.ComponentModel.PropertyChangedEventArgs(propertyName));
 		}
 
-		public virtual bool HasErrors
+		public unsafe virtual bool HasErrors
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get;
+			get { return global::NativeHost.Native.Of(this.RawNativeModel).Get<bool>("HasErrors"); }
 		}
 
 		public virtual event global::System.EventHandler<global::System.ComponentModel.DataErrorsChangedEventArgs> ErrorsChanged
@@ -99,10 +122,10 @@ namespace ManagedUI.Interop
 			this.raise_ErrorsChanged(this, new global::System.ComponentModel.DataErrorsChangedEventArgs(propertyName));
 		}
 
-		public bool IsInvalid
+		public unsafe bool IsInvalid
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get;
+			get { return global::NativeHost.Native.Of(this.RawNativeModel).Get<bool>("IsInvalid"); }
 		}
 
 		/// <summary>

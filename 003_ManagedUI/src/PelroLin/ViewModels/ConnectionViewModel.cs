@@ -45,6 +45,59 @@ namespace PelroLin.ViewModels
 		private int m_EditingConnectionSizeIndex;
 
 		/// <summary>
+		/// Creates the commands, the two names and the two lists over the host's connection; each is
+		/// released by its destroyer. Picking the plane, its offset and location point, and the
+		/// list work are the host's.
+		/// </summary>
+		public unsafe ConnectionViewModel(Cnc.Tool.Applets.Observable.IConnection* model)
+			: base(model)
+		{
+			NativeHost.HostModel host = NativeHost.Native.Of(model);
+			m_ConnectionPlaneSelectFaceCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ConnectionPlaneSelectFace"));
+			RegisterPropertyDestroyer(DestroyConnectionPlaneSelectFaceCommandProperty);
+			m_ConnectionPlaneSelectNamedPlaneCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ConnectionPlaneSelectNamedPlane"));
+			RegisterPropertyDestroyer(DestroyConnectionPlaneSelectNamedPlaneCommandProperty);
+			m_ReselectConnectionLocationPointCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ReselectConnectionLocationPoint"));
+			RegisterPropertyDestroyer(DestroyReselectConnectionLocationPointCommandProperty);
+			m_SelectConnectionOffsetCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("SelectConnectionOffset"));
+			RegisterPropertyDestroyer(DestroySelectConnectionOffsetCommandProperty);
+			m_AddConnectionTypeCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => OnAddConnectionTypeCommand(host), CanAddConnectionTypeCommand);
+			RegisterPropertyDestroyer(DestroyAddConnectionTypeCommandProperty);
+			m_CancelAddConnectionTypeCommand = new ManagedUI.Controls.Commands.DelegateCommand(OnCancelAddConnectionTypeCommand);
+			RegisterPropertyDestroyer(DestroyCancelAddConnectionTypeCommandProperty);
+			m_EditConnectionTypeCommand = new ManagedUI.Controls.Commands.DelegateCommand<object>(OnEditConnectionTypeCommand);
+			RegisterPropertyDestroyer(DestroyEditConnectionTypeCommandProperty);
+			m_DeleteConnectionTypeCommand = new ManagedUI.Controls.Commands.DelegateCommand<object>(item => host.Invoke("DeleteConnectionType", item));
+			RegisterPropertyDestroyer(DestroyDeleteConnectionTypeCommandProperty);
+			m_ResetConnectionTypesCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ResetConnectionTypes"));
+			RegisterPropertyDestroyer(DestroyResetConnectionTypesCommandProperty);
+			m_AddConnectionSizeCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => OnAddConnectionSizeCommand(host), CanAddConnectionSizeCommand);
+			RegisterPropertyDestroyer(DestroyAddConnectionSizeCommandProperty);
+			m_CancelAddConnectionSizeCommand = new ManagedUI.Controls.Commands.DelegateCommand(OnCancelAddConnectionSizeCommand);
+			RegisterPropertyDestroyer(DestroyCancelAddConnectionSizeCommandProperty);
+			m_EditConnectionSizeCommand = new ManagedUI.Controls.Commands.DelegateCommand<object>(OnEditConnectionSizeCommand);
+			RegisterPropertyDestroyer(DestroyEditConnectionSizeCommandProperty);
+			m_DeleteConnectionSizeCommand = new ManagedUI.Controls.Commands.DelegateCommand<object>(item => host.Invoke("DeleteConnectionSize", item));
+			RegisterPropertyDestroyer(DestroyDeleteConnectionSizeCommandProperty);
+			m_ResetConnectionSizesCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ResetConnectionSizes"));
+			RegisterPropertyDestroyer(DestroyResetConnectionSizesCommandProperty);
+			m_ConnectionPlaneNameGotFocusCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ConnectionPlaneNameGotFocus"));
+			RegisterPropertyDestroyer(DestroyConnectionPlaneNameGotFocusCommandProperty);
+			m_ConnectionPlaneNameLostFocusCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ConnectionPlaneNameLostFocus"));
+			RegisterPropertyDestroyer(DestroyConnectionPlaneNameLostFocusCommandProperty);
+			m_ConnectionName = new EditableStringViewModel(host.Child("ConnectionName"));
+			RegisterPropertyDestroyer(DestroyConnectionNameProperty);
+			m_ConnectionPlaneName = new EditableStringViewModel(host.Child("ConnectionPlaneName"));
+			RegisterPropertyDestroyer(DestroyConnectionPlaneNameProperty);
+			InitializeCollection(ref m_ConnectionTypes, NativeHost.Native.Wrap<NativeWord48>(host.Child("ConnectionTypes")));
+			RegisterPropertyDestroyer(DestroyConnectionTypesProperty);
+			InitializeCollection(ref m_ConnectionSizes, NativeHost.Native.Wrap<NativeWord48>(host.Child("ConnectionSizes")));
+			RegisterPropertyDestroyer(DestroyConnectionSizesProperty);
+			m_EditingConnectionTypeIndex = -1;
+			m_EditingConnectionSizeIndex = -1;
+		}
+
+		/// <summary>
 		/// The display name matches the string passed to RaisePropertyChanged, so bindings keyed on
 		/// either see the same property.
 		/// </summary>
@@ -327,6 +380,16 @@ namespace PelroLin.ViewModels
 				disposable.Dispose();
 		}
 
+		public EditableStringViewModel ConnectionName
+		{
+			get { return m_ConnectionName; }
+		}
+
+		public EditableStringViewModel ConnectionPlaneName
+		{
+			get { return m_ConnectionPlaneName; }
+		}
+
 		/// <summary>
 		/// Same order as the command destroyers: the field is nulled and the change raised before
 		/// the old editor is disposed.
@@ -460,6 +523,29 @@ namespace PelroLin.ViewModels
 			m_EditingConnectionTypeIndex = -1;
 		}
 
+		/// <summary>
+		/// The popup's name goes to the host: a new type while no row is edited, else the name of
+		/// the edited row. The popup then closes and editing ends.
+		/// </summary>
+		private void OnAddConnectionTypeCommand(NativeHost.HostModel host)
+		{
+			if (m_EditingConnectionTypeIndex == -1)
+				host.Invoke("AddConnectionType", AddConnectionTypeName);
+			else
+				host.Invoke("EditConnectionType", (m_EditingConnectionTypeIndex, AddConnectionTypeName));
+			IsAddConnectionTypePopupOpen = false;
+			OnCancelAddConnectionTypeCommand();
+		}
+
+		/// <summary>
+		/// Opens the popup for the row: the next add renames it.
+		/// </summary>
+		private void OnEditConnectionTypeCommand(object item)
+		{
+			m_EditingConnectionTypeIndex = ConnectionTypes.IndexOf((StringValueViewModel)item);
+			IsAddConnectionTypePopupOpen = true;
+		}
+
 		private bool CanAddConnectionSizeCommand()
 		{
 			return AddConnectionSizeName != string.Empty;
@@ -473,6 +559,25 @@ namespace PelroLin.ViewModels
 		{
 			AddConnectionSizeName = string.Empty;
 			m_EditingConnectionSizeIndex = -1;
+		}
+
+		/// <summary>
+		/// Same as for types: a new size, or the name of the edited row.
+		/// </summary>
+		private void OnAddConnectionSizeCommand(NativeHost.HostModel host)
+		{
+			if (m_EditingConnectionSizeIndex == -1)
+				host.Invoke("AddConnectionSize", AddConnectionSizeName);
+			else
+				host.Invoke("EditConnectionSize", (m_EditingConnectionSizeIndex, AddConnectionSizeName));
+			IsAddConnectionSizePopupOpen = false;
+			OnCancelAddConnectionSizeCommand();
+		}
+
+		private void OnEditConnectionSizeCommand(object item)
+		{
+			m_EditingConnectionSizeIndex = ConnectionSizes.IndexOf((StringValueViewModel)item);
+			IsAddConnectionSizePopupOpen = true;
 		}
 
 		/// <summary>
@@ -493,6 +598,14 @@ namespace PelroLin.ViewModels
 		public class StringValueViewModel : NativeModelViewModel
 		{
 			private bool m_IsDisposed;
+
+			/// <summary>
+			/// One entry of the host's list, built from its proxy.
+			/// </summary>
+			public unsafe StringValueViewModel(IObservableModelProxy* proxy)
+				: base((NativeWord27*)proxy)
+			{
+			}
 
 			protected override void Dispose(bool disposing)
 			{

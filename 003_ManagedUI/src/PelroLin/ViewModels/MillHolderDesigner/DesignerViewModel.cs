@@ -7,8 +7,6 @@ using System.Windows.Input;
 
 using ManagedUI.Interop;
 
-using CNCSoftware.MVVM;
-
 using Cnc.Tool.Applets.MillToolDesigner.Observable;
 
 using MCCoreBase.ViewModels;
@@ -17,6 +15,95 @@ namespace PelroLin.ViewModels.MillHolderDesigner
 {
 	public partial class DesignerViewModel : ManagedUI.Interop.NativeModelViewModelBase2
 	{
+		/// <summary>
+		/// Creates the commands, the component, geometry and connection values, the segment list
+		/// and the tab validators over the host's designer; each is released by its destroyer. The
+		/// geometry commands are host work. A change of a validated value updates how far the
+		/// wizard may go.
+		/// </summary>
+		public unsafe DesignerViewModel(Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner* model)
+			: base(model)
+		{
+			NativeHost.HostModel host = NativeHost.Native.Of(model);
+			m_ImportGeometryFromFileCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ImportGeometryFromFile"));
+			RegisterPropertyDestroyer(DestroyImportGeometryFromFileCommandProperty);
+			m_ImportGeometryFromLibraryCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ImportGeometryFromLibrary"));
+			RegisterPropertyDestroyer(DestroyImportGeometryFromLibraryCommandProperty);
+			m_ImportGeometryFromCatalogCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ImportGeometryFromCatalog"));
+			RegisterPropertyDestroyer(DestroyImportGeometryFromCatalogCommandProperty);
+			m_ImportGeometryFromLevelCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ImportGeometryFromLevel"));
+			RegisterPropertyDestroyer(DestroyImportGeometryFromLevelCommandProperty);
+			m_AddSegmentCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("AddSegment"));
+			RegisterPropertyDestroyer(DestroyAddSegmentCommandProperty);
+			m_ClearAllSegmentsCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ClearAllSegments"));
+			RegisterPropertyDestroyer(DestroyClearAllSegmentsCommandProperty);
+			m_MoveToTopCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("MoveToTop"));
+			RegisterPropertyDestroyer(DestroyMoveToTopCommandProperty);
+			m_MoveToBottomCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("MoveToBottom"));
+			RegisterPropertyDestroyer(DestroyMoveToBottomCommandProperty);
+			m_MoveUpCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("MoveUp"));
+			RegisterPropertyDestroyer(DestroyMoveUpCommandProperty);
+			m_MoveDownCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("MoveDown"));
+			RegisterPropertyDestroyer(DestroyMoveDownCommandProperty);
+			m_InsertAboveCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("InsertAbove"));
+			RegisterPropertyDestroyer(DestroyInsertAboveCommandProperty);
+			m_InsertBelowCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("InsertBelow"));
+			RegisterPropertyDestroyer(DestroyInsertBelowCommandProperty);
+			m_RemoveSegmentCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("RemoveSegment"));
+			RegisterPropertyDestroyer(DestroyRemoveSegmentCommandProperty);
+			m_ExportGeometryToLevelCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ExportGeometryToLevel"));
+			RegisterPropertyDestroyer(DestroyExportGeometryToLevelCommandProperty);
+			m_NameGotFocusCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("NameGotFocus"));
+			RegisterPropertyDestroyer(DestroyNameGotFocusCommandProperty);
+			m_WizardBackCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(OnWizardBackCommand, CanWizardBackCommand);
+			RegisterPropertyDestroyer(DestroyWizardBackCommandProperty);
+			m_WizardNextCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(OnWizardNextCommand, CanWizardNextCommand);
+			RegisterPropertyDestroyer(DestroyWizardNextCommandProperty);
+			m_CatalogManufacturers = new CatalogManufacturerListViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.ICatalogManufacturerList>(host.Child("CatalogManufacturers")));
+			RegisterPropertyDestroyer(DestroyCatalogManufacturersProperty);
+			m_ManufacturerCode = new EditableStringViewModel(host.Child("ManufacturerCode"));
+			RegisterPropertyDestroyer(DestroyManufacturerCodeProperty);
+			m_ShowComponentTabWarning = new EditableBoolViewModel(host.Child("ShowComponentTabWarning"));
+			RegisterPropertyDestroyer(DestroyShowComponentTabWarningProperty);
+			m_DefineUnitsAs = new EditableUnitSystemViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner.IEditableUnitSystem>(host.Child("DefineUnitsAs")));
+			RegisterPropertyDestroyer(DestroyDefineUnitsAsProperty);
+			m_DefineGeometryAs = new EditableGeometrySourceViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner.IEditableGeometrySource>(host.Child("DefineGeometryAs")));
+			RegisterPropertyDestroyer(DestroyDefineGeometryAsProperty);
+			SetSegmentCollection(ref m_Segments, NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.ISegmentCollection>(host.Child("Segments")));
+			RegisterPropertyDestroyer(DestroySegmentsProperty);
+			m_MachineSideConnection = new ConnectionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IConnection>(host.Child("MachineSideConnection")));
+			RegisterPropertyDestroyer(DestroyMachineSideConnectionProperty);
+			m_WorkpieceSideConnection = new ConnectionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IConnection>(host.Child("WorkpieceSideConnection")));
+			RegisterPropertyDestroyer(DestroyWorkpieceSideConnectionProperty);
+			m_TabValidFunctions = new List<Func<bool>> { IsComponentTabValid, IsGeometryTabValid, IsConnectionsTabValid };
+			m_ManufacturerCode.PropertyChanged += UpdateMaxWizardTabIndex;
+			m_DefineUnitsAs.PropertyChanged += UpdateMaxWizardTabIndex;
+			m_MachineSideConnection.PropertyChanged += UpdateMaxWizardTabIndex;
+			m_WorkpieceSideConnection.PropertyChanged += UpdateMaxWizardTabIndex;
+			UpdateMaxWizardTabIndex(this, null);
+		}
+
+		/// <summary>
+		/// The wizard may go as far as the first tab that is not valid; with every tab valid there
+		/// is no limit (null).
+		/// </summary>
+		private void UpdateMaxWizardTabIndex(object sender, PropertyChangedEventArgs e)
+		{
+			int firstInvalidTab = m_TabValidFunctions.FindIndex(isTabValid => !isTabValid());
+			Nullable<int> maxWizardTabIndex = firstInvalidTab < 0 ? (Nullable<int>)null : firstInvalidTab;
+			if (maxWizardTabIndex != m_MaxWizardTabIndex)
+				MaxWizardTabIndex = maxWizardTabIndex;
+		}
+
+		/// <summary>
+		/// The selected tab is the host's; the model observer raises its changes.
+		/// </summary>
+		public unsafe DesignerTab SelectedTab
+		{
+			get { return NativeHost.Native.Of(RawNativeModel).Get<DesignerTab>("SelectedTab"); }
+			set { NativeHost.Native.Of(RawNativeModel)["SelectedTab"] = value; }
+		}
+
 		#region Destructor
 		private bool m_IsDisposed;
 
@@ -365,6 +452,10 @@ namespace PelroLin.ViewModels.MillHolderDesigner
 		#region Properties
 		#region CatalogManufacturers
 		private CatalogManufacturerListViewModel m_CatalogManufacturers;
+		public CatalogManufacturerListViewModel CatalogManufacturers
+		{
+			get { return m_CatalogManufacturers; }
+		}
 		private void DestroyCatalogManufacturersProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -379,6 +470,10 @@ namespace PelroLin.ViewModels.MillHolderDesigner
 		#endregion CatalogManufacturers
 		#region ManufacturerCode
 		private EditableStringViewModel m_ManufacturerCode;
+		public EditableStringViewModel ManufacturerCode
+		{
+			get { return m_ManufacturerCode; }
+		}
 		private void DestroyManufacturerCodeProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -391,6 +486,10 @@ namespace PelroLin.ViewModels.MillHolderDesigner
 		#endregion ManufacturerCode
 		#region ShowComponentTabWarning
 		private EditableBoolViewModel m_ShowComponentTabWarning;
+		public EditableBoolViewModel ShowComponentTabWarning
+		{
+			get { return m_ShowComponentTabWarning; }
+		}
 		private void DestroyShowComponentTabWarningProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -403,6 +502,10 @@ namespace PelroLin.ViewModels.MillHolderDesigner
 		#endregion ShowComponentTabWarning
 		#region DefineUnitsAs
 		private EditableUnitSystemViewModel m_DefineUnitsAs;
+		public EditableUnitSystemViewModel DefineUnitsAs
+		{
+			get { return m_DefineUnitsAs; }
+		}
 		private void DestroyDefineUnitsAsProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -415,6 +518,10 @@ namespace PelroLin.ViewModels.MillHolderDesigner
 		#endregion DefineUnitsAs
 		#region DefineGeometryAs
 		private EditableGeometrySourceViewModel m_DefineGeometryAs;
+		public EditableGeometrySourceViewModel DefineGeometryAs
+		{
+			get { return m_DefineGeometryAs; }
+		}
 		private void DestroyDefineGeometryAsProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -447,6 +554,10 @@ namespace PelroLin.ViewModels.MillHolderDesigner
 		#endregion Segments
 		#region MachineSideConnection
 		private ConnectionViewModel m_MachineSideConnection;
+		public ConnectionViewModel MachineSideConnection
+		{
+			get { return m_MachineSideConnection; }
+		}
 		private void DestroyMachineSideConnectionProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -459,6 +570,10 @@ namespace PelroLin.ViewModels.MillHolderDesigner
 		#endregion MachineSideConnection
 		#region WorkpieceSideConnection
 		private ConnectionViewModel m_WorkpieceSideConnection;
+		public ConnectionViewModel WorkpieceSideConnection
+		{
+			get { return m_WorkpieceSideConnection; }
+		}
 		private void DestroyWorkpieceSideConnectionProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -493,6 +608,26 @@ namespace PelroLin.ViewModels.MillHolderDesigner
 		/// stay in step with the DesignerTab values.
 		/// </summary>
 		private List<Func<bool>> m_TabValidFunctions;
+
+		/// <summary>
+		/// Valid while the manufacturer code and the units are; a disposed designer is never valid.
+		/// </summary>
+		private bool IsComponentTabValid()
+		{
+			if (m_IsDisposed)
+				return false;
+			return !(ManufacturerCode.IsInvalid || DefineUnitsAs.IsInvalid);
+		}
+
+		/// <summary>
+		/// Valid while both connections are; a disposed designer is never valid.
+		/// </summary>
+		private bool IsConnectionsTabValid()
+		{
+			if (m_IsDisposed)
+				return false;
+			return !(MachineSideConnection.IsInvalid || WorkpieceSideConnection.IsInvalid);
+		}
 
 		private bool IsGeometryTabValid()
 		{
@@ -547,6 +682,11 @@ namespace PelroLin.ViewModels.MillHolderDesigner
 			} 
 			#endregion Destructor
 
+			public unsafe EditableUnitSystemViewModel(Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner.IEditableUnitSystem* model)
+				: base(model)
+			{
+			}
+
 			[global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 			protected override void Dispose(bool disposing)
 			{
@@ -589,6 +729,11 @@ namespace PelroLin.ViewModels.MillHolderDesigner
 				m_IsDisposed = true;
 			} 
 			#endregion Destructor
+
+			public unsafe EditableGeometrySourceViewModel(Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner.IEditableGeometrySource* model)
+				: base(model)
+			{
+			}
 
 			[global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 			protected override void Dispose(bool disposing)
