@@ -14,6 +14,8 @@ internal static unsafe partial class Program
         ["SelectInsertDefinition"] = host => new PelroLin.Interop.SelectInsertDefinitionManagerViewModel(Native.Wrap<ISelectInsertDefinitionManager>(host)),
         ["ToolDesignerManager"] = host => new PelroLin.ViewModels.ToolDesignerManagerViewModel(Native.Wrap<IToolDesignerManager>(host)),
         ["LatheCenterDesigner"] = host => new PelroLin.ViewModels.LatheCenterDesigner.DesignerViewModel(Native.Wrap<Cnc.Tool.Applets.LatheCenterDesigner.Observable.IDesigner>(host)),
+        ["MillHolderDesigner"] = host => new PelroLin.ViewModels.MillHolderDesigner.DesignerViewModel(Native.Wrap<Cnc.Tool.Applets.MillHolderDesigner.Observable.IDesigner>(host)),
+        ["Connection"] = host => new PelroLin.ViewModels.ConnectionViewModel(Native.Wrap<Cnc.Tool.Applets.Observable.IConnection>(host)),
         ["Segment"] = host => new PelroLin.ViewModels.SegmentViewModel(Native.Wrap<IObservableModelProxy>(host)),
         ["DesignerParameters"] = host => new PelroLin.ViewModels.DesignerParametersViewModel(Native.Wrap<IDesignerParameters>(host)),
         ["InsertDesigner"] = host => new PelroLin.ViewModels.InsertDesignerManagerViewModel(Native.Wrap<IInsertDesignerManager>(host)),
