@@ -20,6 +20,8 @@ internal static unsafe partial class Program
         ["CatalogGrades"] = host => new PelroLin.ViewModels.CatalogGradeListViewModel(Native.Wrap<Cnc.Tool.Applets.Observable.IEditableCatalogItemList>(host)),
         ["CatalogToolMaterials"] = host => new PelroLin.ViewModels.CatalogToolMaterialListViewModel(Native.Wrap<Cnc.Tool.Applets.Observable.ICatalogItemList>(host)),
         ["CatalogItemReferences"] = host => new ManagedUI.Interop.CatalogItemReferenceCollection((NativeStub51*)Native.Wrap<ICatalogItemReferenceCollection>(host)),
+        ["MillToolDesigner"] = host => new PelroLin.ViewModels.MillToolDesigner.DesignerViewModel(Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner>(host)),
+        ["DesignerDimension"] = host => new PelroLin.ViewModels.DesignerDimensionViewModel(Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host)),
         ["StandardSizeToolList"] = host => new PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel(Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IStandardSizeToolList>(host)),
     };
 }

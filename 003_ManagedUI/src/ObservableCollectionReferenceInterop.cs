@@ -33,6 +33,7 @@ public sealed unsafe partial class ModelObserver : IDisposable
 		GC.KeepAlive(this);
 	}
 
+	public unsafe ModelObserver(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int051>(p);
 	private unsafe void ReleasePointer() => Module1.Free(ref pPtr);
 	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }

@@ -1,9 +1,5 @@
 using System;
 using System.ComponentModel;
-using Cnc.Interop;
-using Cnc.Interop.Setup;
-using Cnc.Interop.OpenGL;
-using Cnc.Interop.OpenGL.Img;
 using ManagedUI.Interop;
 using Cnc.Tool;
 using Cnc.Tool.Applets.MillToolDesigner.Observable;
@@ -109,9 +105,9 @@ namespace ManagedUI.Interop
 			raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 		}
 
-		public virtual bool HasErrors
+		public unsafe virtual bool HasErrors
 		{
-			get;
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
 		}
 
 		protected virtual void raise_ErrorsChanged(object value0, System.ComponentModel.DataErrorsChangedEventArgs value1)
@@ -152,9 +148,9 @@ namespace ManagedUI.Interop
 			raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
 		}
 
-		public bool IsInvalid
+		public unsafe bool IsInvalid
 		{
-			get;
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); }
 		}
 
 		[Browsable(false)]
@@ -168,6 +164,29 @@ namespace ManagedUI.Interop
 				GC.KeepAlive(this);
 				return result;
 			}
+		}
+
+		/// <summary>
+		/// Holds the native custom geometry source and observes it: each change of a host value is raised
+		/// under its name.
+		/// </summary>
+		protected unsafe CustomGeometrySourceViewModel(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableCustomGeometrySource* model)
+		{
+			m_spNativeModel = new global::CustomGeometryAccessor(model);
+			m_spModelObserver = new global::CustomGeometryObserver(global::Module1.Observe<global::System.IntPtr>(model, RaisePropertyChanged));
+			m_pModelProxy = (global::IObservableModelProxy*)model;
+		}
+
+		/// <summary>
+		/// Releases every registered property, then lets go of the native custom geometry source.
+		/// </summary>
+		private void ReleaseNativeModel()
+		{
+			Action propertyDestroyer = m_PropertyDestroyer;
+			m_PropertyDestroyer = null;
+			propertyDestroyer?.Invoke();
+			m_spNativeModel.reset();
+			m_IsDisposed = true;
 		}
 
 		protected void RegisterPropertyDestroyer(Action destroyer)

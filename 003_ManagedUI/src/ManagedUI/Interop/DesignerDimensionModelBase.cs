@@ -100,10 +100,10 @@ namespace ManagedUI.Interop
         /// <summary>
         /// Gets whether this instance contains validation errors.
         /// </summary>
-        public virtual bool HasErrors
+        public unsafe virtual bool HasErrors
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get;
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
         }
 
         /// <summary>
@@ -151,10 +151,10 @@ namespace ManagedUI.Interop
         /// Gets whether this instance contains validation errors.
         /// </summary>
         [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods")]
-        public bool IsInvalid
+        public unsafe bool IsInvalid
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get;
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); }
         }
 
         /// <summary>
@@ -174,6 +174,29 @@ namespace ManagedUI.Interop
                 GC.KeepAlive(this);
                 return pValue;
             }
+        }
+
+        /// <summary>
+        /// Holds the native dimension and observes it: each change of a host value is raised
+        /// under its name.
+        /// </summary>
+        protected unsafe DesignerDimensionModelBase(global::Cnc.Tool.Applets.Observable.IDesignerDimension* model)
+        {
+            m_spNativeModel = new global::DesignerDimensionHandle(model);
+            m_spModelObserver = new global::SnapshotHandle(global::Module1.Observe<global::System.IntPtr>(model, RaisePropertyChanged));
+            m_pModelProxy = (global::IObservableModelProxy*)model;
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native dimension.
+        /// </summary>
+        private void OnRawNativeModelDestroying()
+        {
+            Action propertyDestroyer = m_PropertyDestroyer;
+            m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            m_spNativeModel.reset();
+            m_IsDisposed = true;
         }
 
         /// <summary>

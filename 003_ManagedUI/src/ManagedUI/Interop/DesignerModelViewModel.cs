@@ -67,7 +67,7 @@ namespace ManagedUI.Interop
 
 		public virtual bool HasErrors
 		{
-			get;
+			get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
 		}
 
 		public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
@@ -105,7 +105,7 @@ namespace ManagedUI.Interop
 
 		public bool IsInvalid
 		{
-			get;
+			get { return NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); }
 		}
 
 		[Browsable(false)]
@@ -119,6 +119,29 @@ namespace ManagedUI.Interop
 				GC.KeepAlive(this);
 				return result;
 			}
+		}
+
+		/// <summary>
+		/// Holds the native designer and observes it: each change of a host value is raised under its
+		/// name.
+		/// </summary>
+		protected DesignerModelViewModel(IDesigner* model)
+		{
+			m_spNativeModel = new DesignerObserverHandle(model);
+			m_spModelObserver = new ModelObserver(Module1.Observe<IntPtr>(model, RaisePropertyChanged));
+			m_pModelProxy = (IObservableModelProxy*)model;
+		}
+
+		/// <summary>
+		/// Releases every registered property, then lets go of the native designer.
+		/// </summary>
+		private void ReleaseNativeModel()
+		{
+			Action propertyDestroyer = m_PropertyDestroyer;
+			m_PropertyDestroyer = null;
+			propertyDestroyer?.Invoke();
+			m_spNativeModel.reset();
+			m_IsDisposed = true;
 		}
 
 		protected void RegisterPropertyDestroyer(Action destroyer)

@@ -1,15 +1,10 @@
 using System;
 using System.ComponentModel;
-using Cnc.Interop;
-using Cnc.Interop.Setup;
-using Cnc.Interop.OpenGL;
-using Cnc.Interop.OpenGL.Img;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using ManagedUI.Interop;
 using Cnc.Tool;
 using System.Diagnostics;
-using PelroLin.ViewModels.MCCore.Infrastructure;
 using static PelroLin.ViewModels.MillToolDesigner.DesignerViewModel;
 
 namespace ManagedUI.Interop
@@ -29,6 +24,23 @@ namespace ManagedUI.Interop
 		protected abstract unsafe void AddCollectionValue(ObservableCollection<HelixType> collection, NativeLayouts.NativeValueHandle* spValue);
 
 		protected abstract unsafe void RemoveCollectionValue(ObservableCollection<HelixType> collection, NativeLayouts.NativeValueHandle* spValue);
+
+		/// <summary>
+		/// Creates the editor's commands and fills its standard and recent values from the host's
+		/// lists of those names; the value observers keep them in step with the host.
+		/// </summary>
+		protected unsafe EditableValueViewModel(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableHelixType* model)
+			: base(model)
+		{
+			global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+			m_EnterKeyCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("EnterKey"));
+			RegisterPropertyDestroyer(DestroyEnterKeyCommandProperty);
+			m_DeleteCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(value => host.Invoke("Delete", value));
+			m_StandardValues = new ObservableCollection<HelixType>();
+			m_RecentValues = new ObservableCollection<HelixType>();
+			m_spStandardValuesObserver = new ValueObserver(global::Module1.ObserveValues<NativeValueObserver, NativeLayouts.NativeValueHandle>(model, "StandardValues", spValue => AddCollectionValue(m_StandardValues, spValue), spValue => RemoveCollectionValue(m_StandardValues, spValue)));
+			m_spRecentValuesObserver = new ValueObserver(global::Module1.ObserveValues<NativeValueObserver, NativeLayouts.NativeValueHandle>(model, "RecentValues", spValue => AddCollectionValue(m_RecentValues, spValue), spValue => RemoveCollectionValue(m_RecentValues, spValue)));
+		}
 
 		private void ReleaseObservers()
 		{
@@ -233,6 +245,16 @@ namespace ManagedUI.Interop
 		private bool m_IsDisposed;
 		private ICommand m_AssignValueCommand;
 
+		/// <summary>
+		/// Creates the assign-value command over the host's editable value.
+		/// </summary>
+		public unsafe AssignableValueViewModel(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableHelixType* model)
+			: base(model)
+		{
+			m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnAssignValueCommand);
+			RegisterPropertyDestroyer(DestroyAssignValueCommandProperty);
+		}
+
 		[DisplayName("AssignValueCommand")]
 		[Browsable(false)]
 		public ICommand AssignValueCommand
@@ -254,10 +276,27 @@ namespace ManagedUI.Interop
 			GC.KeepAlive(this);
 		}
 
-		public override HelixType Value
+		/// <summary>
+		/// The value is the host's, read and written under the name Value; the model observer raises its
+		/// changes.
+		/// </summary>
+		public override unsafe HelixType Value
 		{
-			get;
-			set;
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<HelixType>("Value"); }
+			set { global::NativeHost.Native.Of(RawNativeModel)["Value"] = value; }
+		}
+
+		/// <summary>
+		/// Called by the value observers with one element of the host's list, whose value is its Value.
+		/// </summary>
+		protected override unsafe void AddCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<HelixType> collection, NativeLayouts.NativeValueHandle* spValue)
+		{
+			collection.Add(global::NativeHost.Native.Of(*(void**)spValue).Get<HelixType>("Value"));
+		}
+
+		protected override unsafe void RemoveCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<HelixType> collection, NativeLayouts.NativeValueHandle* spValue)
+		{
+			collection.Remove(global::NativeHost.Native.Of(*(void**)spValue).Get<HelixType>("Value"));
 		}
 
 		void OnAssignValueCommand(string value)

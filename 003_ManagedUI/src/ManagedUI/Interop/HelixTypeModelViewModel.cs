@@ -1,9 +1,5 @@
 using System;
 using System.ComponentModel;
-using Cnc.Interop;
-using Cnc.Interop.Setup;
-using Cnc.Interop.OpenGL;
-using Cnc.Interop.OpenGL.Img;
 using ManagedUI.Interop;
 using Cnc.Tool;
 using Cnc.Tool.Applets.MillToolDesigner.Observable;
@@ -107,7 +103,7 @@ namespace ManagedUI.Interop
 
 		public virtual bool HasErrors
 		{
-			get;
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
 		}
 
 		protected virtual void raise_ErrorsChanged(object value0, System.ComponentModel.DataErrorsChangedEventArgs value1)
@@ -150,7 +146,7 @@ namespace ManagedUI.Interop
 
 		public bool IsInvalid
 		{
-			get;
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); }
 		}
 
 		[Browsable(false)]
@@ -164,6 +160,29 @@ namespace ManagedUI.Interop
 				GC.KeepAlive(this);
 				return result;
 			}
+		}
+
+		/// <summary>
+		/// Holds the native helix type and observes it: each change of a host value is raised
+		/// under its name.
+		/// </summary>
+		protected unsafe HelixTypeModelViewModel(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableHelixType* model)
+		{
+			m_spNativeModel = new global::HelixTypeAccessor(model);
+			m_spModelObserver = new global::HelixTypeObserver(global::Module1.Observe<global::System.IntPtr>(model, RaisePropertyChanged));
+			m_pModelProxy = (global::IObservableModelProxy*)model;
+		}
+
+		/// <summary>
+		/// Releases every registered property, then lets go of the native helix type.
+		/// </summary>
+		private void ReleaseNativeModel()
+		{
+			Action propertyDestroyer = m_PropertyDestroyer;
+			m_PropertyDestroyer = null;
+			propertyDestroyer?.Invoke();
+			m_spNativeModel.reset();
+			m_IsDisposed = true;
 		}
 
 		protected void RegisterPropertyDestroyer(Action destroyer)

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using MCCore.ViewModels;
 using static Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner;
 
 #region Class CornerTreatmentModelHandle
@@ -181,9 +180,9 @@ namespace ManagedUI.Interop
 		#endregion
 
 		#region PROPERTIES
-		public virtual bool HasErrors { get; }
+		public unsafe virtual bool HasErrors { get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); } }
 
-		public bool IsInvalid { get; }
+		public unsafe bool IsInvalid { get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); } }
 
 		[Browsable(false)]
 		unsafe public IEditableCornerTreatment* RawNativeModel
@@ -193,6 +192,29 @@ namespace ManagedUI.Interop
 		#endregion
 
 		#region METHODS
+		/// <summary>
+		/// Holds the native corner treatment and observes it: each change of a host value is raised
+		/// under its name.
+		/// </summary>
+		protected unsafe CornerTreatmentModelBase(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableCornerTreatment* model)
+		{
+			m_spNativeModel = new global::CornerTreatmentModelHandle(model);
+			m_spModelObserver = new global::ModelObserverHandle(global::Module1.Observe<global::System.IntPtr>(model, RaisePropertyChanged));
+			m_pModelProxy = (global::IObservableModelProxy*)model;
+		}
+
+		/// <summary>
+		/// Releases every registered property, then lets go of the native corner treatment.
+		/// </summary>
+		private void DestroyMembers()
+		{
+			Action propertyDestroyer = m_PropertyDestroyer;
+			m_PropertyDestroyer = null;
+			propertyDestroyer?.Invoke();
+			m_spNativeModel.reset();
+			m_IsDisposed = true;
+		}
+
 		protected void RegisterPropertyDestroyer(Action destroyer)
 		{
 			// The check skips a destroyer that is already in the invocation list, so each one is

@@ -17,6 +17,16 @@ namespace ManagedUI.Interop
 
 		private ICommand m_AssignValueCommand;
 
+		/// <summary>
+		/// Creates the assign-value command over the host's editable value.
+		/// </summary>
+		public unsafe ModelRenderingEditor(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableModelRendering* model)
+			: base(model)
+		{
+			m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnAssignValueCommand);
+			RegisterPropertyDestroyer(DestroyAssignValueCommandProperty);
+		}
+
 		[Browsable(false)]
 		[DisplayName("AssignValueCommand")]
 		public ICommand AssignValueCommand
@@ -28,12 +38,26 @@ namespace ManagedUI.Interop
 		}
 
 		/// <summary>
-		/// This auto-property hides the base m_Value field, so code reading the base field does not
-		/// see values set here.
+		/// The value is the host's, read and written under the name Value; the model observer raises its
+		/// changes.
 		/// </summary>
-		public override ModelRendering Value
+		public override unsafe ModelRendering Value
 		{
-			get;	set;
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<ModelRendering>("Value"); }
+			set { global::NativeHost.Native.Of(RawNativeModel)["Value"] = value; }
+		}
+
+		/// <summary>
+		/// Called by the value observers with one element of the host's list, whose value is its Value.
+		/// </summary>
+		protected override unsafe void AddCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<ModelRendering> collection, SharedValue* spValue)
+		{
+			collection.Add(global::NativeHost.Native.Of(*(void**)spValue).Get<ModelRendering>("Value"));
+		}
+
+		protected override unsafe void RemoveCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<ModelRendering> collection, SharedValue* spValue)
+		{
+			collection.Remove(global::NativeHost.Native.Of(*(void**)spValue).Get<ModelRendering>("Value"));
 		}
 
 		private void DestroyAssignValueCommandProperty()

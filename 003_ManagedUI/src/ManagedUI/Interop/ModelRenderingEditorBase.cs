@@ -37,6 +37,23 @@ namespace ManagedUI.Interop
 
 		protected abstract unsafe void RemoveCollectionValue(ObservableCollection<ModelRendering> collection, SharedValue* spValue);
 
+		/// <summary>
+		/// Creates the editor's commands and fills its standard and recent values from the host's
+		/// lists of those names; the value observers keep them in step with the host.
+		/// </summary>
+		protected unsafe ModelRenderingEditorBase(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableModelRendering* model)
+			: base(model)
+		{
+			global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+			m_EnterKeyCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("EnterKey"));
+			RegisterPropertyDestroyer(DestroyEnterKeyCommandProperty);
+			m_DeleteCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(value => host.Invoke("Delete", value));
+			m_StandardValues = new ObservableCollection<ModelRendering>();
+			m_RecentValues = new ObservableCollection<ModelRendering>();
+			m_spStandardValuesObserver = new global::EnumObserverHandle(global::Module1.ObserveValues<global::NativeEnumValues, SharedValue>(model, "StandardValues", spValue => AddCollectionValue(m_StandardValues, spValue), spValue => RemoveCollectionValue(m_StandardValues, spValue)));
+			m_spRecentValuesObserver = new global::EnumObserverHandle(global::Module1.ObserveValues<global::NativeEnumValues, SharedValue>(model, "RecentValues", spValue => AddCollectionValue(m_RecentValues, spValue), spValue => RemoveCollectionValue(m_RecentValues, spValue)));
+		}
+
 		[Category("EditableValue")]
 		[DisplayName("EnterKeyCommand")]
 		public ICommand EnterKeyCommand

@@ -68,9 +68,9 @@ namespace ManagedUI.Interop
             raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
 
-        public virtual bool HasErrors
+        public unsafe virtual bool HasErrors
         {
-            get;
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
         }
 
         public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
@@ -108,9 +108,9 @@ namespace ManagedUI.Interop
             raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
         }
 
-        public bool IsInvalid
+        public unsafe bool IsInvalid
         {
-            get;
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); }
         }
 
         [Browsable(false)]
@@ -123,6 +123,29 @@ namespace ManagedUI.Interop
                 GC.KeepAlive(this);
                 return ptr;
             }
+        }
+
+        /// <summary>
+        /// Holds the native model rendering and observes it: each change of a host value is raised
+        /// under its name.
+        /// </summary>
+        protected unsafe ModelRenderingViewModelBase(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableModelRendering* model)
+        {
+            m_spNativeModel = new global::RenderingModelHandle(model);
+            m_spModelObserver = new global::RenderingObserverHandle(global::Module1.Observe<global::System.IntPtr>(model, RaisePropertyChanged));
+            m_pModelProxy = (global::IObservableModelProxy*)model;
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native model rendering.
+        /// </summary>
+        private void OnDispose()
+        {
+            Action propertyDestroyer = m_PropertyDestroyer;
+            m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            m_spNativeModel.reset();
+            m_IsDisposed = true;
         }
 
         protected void RegisterPropertyDestroyer(Action destroyer)

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
 using System.Runtime.InteropServices;
-using MCCore.ViewModels;
 using ManagedUI.Interop;
 
 #region Class GeometrySourceObserverHandle
@@ -143,6 +142,23 @@ namespace ManagedUI.Interop
 		#endregion
 
 		#region CONSTRUCTION
+
+		/// <summary>
+		/// Creates the editor's commands and fills its standard and recent values from the host's
+		/// lists of those names; the value observers keep them in step with the host.
+		/// </summary>
+		protected unsafe EditableGeometrySourceValue(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableCustomGeometrySource* model)
+			: base(model)
+		{
+			global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+			m_EnterKeyCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("EnterKey"));
+			RegisterPropertyDestroyer(DestroyEnterKeyCommandProperty);
+			m_DeleteCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(value => host.Invoke("Delete", value));
+			m_StandardValues = new ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource>();
+			m_RecentValues = new ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource>();
+			m_spStandardValuesObserver = new GeometrySourceObserverHandle(global::Module1.ObserveValues<GeometrySourceNativeProxy, NativeLayouts.NativeGeometrySourceValue>(model, "StandardValues", spValue => AddCollectionValue(m_StandardValues, spValue), spValue => RemoveCollectionValue(m_StandardValues, spValue)));
+			m_spRecentValuesObserver = new GeometrySourceObserverHandle(global::Module1.ObserveValues<GeometrySourceNativeProxy, NativeLayouts.NativeGeometrySourceValue>(model, "RecentValues", spValue => AddCollectionValue(m_RecentValues, spValue), spValue => RemoveCollectionValue(m_RecentValues, spValue)));
+		}
 
 		#endregion
 
@@ -376,8 +392,7 @@ namespace ManagedUI.Interop
 	#region AssignableGeometrySourceValue class
 
 	/// <summary>
-	/// Value here is an auto-property and does not use the base field, so the base getter and this
-	/// override store the value separately.
+	/// Value here is the host's and does not use the base field.
 	/// </summary>
 	public class AssignableGeometrySourceValue : EditableGeometrySourceValue
 	{
@@ -388,6 +403,15 @@ namespace ManagedUI.Interop
 		#endregion
 
 		#region CONSTRUCTION
+		/// <summary>
+		/// Creates the assign-value command over the host's editable value.
+		/// </summary>
+		public unsafe AssignableGeometrySourceValue(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableCustomGeometrySource* model)
+			: base(model)
+		{
+			m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnAssignValueCommand);
+			RegisterPropertyDestroyer(DestroyAssignValueCommandProperty);
+		}
 		#endregion
 
 		#region INTERNAL METHODS
@@ -416,10 +440,27 @@ namespace ManagedUI.Interop
 			}
 		}
 
-		public override PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource Value
+		/// <summary>
+		/// The value is the host's, read and written under the name Value; the model observer raises its
+		/// changes.
+		/// </summary>
+		public override unsafe PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource Value
 		{
-			get;
-			set;
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource>("Value"); }
+			set { global::NativeHost.Native.Of(RawNativeModel)["Value"] = value; }
+		}
+
+		/// <summary>
+		/// Called by the value observers with one element of the host's list, whose value is its Value.
+		/// </summary>
+		protected override unsafe void AddCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource> collection, NativeLayouts.NativeGeometrySourceValue* spValue)
+		{
+			collection.Add(global::NativeHost.Native.Of(*(void**)spValue).Get<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource>("Value"));
+		}
+
+		protected override unsafe void RemoveCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource> collection, NativeLayouts.NativeGeometrySourceValue* spValue)
+		{
+			collection.Remove(global::NativeHost.Native.Of(*(void**)spValue).Get<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CustomGeometrySource>("Value"));
 		}
 
 		private void OnAssignValueCommand(string value)
@@ -491,6 +532,23 @@ namespace ManagedUI.Interop
 		#endregion
 
 		#region CONSTRUCTION
+
+		/// <summary>
+		/// Creates the editor's commands and fills its standard and recent values from the host's
+		/// lists of those names; the value observers keep them in step with the host.
+		/// </summary>
+		protected unsafe EditableCornerTreatmentValue(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableCornerTreatment* model)
+			: base(model)
+		{
+			global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+			m_EnterKeyCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("EnterKey"));
+			RegisterPropertyDestroyer(DestroyEnterKeyCommandProperty);
+			m_DeleteCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(value => host.Invoke("Delete", value));
+			m_StandardValues = new ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment>();
+			m_RecentValues = new ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment>();
+			m_spStandardValuesObserver = new CornerTreatmentObserverHandle(global::Module1.ObserveValues<CornerTreatmentNativeProxy, NativeLayouts.NativeCornerTreatmentValue>(model, "StandardValues", spValue => AddCollectionValue(m_StandardValues, spValue), spValue => RemoveCollectionValue(m_StandardValues, spValue)));
+			m_spRecentValuesObserver = new CornerTreatmentObserverHandle(global::Module1.ObserveValues<CornerTreatmentNativeProxy, NativeLayouts.NativeCornerTreatmentValue>(model, "RecentValues", spValue => AddCollectionValue(m_RecentValues, spValue), spValue => RemoveCollectionValue(m_RecentValues, spValue)));
+		}
 
 		#endregion
 
@@ -721,6 +779,15 @@ namespace ManagedUI.Interop
 		#endregion
 
 		#region CONSTRUCTION
+		/// <summary>
+		/// Creates the assign-value command over the host's editable value.
+		/// </summary>
+		public unsafe AssignableCornerTreatmentValue(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableCornerTreatment* model)
+			: base(model)
+		{
+			m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnAssignValueCommand);
+			RegisterPropertyDestroyer(DestroyAssignValueCommandProperty);
+		}
 		#endregion
 
 		#region INTERNAL METHODS
@@ -748,12 +815,26 @@ namespace ManagedUI.Interop
 		}
 
 		/// <summary>
-		/// An auto-property shadows the base backing field, so the two stored values can differ.
+		/// The value is the host's, read and written under the name Value; the model observer raises its
+		/// changes.
 		/// </summary>
-		public override PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment Value
+		public override unsafe PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment Value
 		{
-			get;
-			set;
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment>("Value"); }
+			set { global::NativeHost.Native.Of(RawNativeModel)["Value"] = value; }
+		}
+
+		/// <summary>
+		/// Called by the value observers with one element of the host's list, whose value is its Value.
+		/// </summary>
+		protected override unsafe void AddCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment> collection, NativeLayouts.NativeCornerTreatmentValue* spValue)
+		{
+			collection.Add(global::NativeHost.Native.Of(*(void**)spValue).Get<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment>("Value"));
+		}
+
+		protected override unsafe void RemoveCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment> collection, NativeLayouts.NativeCornerTreatmentValue* spValue)
+		{
+			collection.Remove(global::NativeHost.Native.Of(*(void**)spValue).Get<PelroLin.ViewModels.MillToolDesigner.DesignerViewModel.CornerTreatment>("Value"));
 		}
 
 		private void OnAssignValueCommand(string value)

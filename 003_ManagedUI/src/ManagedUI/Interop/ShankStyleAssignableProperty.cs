@@ -11,6 +11,16 @@ namespace ManagedUI.Interop
 	{
 		private bool m_IsDisposed;
 		private ICommand m_AssignValueCommand;
+
+		/// <summary>
+		/// Creates the assign-value command over the host's editable value.
+		/// </summary>
+		public unsafe ShankStyleAssignableProperty(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableShankStyle* model)
+			: base(model)
+		{
+			m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnAssignValueCommand);
+			RegisterPropertyDestroyer(DestroyAssignValueCommandProperty);
+		}
 		[DisplayName("AssignValueCommand"), Browsable(false)]
 		public ICommand AssignValueCommand
 		{
@@ -34,10 +44,27 @@ namespace ManagedUI.Interop
 			}
 			GC.KeepAlive(this);
 		}
-		public override DesignerViewModel.ShankStyle Value
+		/// <summary>
+		/// The value is the host's, read and written under the name Value; the model observer raises its
+		/// changes.
+		/// </summary>
+		public override unsafe DesignerViewModel.ShankStyle Value
 		{
-			get;
-			set;
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<DesignerViewModel.ShankStyle>("Value"); }
+			set { global::NativeHost.Native.Of(RawNativeModel)["Value"] = value; }
+		}
+
+		/// <summary>
+		/// Called by the value observers with one element of the host's list, whose value is its Value.
+		/// </summary>
+		protected override unsafe void AddCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<DesignerViewModel.ShankStyle> collection, NativeLayouts.ShankStyleNativeValue* spValue)
+		{
+			collection.Add(global::NativeHost.Native.Of(*(void**)spValue).Get<DesignerViewModel.ShankStyle>("Value"));
+		}
+
+		protected override unsafe void RemoveCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<DesignerViewModel.ShankStyle> collection, NativeLayouts.ShankStyleNativeValue* spValue)
+		{
+			collection.Remove(global::NativeHost.Native.Of(*(void**)spValue).Get<DesignerViewModel.ShankStyle>("Value"));
 		}
 		private void OnAssignValueCommand(string value)
 		{

@@ -57,10 +57,10 @@ namespace ManagedUI.Interop
 		{
 			this.raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 		}
-		public virtual bool HasErrors
+		public unsafe virtual bool HasErrors
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get;
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
 		}
 		public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
 		{
@@ -90,10 +90,10 @@ namespace ManagedUI.Interop
 		{
 			this.raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
 		}
-		public bool IsInvalid
+		public unsafe bool IsInvalid
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get;
+			get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); }
 		}
 		[Browsable(false)]
 		public unsafe IDesigner.IEditableShankStyle* RawNativeModel
@@ -107,6 +107,29 @@ namespace ManagedUI.Interop
 				return result;
 			}
 		}
+		/// <summary>
+		/// Holds the native shank style and observes it: each change of a host value is raised
+		/// under its name.
+		/// </summary>
+		protected unsafe ShankStyleNativeBase(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableShankStyle* model)
+		{
+			m_spNativeModel = new global::ShankStyleModelHandle(model);
+			m_spModelObserver = new global::ShankStyleObserverHandle(global::Module1.Observe<global::System.IntPtr>(model, RaisePropertyChanged));
+			m_pModelProxy = (global::IObservableModelProxy*)model;
+		}
+
+		/// <summary>
+		/// Releases every registered property, then lets go of the native shank style.
+		/// </summary>
+		private void ReleaseModel()
+		{
+			Action propertyDestroyer = m_PropertyDestroyer;
+			m_PropertyDestroyer = null;
+			propertyDestroyer?.Invoke();
+			m_spNativeModel.reset();
+			m_IsDisposed = true;
+		}
+
 		protected void RegisterPropertyDestroyer(Action destroyer)
 		{
 			// A destroyer is appended only if it is not already in the invocation list, so

@@ -26,6 +26,23 @@ namespace ManagedUI.Interop
 		/// </summary>
 		protected abstract unsafe void AddCollectionValue(ObservableCollection<DesignerViewModel.ShankStyle> collection, NativeLayouts.ShankStyleNativeValue* spValue);
 		protected abstract unsafe void RemoveCollectionValue(ObservableCollection<DesignerViewModel.ShankStyle> collection, NativeLayouts.ShankStyleNativeValue* spValue);
+
+		/// <summary>
+		/// Creates the editor's commands and fills its standard and recent values from the host's
+		/// lists of those names; the value observers keep them in step with the host.
+		/// </summary>
+		protected unsafe ShankStyleProperty(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableShankStyle* model)
+			: base(model)
+		{
+			global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+			m_EnterKeyCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("EnterKey"));
+			RegisterPropertyDestroyer(DestroyEnterKeyCommandProperty);
+			m_DeleteCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(value => host.Invoke("Delete", value));
+			m_StandardValues = new ObservableCollection<DesignerViewModel.ShankStyle>();
+			m_RecentValues = new ObservableCollection<DesignerViewModel.ShankStyle>();
+			m_spStandardValuesObserver = new ShankStyleValuesObserver(global::Module1.ObserveValues<ShankStyleNativeTarget, NativeLayouts.ShankStyleNativeValue>(model, "StandardValues", spValue => AddCollectionValue(m_StandardValues, spValue), spValue => RemoveCollectionValue(m_StandardValues, spValue)));
+			m_spRecentValuesObserver = new ShankStyleValuesObserver(global::Module1.ObserveValues<ShankStyleNativeTarget, NativeLayouts.ShankStyleNativeValue>(model, "RecentValues", spValue => AddCollectionValue(m_RecentValues, spValue), spValue => RemoveCollectionValue(m_RecentValues, spValue)));
+		}
 		/// <summary>
 		/// Each observer is detached from native notifications before its pointer is reset, so no
 		/// callback reaches a released observer.

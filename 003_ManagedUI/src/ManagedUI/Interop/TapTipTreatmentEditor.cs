@@ -9,14 +9,24 @@ using PelroLin.ViewModels.MillToolDesigner;
 namespace ManagedUI.Interop
 {
     /// <summary>
-    /// Editor for the tap-tip treatment enum; adds an assign command and a plain auto-property
-    /// Value on top of TapTipTreatmentProperty.
+    /// Editor for the tap-tip treatment enum; adds an assign command and a Value over the host on
+    /// top of TapTipTreatmentProperty.
     /// </summary>
     public class TapTipTreatmentEditor:TapTipTreatmentProperty
     {
         private bool m_IsDisposed;
 
         private ICommand m_AssignValueCommand;
+
+        /// <summary>
+        /// Creates the assign-value command over the host's editable value.
+        /// </summary>
+        public unsafe TapTipTreatmentEditor(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableTapTipTreatment* model)
+            : base(model)
+        {
+            m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnAssignValueCommand);
+            RegisterPropertyDestroyer(DestroyAssignValueCommandProperty);
+        }
 
         [DisplayName("AssignValueCommand")]
         [Browsable(false)]
@@ -46,10 +56,27 @@ namespace ManagedUI.Interop
             GC.KeepAlive(this);
         }
 
-        public override DesignerViewModel.TapTipTreatment Value
+        /// <summary>
+        /// The value is the host's, read and written under the name Value; the model observer raises its
+        /// changes.
+        /// </summary>
+        public override unsafe DesignerViewModel.TapTipTreatment Value
         {
-            get;
-            set;
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<DesignerViewModel.TapTipTreatment>("Value"); }
+            set { global::NativeHost.Native.Of(RawNativeModel)["Value"] = value; }
+        }
+
+        /// <summary>
+        /// Called by the value observers with one element of the host's list, whose value is its Value.
+        /// </summary>
+        protected override unsafe void AddCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<DesignerViewModel.TapTipTreatment> collection, NativeLayouts.TapTipTreatmentNativeValue* spValue)
+        {
+            collection.Add(global::NativeHost.Native.Of(*(void**)spValue).Get<DesignerViewModel.TapTipTreatment>("Value"));
+        }
+
+        protected override unsafe void RemoveCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<DesignerViewModel.TapTipTreatment> collection, NativeLayouts.TapTipTreatmentNativeValue* spValue)
+        {
+            collection.Remove(global::NativeHost.Native.Of(*(void**)spValue).Get<DesignerViewModel.TapTipTreatment>("Value"));
         }
 
         private void  OnAssignValueCommand(string value)

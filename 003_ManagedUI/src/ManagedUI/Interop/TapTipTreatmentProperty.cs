@@ -26,6 +26,23 @@ namespace ManagedUI.Interop
 		/// </summary>
 		protected abstract unsafe void AddCollectionValue(ObservableCollection<DesignerViewModel.TapTipTreatment> collection, NativeLayouts.TapTipTreatmentNativeValue* spValue);
 		protected abstract unsafe void RemoveCollectionValue(ObservableCollection<DesignerViewModel.TapTipTreatment> collection, NativeLayouts.TapTipTreatmentNativeValue* spValue);
+
+		/// <summary>
+		/// Creates the editor's commands and fills its standard and recent values from the host's
+		/// lists of those names; the value observers keep them in step with the host.
+		/// </summary>
+		protected unsafe TapTipTreatmentProperty(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableTapTipTreatment* model)
+			: base(model)
+		{
+			global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+			m_EnterKeyCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("EnterKey"));
+			RegisterPropertyDestroyer(DestroyEnterKeyCommandProperty);
+			m_DeleteCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(value => host.Invoke("Delete", value));
+			m_StandardValues = new ObservableCollection<DesignerViewModel.TapTipTreatment>();
+			m_RecentValues = new ObservableCollection<DesignerViewModel.TapTipTreatment>();
+			m_spStandardValuesObserver = new TapTipTreatmentValuesObserver(global::Module1.ObserveValues<TapTipTreatmentNativeValues, NativeLayouts.TapTipTreatmentNativeValue>(model, "StandardValues", spValue => AddCollectionValue(m_StandardValues, spValue), spValue => RemoveCollectionValue(m_StandardValues, spValue)));
+			m_spRecentValuesObserver = new TapTipTreatmentValuesObserver(global::Module1.ObserveValues<TapTipTreatmentNativeValues, NativeLayouts.TapTipTreatmentNativeValue>(model, "RecentValues", spValue => AddCollectionValue(m_RecentValues, spValue), spValue => RemoveCollectionValue(m_RecentValues, spValue)));
+		}
 		/// <summary>
 		/// Each observer is detached from native notifications before its pointer is reset, so no
 		/// callback reaches a released observer.

@@ -9,14 +9,24 @@ using PelroLin.ViewModels.MillToolDesigner;
 namespace ManagedUI.Interop
 {
     /// <summary>
-    /// Thread-form editor that parses assigned enum names; Value here is its own auto-property, not
-    /// the base field.
+    /// Thread-form editor that parses assigned enum names; Value here is the host's, not the base
+    /// field.
     /// </summary>
     public class ThreadFormValueEditor:ThreadFormValueEditorBase
     {
         private bool m_IsDisposed;
 
         private ICommand m_AssignValueCommand;
+
+        /// <summary>
+        /// Creates the assign-value command over the host's editable value.
+        /// </summary>
+        public unsafe ThreadFormValueEditor(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableThreadForm* model)
+            : base(model)
+        {
+            m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(OnAssignValueCommand);
+            RegisterPropertyDestroyer(DestroyAssignValueCommandProperty);
+        }
 
         [DisplayName("AssignValueCommand")]
         [Browsable(false)]
@@ -44,13 +54,26 @@ namespace ManagedUI.Interop
         }
 
         /// <summary>
-        /// This auto-property hides the base storage, so the base getter and DebuggerDisplay both
-        /// see this value.
+        /// The value is the host's, read and written under the name Value; the model observer raises its
+        /// changes.
         /// </summary>
-        public override DesignerViewModel.ThreadForm Value
+        public override unsafe DesignerViewModel.ThreadForm Value
         {
-            get;
-            set;
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<DesignerViewModel.ThreadForm>("Value"); }
+            set { global::NativeHost.Native.Of(RawNativeModel)["Value"] = value; }
+        }
+
+        /// <summary>
+        /// Called by the value observers with one element of the host's list, whose value is its Value.
+        /// </summary>
+        protected override unsafe void AddCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<DesignerViewModel.ThreadForm> collection, NativeThreadFormValue* spValue)
+        {
+            collection.Add(global::NativeHost.Native.Of(*(void**)spValue).Get<DesignerViewModel.ThreadForm>("Value"));
+        }
+
+        protected override unsafe void RemoveCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<DesignerViewModel.ThreadForm> collection, NativeThreadFormValue* spValue)
+        {
+            collection.Remove(global::NativeHost.Native.Of(*(void**)spValue).Get<DesignerViewModel.ThreadForm>("Value"));
         }
 
         private void  OnAssignValueCommand(string value)

@@ -38,6 +38,23 @@ namespace ManagedUI.Interop
         protected abstract unsafe void RemoveCollectionValue(ObservableCollection<DesignerViewModel.ThreadForm> collection, NativeThreadFormValue* spValue);
 
         /// <summary>
+        /// Creates the editor's commands and fills its standard and recent values from the host's
+        /// lists of those names; the value observers keep them in step with the host.
+        /// </summary>
+        protected unsafe ThreadFormValueEditorBase(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableThreadForm* model)
+            : base(model)
+        {
+            global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+            m_EnterKeyCommand = new global::ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("EnterKey"));
+            RegisterPropertyDestroyer(DestroyEnterKeyCommandProperty);
+            m_DeleteCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<object>(value => host.Invoke("Delete", value));
+            m_StandardValues = new ObservableCollection<DesignerViewModel.ThreadForm>();
+            m_RecentValues = new ObservableCollection<DesignerViewModel.ThreadForm>();
+            m_spStandardValuesObserver = new ValuesObserverHandle(global::Module1.ObserveValues<global::NativeValuesCollection, NativeThreadFormValue>(model, "StandardValues", spValue => AddCollectionValue(m_StandardValues, spValue), spValue => RemoveCollectionValue(m_StandardValues, spValue)));
+            m_spRecentValuesObserver = new ValuesObserverHandle(global::Module1.ObserveValues<global::NativeValuesCollection, NativeThreadFormValue>(model, "RecentValues", spValue => AddCollectionValue(m_RecentValues, spValue), spValue => RemoveCollectionValue(m_RecentValues, spValue)));
+        }
+
+        /// <summary>
         /// Each collection is released through its observer before that observer is reset, since
         /// reset would drop the pointer release needs.
         /// </summary>

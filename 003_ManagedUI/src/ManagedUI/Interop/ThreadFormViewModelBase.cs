@@ -75,9 +75,9 @@ namespace ManagedUI.Interop
             raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
 
-        public virtual bool HasErrors
+        public unsafe virtual bool HasErrors
         {
-            get;
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors"); }
         }
 
         public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
@@ -115,9 +115,9 @@ namespace ManagedUI.Interop
             raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
         }
 
-        public bool IsInvalid
+        public unsafe bool IsInvalid
         {
-            get;
+            get { return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("IsInvalid"); }
         }
 
         [Browsable(false)]
@@ -131,6 +131,29 @@ namespace ManagedUI.Interop
                 GC.KeepAlive(this);
                 return ptr;
             }
+        }
+
+        /// <summary>
+        /// Holds the native thread form and observes it: each change of a host value is raised
+        /// under its name.
+        /// </summary>
+        protected unsafe ThreadFormViewModelBase(global::Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableThreadForm* model)
+        {
+            m_spNativeModel = new global::ThreadFormNativeHandle(model);
+            m_spModelObserver = new global::ModelObserverHandle2(global::Module1.Observe<global::System.IntPtr>(model, RaisePropertyChanged));
+            m_pModelProxy = (global::IObservableModelProxy*)model;
+        }
+
+        /// <summary>
+        /// Releases every registered property, then lets go of the native thread form.
+        /// </summary>
+        private void OnDispose()
+        {
+            Action propertyDestroyer = m_PropertyDestroyer;
+            m_PropertyDestroyer = null;
+            propertyDestroyer?.Invoke();
+            m_spNativeModel.reset();
+            m_IsDisposed = true;
         }
 
         protected void RegisterPropertyDestroyer(Action destroyer)

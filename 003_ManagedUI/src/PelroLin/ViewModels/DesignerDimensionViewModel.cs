@@ -1,20 +1,11 @@
 namespace PelroLin.ViewModels
 {
-    using CNCSoftware.Controls.Selectors;
-    using CNCSoftware.Controls.Validation;
-    using CNCSoftware.MVVM.Commands;
-    using Cnc.Tool.Applets.Base;
-    using Cnc.Tool.Applets.Common;
     using Cnc.Tool.Applets.Observable;
-    using Cnc.Tool.Base.Commands;
     using ManagedUI.Interop;
     using System;
     using System.Diagnostics.CodeAnalysis;
     using PelroLin;
     using System.Windows.Input;
-    using CNCSoftware.Controls;
-    using Cnc.Tool.Applets.Observable.ViewModels;
-    using XamlAnimatedGif.Extensions;
     using System.ComponentModel;
 
     ///<summary>
@@ -32,6 +23,24 @@ namespace PelroLin.ViewModels
         private System.Windows.Input.ICommand m_GotFocusCommand;
         private System.Windows.Input.ICommand m_LostFocusCommand;
         private EditableDoubleViewModel m_Value;
+
+        /// <summary>
+        /// Creates the pick and focus commands (host work) and the value over the host's dimension;
+        /// each is released by its destroyer.
+        /// </summary>
+        public unsafe DesignerDimensionViewModel(IDesignerDimension* model)
+            : base(model)
+        {
+            NativeHost.HostModel host = NativeHost.Native.Of(model);
+            m_SelectValueCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("SelectValue"));
+            RegisterPropertyDestroyer(DestroySelectValueCommandProperty);
+            m_GotFocusCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("GotFocus"));
+            RegisterPropertyDestroyer(DestroyGotFocusCommandProperty);
+            m_LostFocusCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("LostFocus"));
+            RegisterPropertyDestroyer(DestroyLostFocusCommandProperty);
+            m_Value = new EditableDoubleViewModel(host.Child("Value"));
+            RegisterPropertyDestroyer(DestroyValueProperty);
+        }
 
         /// <summary>
         /// Disposes this instance.
@@ -120,6 +129,14 @@ namespace PelroLin.ViewModels
             if (oldValue is IDisposable)
                 ((IDisposable)oldValue).Dispose();
             GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Gets the Value property value.
+        /// </summary>
+        public EditableDoubleViewModel Value
+        {
+            get { return m_Value; }
         }
 
         /// <summary>

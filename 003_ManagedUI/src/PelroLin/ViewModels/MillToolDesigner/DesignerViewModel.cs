@@ -21,6 +21,209 @@ namespace PelroLin.ViewModels.MillToolDesigner
     private bool m_IsDisposed = false;
 
     /// <summary>
+    /// Creates the commands, the values, the dimensions, the editors and the lists over the host's
+    /// designer, each released by its destroyer; the commands without a handler are host work. The
+    /// type groups are the host's; the tool type selects one. The tool tab's values decide how far
+    /// the wizard may go.
+    /// </summary>
+    public unsafe DesignerViewModel(Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner* model)
+      : base(model)
+    {
+      NativeHost.HostModel host = NativeHost.Native.Of(model);
+      this.m_ImportGeometryFromFileCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ImportGeometryFromFile"));
+      this.RegisterPropertyDestroyer(this.DestroyImportGeometryFromFileCommandProperty);
+      this.m_BreakAssociationsCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("BreakAssociations"));
+      this.RegisterPropertyDestroyer(this.DestroyBreakAssociationsCommandProperty);
+      this.m_DropAntiCollisionModelCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("DropAntiCollisionModel"));
+      this.RegisterPropertyDestroyer(this.DestroyDropAntiCollisionModelCommandProperty);
+      this.m_ImportGeometryFromLevelCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ImportGeometryFromLevel"));
+      this.RegisterPropertyDestroyer(this.DestroyImportGeometryFromLevelCommandProperty);
+      this.m_ExportGeometryToLevelCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ExportGeometryToLevel"));
+      this.RegisterPropertyDestroyer(this.DestroyExportGeometryToLevelCommandProperty);
+      this.m_SelectShoulderTaperLineCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("SelectShoulderTaperLine"));
+      this.RegisterPropertyDestroyer(this.DestroySelectShoulderTaperLineCommandProperty);
+      this.m_SelectShoulderTaperTwoPointsCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("SelectShoulderTaperTwoPoints"));
+      this.RegisterPropertyDestroyer(this.DestroySelectShoulderTaperTwoPointsCommandProperty);
+      this.m_ToggleViewCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ToggleView"));
+      this.RegisterPropertyDestroyer(this.DestroyToggleViewCommandProperty);
+      this.m_CalculateFeedsAndSpeedsCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("CalculateFeedsAndSpeeds"));
+      this.RegisterPropertyDestroyer(this.DestroyCalculateFeedsAndSpeedsCommandProperty);
+      this.m_ToolTabGotFocusCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ToolTabGotFocus"));
+      this.RegisterPropertyDestroyer(this.DestroyToolTabGotFocusCommandProperty);
+      this.m_GeometryTabGotFocusCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("GeometryTabGotFocus"));
+      this.RegisterPropertyDestroyer(this.DestroyGeometryTabGotFocusCommandProperty);
+      this.m_ParametersTabGotFocusCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("ParametersTabGotFocus"));
+      this.RegisterPropertyDestroyer(this.DestroyParametersTabGotFocusCommandProperty);
+      this.m_CoolantTabGotFocusCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("CoolantTabGotFocus"));
+      this.RegisterPropertyDestroyer(this.DestroyCoolantTabGotFocusCommandProperty);
+      this.m_NameGotFocusCommand = new ManagedUI.Controls.Commands.DelegateCommand(() => host.Invoke("NameGotFocus"));
+      this.RegisterPropertyDestroyer(this.DestroyNameGotFocusCommandProperty);
+      this.m_WizardBackCommand = new ManagedUI.Controls.Commands.DelegateCommand(this.OnWizardBackCommand, this.CanWizardBackCommand);
+      this.RegisterPropertyDestroyer(this.DestroyWizardBackCommandProperty);
+      this.m_WizardNextCommand = new ManagedUI.Controls.Commands.DelegateCommand(this.OnWizardNextCommand, this.CanWizardNextCommand);
+      this.RegisterPropertyDestroyer(this.DestroyWizardNextCommandProperty);
+      this.m_ShowToolTabWarning = new EditableBoolViewModel(host.Child("ShowToolTabWarning"));
+      this.RegisterPropertyDestroyer(this.DestroyShowToolTabWarningProperty);
+      this.m_ShowParametersTabWarning = new EditableBoolViewModel(host.Child("ShowParametersTabWarning"));
+      this.RegisterPropertyDestroyer(this.DestroyShowParametersTabWarningProperty);
+      this.m_ToolNumber = new EditableIntViewModel(host.Child("ToolNumber"));
+      this.RegisterPropertyDestroyer(this.DestroyToolNumberProperty);
+      this.m_HeadNumber = new EditableIntViewModel(host.Child("HeadNumber"));
+      this.RegisterPropertyDestroyer(this.DestroyHeadNumberProperty);
+      this.m_CatalogManufacturers = new CatalogManufacturerListViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.ICatalogManufacturerList>(host.Child("CatalogManufacturers")));
+      this.RegisterPropertyDestroyer(this.DestroyCatalogManufacturersProperty);
+      this.m_ManufacturerCode = new EditableStringViewModel(host.Child("ManufacturerCode"));
+      this.RegisterPropertyDestroyer(this.DestroyManufacturerCodeProperty);
+      this.m_CatalogGrades = new CatalogGradeListViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IEditableCatalogItemList>(host.Child("CatalogGrades")));
+      this.RegisterPropertyDestroyer(this.DestroyCatalogGradesProperty);
+      this.m_HelixAngle = new EditableDoubleViewModel(host.Child("HelixAngle"));
+      this.RegisterPropertyDestroyer(this.DestroyHelixAngleProperty);
+      this.m_DefineHelixAs = new EditableHelixTypeViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableHelixType>(host.Child("DefineHelixAs")));
+      this.RegisterPropertyDestroyer(this.DestroyDefineHelixAsProperty);
+      this.m_IsVariablePitch = new EditableBoolViewModel(host.Child("IsVariablePitch"));
+      this.RegisterPropertyDestroyer(this.DestroyIsVariablePitchProperty);
+      this.m_RequiredPilotDiameter = new EditableDoubleViewModel(host.Child("RequiredPilotDiameter"));
+      this.RegisterPropertyDestroyer(this.DestroyRequiredPilotDiameterProperty);
+      this.m_Chuck = new EditableStringViewModel(host.Child("Chuck"));
+      this.RegisterPropertyDestroyer(this.DestroyChuckProperty);
+      this.m_Scalable = new EditableBoolViewModel(host.Child("Scalable"));
+      this.RegisterPropertyDestroyer(this.DestroyScalableProperty);
+      this.m_OverallLength = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("OverallLength")));
+      this.RegisterPropertyDestroyer(this.DestroyOverallLengthProperty);
+      this.m_CuttingLength = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("CuttingLength")));
+      this.RegisterPropertyDestroyer(this.DestroyCuttingLengthProperty);
+      this.m_PrimaryDiameter = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("PrimaryDiameter")));
+      this.RegisterPropertyDestroyer(this.DestroyPrimaryDiameterProperty);
+      this.m_SecondaryDiameter = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("SecondaryDiameter")));
+      this.RegisterPropertyDestroyer(this.DestroySecondaryDiameterProperty);
+      this.m_SecondaryLength = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("SecondaryLength")));
+      this.RegisterPropertyDestroyer(this.DestroySecondaryLengthProperty);
+      this.m_PrimaryAngle = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("PrimaryAngle")));
+      this.RegisterPropertyDestroyer(this.DestroyPrimaryAngleProperty);
+      this.m_SecondaryAngle = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("SecondaryAngle")));
+      this.RegisterPropertyDestroyer(this.DestroySecondaryAngleProperty);
+      this.m_TertiaryAngle = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("TertiaryAngle")));
+      this.RegisterPropertyDestroyer(this.DestroyTertiaryAngleProperty);
+      this.m_PrimaryCornerRadius = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("PrimaryCornerRadius")));
+      this.RegisterPropertyDestroyer(this.DestroyPrimaryCornerRadiusProperty);
+      this.m_SecondaryCornerRadius = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("SecondaryCornerRadius")));
+      this.RegisterPropertyDestroyer(this.DestroySecondaryCornerRadiusProperty);
+      this.m_TertiaryCornerRadius = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("TertiaryCornerRadius")));
+      this.RegisterPropertyDestroyer(this.DestroyTertiaryCornerRadiusProperty);
+      this.m_PrimaryChamferLength = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("PrimaryChamferLength")));
+      this.RegisterPropertyDestroyer(this.DestroyPrimaryChamferLengthProperty);
+      this.m_SecondaryChamferLength = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("SecondaryChamferLength")));
+      this.RegisterPropertyDestroyer(this.DestroySecondaryChamferLengthProperty);
+      this.m_IsTapLeftHanded = new EditableBoolViewModel(host.Child("IsTapLeftHanded"));
+      this.RegisterPropertyDestroyer(this.DestroyIsTapLeftHandedProperty);
+      this.m_DefineTapTipTreatmentAs = new EditableTapTipTreatmentViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableTapTipTreatment>(host.Child("DefineTapTipTreatmentAs")));
+      this.RegisterPropertyDestroyer(this.DestroyDefineTapTipTreatmentAsProperty);
+      this.m_DefineThreadFormAs = new EditableThreadFormViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableThreadForm>(host.Child("DefineThreadFormAs")));
+      this.RegisterPropertyDestroyer(this.DestroyDefineThreadFormAsProperty);
+      this.m_ThreadInfo = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("ThreadInfo")));
+      this.RegisterPropertyDestroyer(this.DestroyThreadInfoProperty);
+      this.m_DefinePrimaryCornerTreatmentAs = new EditableCornerTreatmentViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableCornerTreatment>(host.Child("DefinePrimaryCornerTreatmentAs")));
+      this.RegisterPropertyDestroyer(this.DestroyDefinePrimaryCornerTreatmentAsProperty);
+      this.m_DefineSecondaryCornerTreatmentAs = new EditableCornerTreatmentViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableCornerTreatment>(host.Child("DefineSecondaryCornerTreatmentAs")));
+      this.RegisterPropertyDestroyer(this.DestroyDefineSecondaryCornerTreatmentAsProperty);
+      this.m_ShoulderLength = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("ShoulderLength")));
+      this.RegisterPropertyDestroyer(this.DestroyShoulderLengthProperty);
+      this.m_ShoulderDiameter = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("ShoulderDiameter")));
+      this.RegisterPropertyDestroyer(this.DestroyShoulderDiameterProperty);
+      this.m_ShankDiameter = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("ShankDiameter")));
+      this.RegisterPropertyDestroyer(this.DestroyShankDiameterProperty);
+      this.m_DefineShankStyleAs = new EditableShankStyleViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableShankStyle>(host.Child("DefineShankStyleAs")));
+      this.RegisterPropertyDestroyer(this.DestroyDefineShankStyleAsProperty);
+      this.m_TaperLength = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("TaperLength")));
+      this.RegisterPropertyDestroyer(this.DestroyTaperLengthProperty);
+      this.m_TaperAngle = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("TaperAngle")));
+      this.RegisterPropertyDestroyer(this.DestroyTaperAngleProperty);
+      this.m_NeckDiameter = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("NeckDiameter")));
+      this.RegisterPropertyDestroyer(this.DestroyNeckDiameterProperty);
+      this.m_NeckLength = new DesignerDimensionViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.IDesignerDimension>(host.Child("NeckLength")));
+      this.RegisterPropertyDestroyer(this.DestroyNeckLengthProperty);
+      this.m_RenderAntiCollisionModelAs = new EditableModelRenderingViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableModelRendering>(host.Child("RenderAntiCollisionModelAs")));
+      this.RegisterPropertyDestroyer(this.DestroyRenderAntiCollisionModelAsProperty);
+      this.m_RenderParametricModelAs = new EditableModelRenderingViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableModelRendering>(host.Child("RenderParametricModelAs")));
+      this.RegisterPropertyDestroyer(this.DestroyRenderParametricModelAsProperty);
+      this.m_MaximumCuttingDeviation = new EditableDoubleViewModel(host.Child("MaximumCuttingDeviation"));
+      this.RegisterPropertyDestroyer(this.DestroyMaximumCuttingDeviationProperty);
+      this.m_ModelOpacity = new EditableDoubleViewModel(host.Child("ModelOpacity"));
+      this.RegisterPropertyDestroyer(this.DestroyModelOpacityProperty);
+      this.m_StandardSizeTools = new StandardSizeToolListViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.MillToolDesigner.Observable.IStandardSizeToolList>(host.Child("StandardSizeTools")));
+      this.RegisterPropertyDestroyer(this.DestroyStandardSizeToolsProperty);
+      this.m_LengthOffset = new EditableIntViewModel(host.Child("LengthOffset"));
+      this.RegisterPropertyDestroyer(this.DestroyLengthOffsetProperty);
+      this.m_DiameterOffset = new EditableIntViewModel(host.Child("DiameterOffset"));
+      this.RegisterPropertyDestroyer(this.DestroyDiameterOffsetProperty);
+      this.m_SurfaceFeetPerMinute = new EditableDoubleViewModel(host.Child("SurfaceFeetPerMinute"));
+      this.RegisterPropertyDestroyer(this.DestroySurfaceFeetPerMinuteProperty);
+      this.m_FeedPerTooth = new EditableDoubleViewModel(host.Child("FeedPerTooth"));
+      this.RegisterPropertyDestroyer(this.DestroyFeedPerToothProperty);
+      this.m_NumberOfFlutes = new EditableIntViewModel(host.Child("NumberOfFlutes"));
+      this.RegisterPropertyDestroyer(this.DestroyNumberOfFlutesProperty);
+      this.m_FeedRate = new EditableDoubleViewModel(host.Child("FeedRate"));
+      this.RegisterPropertyDestroyer(this.DestroyFeedRateProperty);
+      this.m_PlungeRate = new EditableDoubleViewModel(host.Child("PlungeRate"));
+      this.RegisterPropertyDestroyer(this.DestroyPlungeRateProperty);
+      this.m_RetractRate = new EditableDoubleViewModel(host.Child("RetractRate"));
+      this.RegisterPropertyDestroyer(this.DestroyRetractRateProperty);
+      this.m_SpindleSpeed = new EditableIntViewModel(host.Child("SpindleSpeed"));
+      this.RegisterPropertyDestroyer(this.DestroySpindleSpeedProperty);
+      this.m_CatalogToolMaterials = new CatalogToolMaterialListViewModel(NativeHost.Native.Wrap<Cnc.Tool.Applets.Observable.ICatalogItemList>(host.Child("CatalogToolMaterials")));
+      this.RegisterPropertyDestroyer(this.DestroyCatalogToolMaterialsProperty);
+      this.m_CuttingSpeedAdjustment = new EditableDoubleViewModel(host.Child("CuttingSpeedAdjustment"));
+      this.RegisterPropertyDestroyer(this.DestroyCuttingSpeedAdjustmentProperty);
+      this.m_FeedPerToothAdjustment = new EditableDoubleViewModel(host.Child("FeedPerToothAdjustment"));
+      this.RegisterPropertyDestroyer(this.DestroyFeedPerToothAdjustmentProperty);
+      this.m_Peck1 = new EditableDoubleViewModel(host.Child("Peck1"));
+      this.RegisterPropertyDestroyer(this.DestroyPeck1Property);
+      this.m_Peck2 = new EditableDoubleViewModel(host.Child("Peck2"));
+      this.RegisterPropertyDestroyer(this.DestroyPeck2Property);
+      this.m_PeckClearance = new EditableDoubleViewModel(host.Child("PeckClearance"));
+      this.RegisterPropertyDestroyer(this.DestroyPeckClearanceProperty);
+      this.m_Dwell = new EditableDoubleViewModel(host.Child("Dwell"));
+      this.RegisterPropertyDestroyer(this.DestroyDwellProperty);
+      this.m_ChipBreak = new EditableDoubleViewModel(host.Child("ChipBreak"));
+      this.RegisterPropertyDestroyer(this.DestroyChipBreakProperty);
+      this.SetCatalogItemReference(ref this.m_CycleReferences, NativeHost.Native.Wrap<ICatalogItemReferenceCollection>(host.Child("CycleReferences")));
+      this.RegisterPropertyDestroyer(this.DestroyCycleReferencesProperty);
+      this.m_IsRoughingTool = new EditableBoolViewModel(host.Child("IsRoughingTool"));
+      this.RegisterPropertyDestroyer(this.DestroyIsRoughingToolProperty);
+      this.m_IsFinishingTool = new EditableBoolViewModel(host.Child("IsFinishingTool"));
+      this.RegisterPropertyDestroyer(this.DestroyIsFinishingToolProperty);
+      this.m_RoughXYStepoverPercent = new EditableDoubleViewModel(host.Child("RoughXYStepoverPercent"));
+      this.RegisterPropertyDestroyer(this.DestroyRoughXYStepoverPercentProperty);
+      this.m_RoughXYStepoverValue = new EditableDoubleViewModel(host.Child("RoughXYStepoverValue"));
+      this.RegisterPropertyDestroyer(this.DestroyRoughXYStepoverValueProperty);
+      this.m_RoughZStepdownPercent = new EditableDoubleViewModel(host.Child("RoughZStepdownPercent"));
+      this.RegisterPropertyDestroyer(this.DestroyRoughZStepdownPercentProperty);
+      this.m_RoughZStepdownValue = new EditableDoubleViewModel(host.Child("RoughZStepdownValue"));
+      this.RegisterPropertyDestroyer(this.DestroyRoughZStepdownValueProperty);
+      this.m_FinishXYStepoverPercent = new EditableDoubleViewModel(host.Child("FinishXYStepoverPercent"));
+      this.RegisterPropertyDestroyer(this.DestroyFinishXYStepoverPercentProperty);
+      this.m_FinishXYStepoverValue = new EditableDoubleViewModel(host.Child("FinishXYStepoverValue"));
+      this.RegisterPropertyDestroyer(this.DestroyFinishXYStepoverValueProperty);
+      this.m_FinishZStepdownPercent = new EditableDoubleViewModel(host.Child("FinishZStepdownPercent"));
+      this.RegisterPropertyDestroyer(this.DestroyFinishZStepdownPercentProperty);
+      this.m_FinishZStepdownValue = new EditableDoubleViewModel(host.Child("FinishZStepdownValue"));
+      this.RegisterPropertyDestroyer(this.DestroyFinishZStepdownValueProperty);
+      this.SetCoolantReference(ref this.m_StandardCoolant, NativeHost.Native.Wrap<IToolCoolantReferenceCollection>(host.Child("StandardCoolant")));
+      this.RegisterPropertyDestroyer(this.DestroyStandardCoolantProperty);
+      this.SetCoolantReference(ref this.m_CustomCoolant, NativeHost.Native.Wrap<IToolCoolantReferenceCollection>(host.Child("CustomCoolant")));
+      this.RegisterPropertyDestroyer(this.DestroyCustomCoolantProperty);
+      this.TypeGroupItems = host.Child("TypeGroupItems").Items.Select(item => new TypeGroupItem(item.Get<Type>("DefineToolAs"), item.Get<TypeGroup>("GroupTypeBy"))).ToList();
+      this.HelixTypes = (HelixType[])Enum.GetValues(typeof(HelixType));
+      this.ThreadForms = (ThreadForm[])Enum.GetValues(typeof(ThreadForm));
+      this.SpindleDirections = (SpindleDirection[])Enum.GetValues(typeof(SpindleDirection));
+      this.SetSelectedTypeGroupItemFromDefineToolAs();
+      this.m_TabValidFunctions = new List<System.Func<bool>> { this.IsToolTabValid, this.IsGeometryTabValid, this.IsParametersTabValid, this.IsCoolantTabValid };
+      foreach (INotifyPropertyChanged value in new INotifyPropertyChanged[] { this.m_ToolNumber, this.m_LengthOffset, this.m_DiameterOffset, this.m_HeadNumber, this.m_ManufacturerCode, this.m_HelixAngle, this.m_RequiredPilotDiameter, this.m_Chuck })
+        value.PropertyChanged += this.UpdateMaxWizardTabIndex;
+      this.UpdateMaxWizardTabIndex(this, null);
+    }
+
+    /// <summary>
     /// A method to dispose of the instance.
     /// </summary>
     /// <param name="disposing">True if called from Dispose() or false if called from the finalizer.</param>
@@ -1023,6 +1226,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
       // Guard to detect redundancy.
       private bool m_IsDisposed = false;
 
+      public unsafe EditableModelRenderingViewModel(Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableModelRendering* model)
+        : base(model)
+      {
+      }
+
       /// <summary>
       /// A method to dispose of the instance.
       /// </summary>
@@ -1071,6 +1279,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
 
       // Guard to detect redundancy.
       private bool m_IsDisposed = false;
+
+      public unsafe EditableHelixTypeViewModel(Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableHelixType* model)
+        : base(model)
+      {
+      }
 
       /// <summary>
       /// A method to dispose of the instance.
@@ -1121,6 +1334,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
       // Guard to detect redundancy.
       private bool m_IsDisposed = false;
 
+      public unsafe EditableTapTipTreatmentViewModel(Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableTapTipTreatment* model)
+        : base(model)
+      {
+      }
+
       /// <summary>
       /// A method to dispose of the instance.
       /// </summary>
@@ -1169,6 +1387,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
 
       // Guard to detect redundancy.
       private bool m_IsDisposed = false;
+
+      public unsafe EditableThreadFormViewModel(Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableThreadForm* model)
+        : base(model)
+      {
+      }
 
       /// <summary>
       /// A method to dispose of the instance.
@@ -1219,6 +1442,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
       // Guard to detect redundancy.
       private bool m_IsDisposed = false;
 
+      public unsafe EditableCornerTreatmentViewModel(Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableCornerTreatment* model)
+        : base(model)
+      {
+      }
+
       /// <summary>
       /// A method to dispose of the instance.
       /// </summary>
@@ -1268,6 +1496,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
       // Guard to detect redundancy.
       private bool m_IsDisposed = false;
 
+      public unsafe EditableShankStyleViewModel(Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableShankStyle* model)
+        : base(model)
+      {
+      }
+
       /// <summary>
       /// A method to dispose of the instance.
       /// </summary>
@@ -1316,6 +1549,11 @@ namespace PelroLin.ViewModels.MillToolDesigner
 
       // Guard to detect redundancy.
       private bool m_IsDisposed = false;
+
+      public unsafe EditableCustomGeometrySourceViewModel(Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner.IEditableCustomGeometrySource* model)
+        : base(model)
+      {
+      }
 
       /// <summary>
       /// A method to dispose of the instance.
@@ -1631,6 +1869,24 @@ namespace PelroLin.ViewModels.MillToolDesigner
       }
     }
 
+    /// <summary>
+    /// The selected tab is the host's; the model observer raises its changes.
+    /// </summary>
+    public unsafe DesignerTab SelectedTab
+    {
+      get { return NativeHost.Native.Of(this.RawNativeModel).Get<DesignerTab>("SelectedTab"); }
+      set { NativeHost.Native.Of(this.RawNativeModel)["SelectedTab"] = value; }
+    }
+
+    /// <summary>
+    /// The tool type is the host's; the model observer raises its changes.
+    /// </summary>
+    public unsafe Type DefineToolAs
+    {
+      get { return NativeHost.Native.Of(this.RawNativeModel).Get<Type>("DefineToolAs"); }
+      set { NativeHost.Native.Of(this.RawNativeModel)["DefineToolAs"] = value; }
+    }
+
     #region HelixTypes
 
     private IEnumerable<HelixType> m_HelixTypes;
@@ -1754,6 +2010,18 @@ namespace PelroLin.ViewModels.MillToolDesigner
     }
     #endregion
 
+    /// <summary>
+    /// The wizard may go as far as the first tab that is not valid; with every tab valid there is
+    /// no limit (null).
+    /// </summary>
+    private void UpdateMaxWizardTabIndex(object sender, PropertyChangedEventArgs e)
+    {
+      int firstInvalidTab = this.m_TabValidFunctions.FindIndex(isTabValid => !isTabValid());
+      int? maxWizardTabIndex = firstInvalidTab < 0 ? (int?)null : firstInvalidTab;
+      if (maxWizardTabIndex != this.m_MaxWizardTabIndex)
+        this.MaxWizardTabIndex = maxWizardTabIndex;
+    }
+
     #region SetSelectedTypeGroupItemFromDefineToolAs
 
     /// <summary>
@@ -1770,6 +2038,19 @@ namespace PelroLin.ViewModels.MillToolDesigner
         if (item.DefineToolAs == this.DefineToolAs)
           this.SelectedTypeGroupItem = item;
       }
+    }
+    #endregion
+
+    #region IsToolTabValid
+
+    /// <summary>
+    /// Valid while none of the tool tab's values is invalid in the host's view.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    private bool IsToolTabValid()
+    {
+      return !(this.ToolNumber.IsInvalid || this.LengthOffset.IsInvalid || this.DiameterOffset.IsInvalid || this.HeadNumber.IsInvalid
+        || this.ManufacturerCode.IsInvalid || this.HelixAngle.IsInvalid || this.RequiredPilotDiameter.IsInvalid || this.Chuck.IsInvalid);
     }
     #endregion
 
