@@ -32,6 +32,8 @@ internal static unsafe partial class Program
         ["ProcessEditor"] = host => new PelroLin.ViewModels.SaveAsGeometry.ProcessEditorViewModel(new PelroLin.Implementations.SaveAsGeometry.ProcessEditorModel(host)),
         ["SaveToLibrary"] = host => new PelroLin.Interop.SaveToLibraryManagerViewModel(Native.Wrap<ISaveToLibraryManager>(host)),
         ["SaveAsGeometry"] = host => new PelroLin.Interop.SaveAsGeometryManagerViewModel(Native.Wrap<ISaveAsGeometryManager>(host)),
+        ["MillToolAssemblyDesigner"] = host => new PelroLin.Interop.MillToolAssemblyDesignerManagerViewModel(Native.Wrap<IMillToolAssemblyDesignerManager>(host)),
+        ["MillDetailsPaneParameters"] = host => new PelroLin.Interop.MillDetailsPaneParametersViewModel(Native.Wrap<IMillDetailsPaneParameters>(host)),
     };
 
     /// <summary>

@@ -33,6 +33,17 @@ namespace ManagedUI.Interop
 
 		private readonly List<Delegate> m_PropertyDestroyers;
 
+		/// <summary>
+		/// Holds the native parameters and observes them: each change of a host value is raised
+		/// under its name.
+		/// </summary>
+		protected unsafe MillDetailsPaneViewModelBase(global::IMillDetailsPaneParameters* model)
+		{
+			m_spNativeModel = new global::MillDetailsPaneHandle(model);
+			m_spModelObserverImpl = new global::ModelObserverImplHandle(global::Module1.Observe<NativeModelProxy>(model, RaisePropertyChanged));
+			m_PropertyDestroyers = new List<Delegate>();
+		}
+
 		public virtual event PropertyChangedEventHandler PropertyChanged
 		{
 			// Synchronized locks on this instance, so concurrent subscribers cannot lose each
@@ -97,6 +108,22 @@ namespace ManagedUI.Interop
 		public void RaiseErrorsChanged(string propertyName)
 		{
 			raise_ErrorsChanged(this, new DataErrorsChangedEventArgs(propertyName));
+		}
+
+		/// <summary>
+		/// The host's verdict on the whole pane; no errors are listed per property.
+		/// </summary>
+		public unsafe bool HasErrors
+		{
+			get
+			{
+				return global::NativeHost.Native.Of(RawNativeModel).Get<bool>("HasErrors");
+			}
+		}
+
+		public System.Collections.IEnumerable GetErrors(string propertyName)
+		{
+			return Array.Empty<object>();
 		}
 
 		public unsafe global::IMillDetailsPaneParameters* RawNativeModel

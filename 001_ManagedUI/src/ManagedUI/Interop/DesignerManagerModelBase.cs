@@ -29,6 +29,17 @@ namespace ManagedUI.Interop
         private readonly List<Delegate> m_PropertyDestroyers;
          
         #endregion
+
+        /// <summary>
+        /// Holds the native manager and observes it: each change of a host value is raised under its
+        /// name.
+        /// </summary>
+        protected unsafe DesignerManagerModelBase(global::IMillToolAssemblyDesignerManager* model)
+        {
+            this.m_spNativeModel = new global::DesignerManagerHandle2(model);
+            this.m_spModelObserverImpl = new global::DesignerManagerObserverHandle(global::Module1.Observe<global::DesignerManagerObserverTarget>(model, this.RaisePropertyChanged));
+            this.m_PropertyDestroyers = new List<Delegate>();
+        }
          
         #region Events
         //
@@ -90,6 +101,21 @@ namespace ManagedUI.Interop
         #endregion
          
         #region Properties
+        /// <summary>
+        /// The host's verdict on the whole model; no errors are listed per property.
+        /// </summary>
+        unsafe public bool HasErrors
+        {
+            get {
+                return global::NativeHost.Native.Of(this.RawNativeModel).Get<bool>("HasErrors");
+            }
+        }
+
+        public global::System.Collections.IEnumerable GetErrors(string propertyName)
+        {
+            return Array.Empty<object>();
+        }
+
         unsafe public global::IMillToolAssemblyDesignerManager* RawNativeModel
         {
             get {

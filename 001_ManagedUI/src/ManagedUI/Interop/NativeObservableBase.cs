@@ -29,6 +29,17 @@ namespace ManagedUI.Interop
         private readonly List<Delegate> m_PropertyDestroyers;
          
         #endregion
+
+        /// <summary>
+        /// Holds the native tree item and observes it: each change of a host value is raised under
+        /// its name.
+        /// </summary>
+        protected unsafe NativeObservableBase(global::IMillToolAssemblyTreeItemReference* model)
+        {
+            this.m_spNativeModel = new global::TreeItemReferenceHandle(model);
+            this.m_spModelObserverImpl = new global::TreeItemReferenceObserverHandle(global::Module1.Observe<global::TreeItemObserverTarget>(model, this.RaisePropertyChanged));
+            this.m_PropertyDestroyers = new List<Delegate>();
+        }
          
         #region Events
         public virtual event PropertyChangedEventHandler PropertyChanged {
@@ -89,6 +100,21 @@ namespace ManagedUI.Interop
         #endregion
          
         #region Properties
+        /// <summary>
+        /// The host's verdict on the whole item; no errors are listed per property.
+        /// </summary>
+        unsafe public bool HasErrors
+        {
+            get {
+                return global::NativeHost.Native.Of(this.RawNativeModel).Get<bool>("HasErrors");
+            }
+        }
+
+        public global::System.Collections.IEnumerable GetErrors(string propertyName)
+        {
+            return Array.Empty<object>();
+        }
+
         unsafe public global::IMillToolAssemblyTreeItemReference* RawNativeModel
         {
             get {

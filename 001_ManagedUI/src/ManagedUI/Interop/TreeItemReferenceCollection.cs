@@ -27,6 +27,18 @@ namespace ManagedUI.Interop
         private readonly global::CollectionObserverHandle3 m_spCollectionObserver;
          
         #endregion
+
+        /// <summary>
+        /// One tree item view model per host item, made through the wrapping delegate; the observer
+        /// keeps the items in step with the host list.
+        /// </summary>
+        unsafe public TreeItemReferenceCollection(global::NativeHandleJ* collection)
+            : base(new ObservableCollection<MillToolAssemblyTreeItemReferenceViewModel>())
+        {
+            this.m_ProxyWrapping = proxy => new MillToolAssemblyTreeItemReferenceViewModel(proxy);
+            this.m_spWrapping = new global::CollectionWrappingHandle(global::Module1.Wrap<global::Standard.NativeHandleBlock>(this.m_ProxyWrapping));
+            this.m_spCollectionObserver = new global::CollectionObserverHandle3(global::Module1.ObserveItems<CollectionNative, MillToolAssemblyTreeItemReferenceViewModel>(collection, this.m_spWrapping.GetNativeHandle(), (IList<MillToolAssemblyTreeItemReferenceViewModel>)this.Items));
+        }
          
         #region Methods
         /// <summary>

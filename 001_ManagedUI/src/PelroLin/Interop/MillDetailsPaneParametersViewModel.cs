@@ -9,7 +9,6 @@ namespace PelroLin.Interop
     using global::System.Runtime.InteropServices;
      
     using global::ManagedUI.Interop;
-    using global::MCCoreBase.Interop;
      
 
     
@@ -116,6 +115,25 @@ namespace PelroLin.Interop
         private EditableStringViewModel m_CatalogId;
          
         #endregion
+
+        /// <summary>
+        /// The pane's values over the host's parameters of the selected item; their setters
+        /// register their destroyers.
+        /// </summary>
+        public MillDetailsPaneParametersViewModel(global::IMillDetailsPaneParameters* model)
+            : base(model)
+        {
+            global::NativeHost.HostModel host = global::NativeHost.Native.Of(model);
+            this.OverallLength = new EditableDoubleViewModel(host.Child("OverallLength"));
+            this.CuttingLength = new EditableDoubleViewModel(host.Child("CuttingLength"));
+            this.ToolManufacturer = new EditableStringViewModel(host.Child("ToolManufacturer"));
+            this.Grade = new EditableStringViewModel(host.Child("Grade"));
+            this.ManufacturerToolCode = new EditableStringViewModel(host.Child("ManufacturerToolCode"));
+            this.UpperConnectionSize = new EditableStringViewModel(host.Child("UpperConnectionSize"));
+            this.LowerConnectionSize = new EditableStringViewModel(host.Child("LowerConnectionSize"));
+            this.HolderManufacturer = new EditableStringViewModel(host.Child("HolderManufacturer"));
+            this.CatalogId = new EditableStringViewModel(host.Child("CatalogId"));
+        }
         
         #region Properties
         /// <summary>

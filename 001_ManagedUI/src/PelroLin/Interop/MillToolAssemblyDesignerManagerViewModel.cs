@@ -5,7 +5,9 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Security;
 using System.Windows.Input;
+using ManagedUI.Controls.Commands;
 using ManagedUI.Interop;
+using NativeHost;
 
 namespace PelroLin.Interop
 {
@@ -20,6 +22,32 @@ namespace PelroLin.Interop
         /// flag.
         /// </summary>
         private bool m_IsDisposed;
+        /// <summary>
+        /// Creates the dialog's commands, which ask the host, the assembly name and the tree over the
+        /// host's manager; their setters register their destroyers. New tree items open expanded. The
+        /// details pane over the host's pane is shown here but not owned: whoever takes it from here
+        /// disposes it.
+        /// </summary>
+        public unsafe MillToolAssemblyDesignerManagerViewModel(IMillToolAssemblyDesignerManager* model)
+            : base(model)
+        {
+            HostModel host = Native.Of(model);
+            OKCommand = new DelegateCommand(() => host.Invoke("OK"));
+            CancelCommand = new DelegateCommand(() => host.Invoke("Cancel"));
+            OKNewCommand = new DelegateCommand(() => host.Invoke("OKNew"));
+            HelpCommand = new DelegateCommand(() => host.Invoke("Help"));
+            NewComponentCommand = new DelegateCommand(() => host.Invoke("NewComponent"));
+            AddComponentAboveCommand = new DelegateCommand(() => host.Invoke("AddComponentAbove"));
+            EditCommand = new DelegateCommand(() => host.Invoke("Edit"));
+            DeleteCommand = new DelegateCommand(() => host.Invoke("Delete"));
+            ImportFromLibraryCommand = new DelegateCommand(() => host.Invoke("ImportFromLibrary"));
+            ImportFromLibraryAboveCommand = new DelegateCommand(() => host.Invoke("ImportFromLibraryAbove"));
+            AssemblyName = new EditableStringViewModel(host.Child("AssemblyName"));
+            SetCollection(collection => MillToolAssemblyTreeItemReferences = collection, Native.Wrap<IMillToolAssemblyTreeItemReferenceCollection>(host.Child("MillToolAssemblyTreeItemReferences")));
+            MillDetailsPaneParameters = new MillDetailsPaneParametersViewModel(Native.Wrap<IMillDetailsPaneParameters>(host.Child("MillDetailsPaneParameters")));
+            m_MillToolAssemblyTreeItemReferencesCollectionChangedHandler = OnMillToolAssemblyTreeItemReferencesPropertyChanged;
+            ((INotifyCollectionChanged)m_MillToolAssemblyTreeItemReferences).CollectionChanged += m_MillToolAssemblyTreeItemReferencesCollectionChangedHandler;
+        }
         [DisplayName("OK")]
         public ICommand OKCommand
         {

@@ -30,8 +30,19 @@ namespace PelroLin.Interop
         #region Fields
         private bool m_IsDisposed;
         private TreeItemReferenceCollection m_Children;
+        private bool m_IsExpanded;
          
         #endregion
+
+        /// <summary>
+        /// The tree item over the host's item that the collection hands over; its children follow
+        /// the host's list of them.
+        /// </summary>
+        public MillToolAssemblyTreeItemReferenceViewModel(global::IObservableModelProxy* proxy)
+            : base((global::IMillToolAssemblyTreeItemReference*)proxy)
+        {
+            base.SetCollection(v => this.Children = v, global::NativeHost.Native.Wrap<global::IMillToolAssemblyTreeItemReferenceCollection>(global::NativeHost.Native.Of(proxy).Child("Children")));
+        }
          
         #region Properties
         public TreeItemReferenceCollection Children
@@ -61,6 +72,20 @@ namespace PelroLin.Interop
                     }
                 }
                 GC.KeepAlive(this);
+            }
+        }
+
+        public bool IsExpanded
+        {
+            get {
+                return this.m_IsExpanded;
+            }
+            set {
+                if (this.m_IsExpanded != value)
+                {
+                    this.m_IsExpanded = value;
+                    base.RaisePropertyChanged("IsExpanded");
+                }
             }
         }
          
