@@ -17,6 +17,7 @@ internal static unsafe partial class Program
         ["Segment"] = host => new PelroLin.ViewModels.SegmentViewModel(Native.Wrap<IObservableModelProxy>(host)),
         ["DesignerParameters"] = host => new PelroLin.ViewModels.DesignerParametersViewModel(Native.Wrap<IDesignerParameters>(host)),
         ["InsertDesigner"] = host => new PelroLin.ViewModels.InsertDesignerManagerViewModel(Native.Wrap<IInsertDesignerManager>(host)),
+        ["InsertAndDefinitionModal"] = host => new PelroLin.ViewModels.InsertAndDefinitionModalViewModel(Native.Wrap<IInsertAndDefinitionModal>(host)),
         ["InsertReference"] = host => new PelroLin.ViewModels.InsertReferenceViewModel(Native.Wrap<IInsertReference>(host)),
         ["ScanToolGeometry"] = host => ScanToolGeometry(host),
         ["ToolSetup"] = host => new PelroLin.ViewModels.ToolSetupViewModel(Native.Wrap<IToolSetup>(host)),

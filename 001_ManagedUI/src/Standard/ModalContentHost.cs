@@ -6,6 +6,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Windows.Input;
 using ManagedUI.Interop;
+using PelroLin.ViewModels;
 using Standard;
 
 namespace ManagedUI.Interop
@@ -13,7 +14,7 @@ namespace ManagedUI.Interop
     public abstract class ModalContentHost : ModalContentBaseViewModel, IDisposable
     {
         private bool m_IsDisposed;
-        private PelroLin.Interop.InsertAndDefinitionModalViewModel m_TypedContent;
+        protected PelroLin.ViewModels.InsertAndDefinitionModalViewModel m_TypedContent;
 
         private void DisposeManaged()
         {
@@ -38,7 +39,7 @@ namespace ManagedUI.Interop
             }
         }
 
-        public virtual PelroLin.Interop.InsertAndDefinitionModalViewModel TypedContent
+        public virtual PelroLin.ViewModels.InsertAndDefinitionModalViewModel TypedContent
         {
             get
             {
@@ -81,12 +82,6 @@ namespace PelroLin.Interop
 {
     public class InsertAndDefinitionModalContentViewModel : global::ManagedUI.Interop.ModalContentHost
     {
-        /// <summary>
-        /// This field shadows the base field of the same name. The base setter writes the base
-        /// field, so this override's getter does not see values set through it.
-        /// </summary>
-        private InsertAndDefinitionModalViewModel m_TypedContent;
-
         private void DisposeTypedContent()
         {
             // The content is disposed only on the Dispose(true) path. A null field is skipped.

@@ -116,7 +116,7 @@ public sealed partial class ModelObserverHandle3 : IDisposable
 namespace ManagedUI.Interop
 {
    [TypeConverter( typeof( ExpandableObjectConverter ) )]
-   public partial class NativeInsertAndDefinitionModalViewModel : IViewModelBase, IDisposable
+   public partial class NativeInsertAndDefinitionModalViewModel : IViewModelBase, INotifyDataErrorInfo, IDisposable
    {
       #region Static fields
 
@@ -214,9 +214,45 @@ namespace ManagedUI.Interop
          }
       }
 
+      /// <summary>
+      /// The host's verdict on the modal's values.
+      /// </summary>
+      public unsafe bool HasErrors
+      {
+         get { return NativeHost.Native.Of( RawNativeModel ).Get<bool>( "HasErrors" ); }
+      }
+
+      public System.Collections.IEnumerable GetErrors( string propertyName )
+      {
+         return Array.Empty<object>();
+      }
+
       #endregion
 
       #region Protected methods
+
+      /// <summary>
+      /// Holds the native model and observes it: each change of a host value is raised under its
+      /// name.
+      /// </summary>
+      protected unsafe NativeInsertAndDefinitionModalViewModel( IInsertAndDefinitionModal* model )
+      {
+         m_spNativeModel = new NativeModelHandle( model );
+         m_spModelObserver = new ModelObserverHandle3( Module1.Observe<IntPtr>( model, RaisePropertyChanged ) );
+         m_pModelProxy = (IObservableModelProxy*)model;
+      }
+
+      /// <summary>
+      /// Releases every registered property, then lets go of the native model.
+      /// </summary>
+      private void OnDisposing()
+      {
+         Action propertyDestroyer = m_PropertyDestroyer;
+         m_PropertyDestroyer = null;
+         propertyDestroyer?.Invoke();
+         m_spNativeModel.reset();
+         m_IsDisposed = true;
+      }
 
       /// <summary>
       /// Same rule as the mating view model: each destroyer is registered at most once.
@@ -451,9 +487,9 @@ namespace ManagedUI.Interop
       /// <summary>
       /// Reports whether any validation errors are currently set, for error-aware bindings.
       /// </summary>
-      public virtual bool HasErrors
+      public unsafe virtual bool HasErrors
       {
-         get;
+         get { return NativeHost.Native.Of( RawNativeModel ).Get<bool>( "HasErrors" ); }
       }
 
       public virtual event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged
@@ -491,9 +527,9 @@ namespace ManagedUI.Interop
 
       #region Public properties
 
-      public bool IsInvalid
+      public unsafe bool IsInvalid
       {
-         get;
+         get { return NativeHost.Native.Of( RawNativeModel ).Get<bool>( "IsInvalid" ); }
       }
 
       [Browsable( false )]
@@ -510,6 +546,29 @@ namespace ManagedUI.Interop
       #endregion
 
       #region Protected methods
+
+      /// <summary>
+      /// Holds the native up direction and observes it: each change of a host value is raised under
+      /// its name.
+      /// </summary>
+      protected unsafe NativeEditableUpDirectionViewModel( IInsertAndDefinitionModal.IEditableUpDirection* model )
+      {
+         m_spNativeModel = new EditableUpDirectionHandle( model );
+         m_spModelObserver = new EditableUpDirectionObserverHandle( Module1.Observe<IntPtr>( model, RaisePropertyChanged ) );
+         m_pModelProxy = (IObservableModelProxy*)model;
+      }
+
+      /// <summary>
+      /// Releases every registered property, then lets go of the native up direction.
+      /// </summary>
+      private void OnDisposing()
+      {
+         Action propertyDestroyer = m_PropertyDestroyer;
+         m_PropertyDestroyer = null;
+         propertyDestroyer?.Invoke();
+         m_spNativeModel.reset();
+         m_IsDisposed = true;
+      }
 
       protected void RegisterPropertyDestroyer( Action destroyer )
       {
@@ -738,6 +797,23 @@ namespace ManagedUI.Interop
       #endregion
 
       #region Protected methods
+
+      /// <summary>
+      /// Creates the editor's commands and fills its standard and recent values from the host's
+      /// lists of those names; the value observers keep them in step with the host.
+      /// </summary>
+      protected unsafe EditableUpDirectionViewModel2( IInsertAndDefinitionModal.IEditableUpDirection* model )
+         : base( model )
+      {
+         NativeHost.HostModel host = NativeHost.Native.Of( model );
+         m_EnterKeyCommand = new ManagedUI.Controls.Commands.DelegateCommand( () => host.Invoke( "EnterKey" ) );
+         RegisterPropertyDestroyer( DestroyEnterKeyCommandProperty );
+         m_DeleteCommand = new ManagedUI.Controls.Commands.DelegateCommand<object>( value => host.Invoke( "Delete", value ) );
+         m_StandardValues = new ObservableCollection<InsertAndDefinitionModalViewModel.UpDirection>();
+         m_RecentValues = new ObservableCollection<InsertAndDefinitionModalViewModel.UpDirection>();
+         m_spStandardValuesObserver = new ValueCollectionObserverHandle( Module1.ObserveValues<ValueCollectionObserver, NativeLayouts.UpDirectionSharedPtr>( model, "StandardValues", spValue => AddCollectionValue( m_StandardValues, spValue ), spValue => RemoveCollectionValue( m_StandardValues, spValue ) ) );
+         m_spRecentValuesObserver = new ValueCollectionObserverHandle( Module1.ObserveValues<ValueCollectionObserver, NativeLayouts.UpDirectionSharedPtr>( model, "RecentValues", spValue => AddCollectionValue( m_RecentValues, spValue ), spValue => RemoveCollectionValue( m_RecentValues, spValue ) ) );
+      }
 
       /// <summary>
       /// Called for each native value added to a watched collection. The implementation turns the

@@ -16,6 +16,16 @@ namespace ManagedUI.Interop
 
 		private ICommand m_AssignValueCommand;
 
+		/// <summary>
+		/// Creates the assign-value command over the host's editable up direction.
+		/// </summary>
+		public unsafe AssignValueViewModel(IInsertAndDefinitionModal.IEditableUpDirection* model)
+			: base(model)
+		{
+			this.m_AssignValueCommand = new global::ManagedUI.Controls.Commands.DelegateCommand<string>(this.OnAssignValueCommand);
+			this.RegisterPropertyDestroyer(this.DestroyAssignValueCommandProperty);
+		}
+
 		// Methods
 		[DebuggerNonUserCode]
 		private void ReleaseManagedResources()
@@ -54,12 +64,29 @@ namespace ManagedUI.Interop
 			GC.KeepAlive(this);
 		}
 
-		public override InsertAndDefinitionModalViewModel.UpDirection Value
+		/// <summary>
+		/// The value is the host's, read and written under the name Value; the model observer raises its
+		/// changes.
+		/// </summary>
+		public override unsafe InsertAndDefinitionModalViewModel.UpDirection Value
 		{
-			get;
+			get { return global::NativeHost.Native.Of(this.RawNativeModel).Get<InsertAndDefinitionModalViewModel.UpDirection>("Value"); }
 			[DebuggerNonUserCode]
 			[DebuggerHidden]
-			set;
+			set { global::NativeHost.Native.Of(this.RawNativeModel)["Value"] = value; }
+		}
+
+		/// <summary>
+		/// Called by the value observers with one element of the host's list, whose value is its Value.
+		/// </summary>
+		protected override unsafe void AddCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<InsertAndDefinitionModalViewModel.UpDirection> collection, NativeLayouts.UpDirectionSharedPtr* spValue)
+		{
+			collection.Add(global::NativeHost.Native.Of(*(void**)spValue).Get<InsertAndDefinitionModalViewModel.UpDirection>("Value"));
+		}
+
+		protected override unsafe void RemoveCollectionValue(global::System.Collections.ObjectModel.ObservableCollection<InsertAndDefinitionModalViewModel.UpDirection> collection, NativeLayouts.UpDirectionSharedPtr* spValue)
+		{
+			collection.Remove(global::NativeHost.Native.Of(*(void**)spValue).Get<InsertAndDefinitionModalViewModel.UpDirection>("Value"));
 		}
 
 		// Methods

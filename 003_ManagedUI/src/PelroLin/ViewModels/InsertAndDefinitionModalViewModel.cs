@@ -4,12 +4,203 @@ using System.ComponentModel;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Windows.Input;
+using ManagedUI.Controls.Commands;
 using ManagedUI.Interop;
+using NativeHost;
+using PelroLin.Implementations;
 
 namespace PelroLin.ViewModels
 {
 	public partial class InsertAndDefinitionModalViewModel : NativeInsertAndDefinitionModalViewModel
 	{
+		/// <summary>
+		/// Creates the commands (picks, imports, boundary work, focus changes and the catalog edits ask
+		/// the host), the values, lists and child view models over the host's modal; each is released
+		/// by its destroyer. Nothing is being added or edited yet. The eight tabs are validated in
+		/// wizard order, and a change of a value they check updates how far the wizard may go.
+		/// </summary>
+		public unsafe InsertAndDefinitionModalViewModel(IInsertAndDefinitionModal* model)
+			: base(model)
+		{
+			HostModel host = Native.Of(model);
+			m_AddManufacturerName = string.Empty;
+			m_AddGradeName = string.Empty;
+			m_EditingManufacturerIndex = -1;
+			m_EditingInsertGradeIndex = -1;
+			m_SelectHomePositionCommand = new DelegateCommand(() => host.Invoke("SelectHomePosition"));
+			RegisterPropertyDestroyer(DestroySelectHomePositionCommandProperty);
+			m_OptimizeInsertCommand = new DelegateCommand(() => host.Invoke("OptimizeInsert"));
+			RegisterPropertyDestroyer(DestroyOptimizeInsertCommandProperty);
+			m_RepairSmallFacesInsertCommand = new DelegateCommand(() => host.Invoke("RepairSmallFacesInsert"));
+			RegisterPropertyDestroyer(DestroyRepairSmallFacesInsertCommandProperty);
+			m_ImportInsertModelBrowseCommand = new DelegateCommand(() => host.Invoke("ImportInsertModelBrowse"));
+			RegisterPropertyDestroyer(DestroyImportInsertModelBrowseCommandProperty);
+			m_ImportInsertModelSolidCommand = new DelegateCommand(() => host.Invoke("ImportInsertModelSolid"));
+			RegisterPropertyDestroyer(DestroyImportInsertModelSolidCommandProperty);
+			m_SelectInsertCommand = new DelegateCommand(() => host.Invoke("SelectInsert"));
+			RegisterPropertyDestroyer(DestroySelectInsertCommandProperty);
+			m_AddManufacturerCommand = new DelegateCommand(() => host.Invoke("AddManufacturer", AddManufacturerName), CanAddManufacturerCommand);
+			RegisterPropertyDestroyer(DestroyAddManufacturerCommandProperty);
+			m_RestoreDefaultManufacturersCommand = new DelegateCommand(() => host.Invoke("RestoreDefaultManufacturers"));
+			RegisterPropertyDestroyer(DestroyRestoreDefaultManufacturersCommandProperty);
+			m_EditManufacturerCommand = new DelegateCommand<object>(item => host.Invoke("EditManufacturer", item));
+			RegisterPropertyDestroyer(DestroyEditManufacturerCommandProperty);
+			m_DeleteManufacturerCommand = new DelegateCommand<object>(item => host.Invoke("DeleteManufacturer", item));
+			RegisterPropertyDestroyer(DestroyDeleteManufacturerCommandProperty);
+			m_AddGradeCommand = new DelegateCommand(() => host.Invoke("AddGrade", AddGradeName), CanAddGradeCommand);
+			RegisterPropertyDestroyer(DestroyAddGradeCommandProperty);
+			m_CancelAddGradeCommand = new DelegateCommand(OnCancelAddGradeCommand);
+			RegisterPropertyDestroyer(DestroyCancelAddGradeCommandProperty);
+			m_EditGradeCommand = new DelegateCommand<object>(item => host.Invoke("EditGrade", item));
+			RegisterPropertyDestroyer(DestroyEditGradeCommandProperty);
+			m_DeleteGradeCommand = new DelegateCommand<object>(item => host.Invoke("DeleteGrade", item));
+			RegisterPropertyDestroyer(DestroyDeleteGradeCommandProperty);
+			m_SelectCornerRadiusCommand = new DelegateCommand(() => host.Invoke("SelectCornerRadius"));
+			RegisterPropertyDestroyer(DestroySelectCornerRadiusCommandProperty);
+			m_EnumDefineInsertAsCommand = new DelegateCommand<string>(OnEnumDefineInsertAsCommand);
+			RegisterPropertyDestroyer(DestroyEnumDefineInsertAsCommandProperty);
+			m_EnumDefineCuttingSideOnCommand = new DelegateCommand<string>(OnEnumDefineCuttingSideOnCommand);
+			RegisterPropertyDestroyer(DestroyEnumDefineCuttingSideOnCommandProperty);
+			m_SelectCuttingPlaneFaceCommand = new DelegateCommand(() => host.Invoke("SelectCuttingPlaneFace"));
+			RegisterPropertyDestroyer(DestroySelectCuttingPlaneFaceCommandProperty);
+			m_SelectCuttingPlaneNamedCommand = new DelegateCommand(() => host.Invoke("SelectCuttingPlaneNamed"));
+			RegisterPropertyDestroyer(DestroySelectCuttingPlaneNamedCommandProperty);
+			m_SelectRotationAngleCommand = new DelegateCommand(() => host.Invoke("SelectRotationAngle"));
+			RegisterPropertyDestroyer(DestroySelectRotationAngleCommandProperty);
+			m_SelectCuttingPlaneOffsetCommand = new DelegateCommand(() => host.Invoke("SelectCuttingPlaneOffset"));
+			RegisterPropertyDestroyer(DestroySelectCuttingPlaneOffsetCommandProperty);
+			m_AdjustBoundaryCommand = new DelegateCommand(() => host.Invoke("AdjustBoundary"));
+			RegisterPropertyDestroyer(DestroyAdjustBoundaryCommandProperty);
+			m_ResetBoundaryCommand = new DelegateCommand(() => host.Invoke("ResetBoundary"));
+			RegisterPropertyDestroyer(DestroyResetBoundaryCommandProperty);
+			m_SelectToolCenterArcCenterCommand = new DelegateCommand(() => host.Invoke("SelectToolCenterArcCenter"));
+			RegisterPropertyDestroyer(DestroySelectToolCenterArcCenterCommandProperty);
+			m_SelectToolCenterTangentTwoLinesCommand = new DelegateCommand(() => host.Invoke("SelectToolCenterTangentTwoLines"));
+			RegisterPropertyDestroyer(DestroySelectToolCenterTangentTwoLinesCommandProperty);
+			m_SelectToolCenterThreePointsCommand = new DelegateCommand(() => host.Invoke("SelectToolCenterThreePoints"));
+			RegisterPropertyDestroyer(DestroySelectToolCenterThreePointsCommandProperty);
+			m_FineAdjustmentCommand = new DelegateCommand(() => host.Invoke("FineAdjustment"));
+			RegisterPropertyDestroyer(DestroyFineAdjustmentCommandProperty);
+			m_EnumCompensateToolToCommand = new DelegateCommand<string>(OnEnumCompensateToolToCommand);
+			RegisterPropertyDestroyer(DestroyEnumCompensateToolToCommandProperty);
+			m_EnumDefinePlungeFeedDirectionAsCommand = new DelegateCommand<string>(OnEnumDefinePlungeFeedDirectionAsCommand);
+			RegisterPropertyDestroyer(DestroyEnumDefinePlungeFeedDirectionAsCommandProperty);
+			m_SelectSideClearanceAngleCommand = new DelegateCommand(() => host.Invoke("SelectSideClearanceAngle"));
+			RegisterPropertyDestroyer(DestroySelectSideClearanceAngleCommandProperty);
+			m_SelectEndClearanceAngleCommand = new DelegateCommand(() => host.Invoke("SelectEndClearanceAngle"));
+			RegisterPropertyDestroyer(DestroySelectEndClearanceAngleCommandProperty);
+			m_SelectWidthTwoArcsCommand = new DelegateCommand(() => host.Invoke("SelectWidthTwoArcs"));
+			RegisterPropertyDestroyer(DestroySelectWidthTwoArcsCommandProperty);
+			m_SelectWidthArcPointCommand = new DelegateCommand(() => host.Invoke("SelectWidthArcPoint"));
+			RegisterPropertyDestroyer(DestroySelectWidthArcPointCommandProperty);
+			m_SelectWidthTwoPointsCommand = new DelegateCommand(() => host.Invoke("SelectWidthTwoPoints"));
+			RegisterPropertyDestroyer(DestroySelectWidthTwoPointsCommandProperty);
+			m_SelectHeightTwoArcsCommand = new DelegateCommand(() => host.Invoke("SelectHeightTwoArcs"));
+			RegisterPropertyDestroyer(DestroySelectHeightTwoArcsCommandProperty);
+			m_SelectHeightArcPointCommand = new DelegateCommand(() => host.Invoke("SelectHeightArcPoint"));
+			RegisterPropertyDestroyer(DestroySelectHeightArcPointCommandProperty);
+			m_SelectHeightTwoPointsCommand = new DelegateCommand(() => host.Invoke("SelectHeightTwoPoints"));
+			RegisterPropertyDestroyer(DestroySelectHeightTwoPointsCommandProperty);
+			m_WidthGotFocusCommand = new DelegateCommand(() => host.Invoke("WidthGotFocus"));
+			RegisterPropertyDestroyer(DestroyWidthGotFocusCommandProperty);
+			m_WidthLostFocusCommand = new DelegateCommand(() => host.Invoke("WidthLostFocus"));
+			RegisterPropertyDestroyer(DestroyWidthLostFocusCommandProperty);
+			m_HeightGotFocusCommand = new DelegateCommand(() => host.Invoke("HeightGotFocus"));
+			RegisterPropertyDestroyer(DestroyHeightGotFocusCommandProperty);
+			m_HeightLostFocusCommand = new DelegateCommand(() => host.Invoke("HeightLostFocus"));
+			RegisterPropertyDestroyer(DestroyHeightLostFocusCommandProperty);
+			m_SideClearanceAngleGotFocusCommand = new DelegateCommand(() => host.Invoke("SideClearanceAngleGotFocus"));
+			RegisterPropertyDestroyer(DestroySideClearanceAngleGotFocusCommandProperty);
+			m_SideClearanceAngleLostFocusCommand = new DelegateCommand(() => host.Invoke("SideClearanceAngleLostFocus"));
+			RegisterPropertyDestroyer(DestroySideClearanceAngleLostFocusCommandProperty);
+			m_EndClearanceAngleGotFocusCommand = new DelegateCommand(() => host.Invoke("EndClearanceAngleGotFocus"));
+			RegisterPropertyDestroyer(DestroyEndClearanceAngleGotFocusCommandProperty);
+			m_EndClearanceAngleLostFocusCommand = new DelegateCommand(() => host.Invoke("EndClearanceAngleLostFocus"));
+			RegisterPropertyDestroyer(DestroyEndClearanceAngleLostFocusCommandProperty);
+			m_WizardBackCommand = new DelegateCommand(OnWizardBackCommand, CanWizardBackCommand);
+			RegisterPropertyDestroyer(DestroyWizardBackCommandProperty);
+			m_WizardNextCommand = new DelegateCommand(OnWizardNextCommand, CanWizardNextCommand);
+			RegisterPropertyDestroyer(DestroyWizardNextCommandProperty);
+			m_InsertName = new EditableStringViewModel(host.Child("InsertName"));
+			RegisterPropertyDestroyer(DestroyInsertNameProperty);
+			m_InsertModelName = new EditableStringViewModel(host.Child("InsertModelName"));
+			RegisterPropertyDestroyer(DestroyInsertModelNameProperty);
+			InitializeCatalogItemReferences(ref m_ManufacturerReferences, Native.Wrap<ICatalogItemReferenceCollection>(host.Child("ManufacturerReferences")));
+			RegisterPropertyDestroyer(DestroyManufacturerReferencesProperty);
+			m_IsMultiDirectional = new EditableBoolViewModel(host.Child("IsMultiDirectional"));
+			RegisterPropertyDestroyer(DestroyIsMultiDirectionalProperty);
+			m_InsertManufacturerCode = new EditableStringViewModel(host.Child("InsertManufacturerCode"));
+			RegisterPropertyDestroyer(DestroyInsertManufacturerCodeProperty);
+			InitializeCatalogItemReferences(ref m_GradeReferences, Native.Wrap<ICatalogItemReferenceCollection>(host.Child("GradeReferences")));
+			RegisterPropertyDestroyer(DestroyGradeReferencesProperty);
+			m_DefinitionName = new EditableStringViewModel(host.Child("DefinitionName"));
+			RegisterPropertyDestroyer(DestroyDefinitionNameProperty);
+			m_DefinitionCornerRadius = new EditableDoubleViewModel(host.Child("DefinitionCornerRadius"));
+			RegisterPropertyDestroyer(DestroyDefinitionCornerRadiusProperty);
+			m_InsertCuttingWidth = new EditableDoubleViewModel(host.Child("InsertCuttingWidth"));
+			RegisterPropertyDestroyer(DestroyInsertCuttingWidthProperty);
+			m_ToolOffset = new EditableIntViewModel(host.Child("ToolOffset"));
+			RegisterPropertyDestroyer(DestroyToolOffsetProperty);
+			m_ToolBackOffset = new EditableIntViewModel(host.Child("ToolBackOffset"));
+			RegisterPropertyDestroyer(DestroyToolBackOffsetProperty);
+			m_HomePositionX = new EditableDoubleViewModel(host.Child("HomePositionX"));
+			RegisterPropertyDestroyer(DestroyHomePositionXProperty);
+			m_HomePositionZ = new EditableDoubleViewModel(host.Child("HomePositionZ"));
+			RegisterPropertyDestroyer(DestroyHomePositionZProperty);
+			InitializeToolCoolantReferences(ref m_StandardCoolant, Native.Wrap<IToolCoolantReferenceCollection>(host.Child("StandardCoolant")));
+			RegisterPropertyDestroyer(DestroyStandardCoolantProperty);
+			InitializeToolCoolantReferences(ref m_CustomCoolant, Native.Wrap<IToolCoolantReferenceCollection>(host.Child("CustomCoolant")));
+			RegisterPropertyDestroyer(DestroyCustomCoolantProperty);
+			m_CuttingPlaneName = new EditableStringViewModel(host.Child("CuttingPlaneName"));
+			RegisterPropertyDestroyer(DestroyCuttingPlaneNameProperty);
+			m_RotationAngle = new EditableDoubleViewModel(host.Child("RotationAngle"));
+			RegisterPropertyDestroyer(DestroyRotationAngleProperty);
+			m_CuttingPlaneOffset = new EditableDoubleViewModel(host.Child("CuttingPlaneOffset"));
+			RegisterPropertyDestroyer(DestroyCuttingPlaneOffsetProperty);
+			m_DefineUpAs = new EditableUpDirectionViewModel(Native.Wrap<IInsertAndDefinitionModal.IEditableUpDirection>(host.Child("DefineUpAs")));
+			RegisterPropertyDestroyer(DestroyDefineUpAsProperty);
+			m_BoundaryResultName = new EditableStringViewModel(host.Child("BoundaryResultName"));
+			RegisterPropertyDestroyer(DestroyBoundaryResultNameProperty);
+			m_BoundaryInsertTolerance = new EditableDoubleViewModel(host.Child("BoundaryInsertTolerance"));
+			RegisterPropertyDestroyer(DestroyBoundaryInsertToleranceProperty);
+			m_BoundaryHolderTolerance = new EditableDoubleViewModel(host.Child("BoundaryHolderTolerance"));
+			RegisterPropertyDestroyer(DestroyBoundaryHolderToleranceProperty);
+			m_CompensationPoint = new EditableStringViewModel(host.Child("CompensationPoint"));
+			RegisterPropertyDestroyer(DestroyCompensationPointProperty);
+			m_SideClearanceAngle = new EditableDoubleViewModel(host.Child("SideClearanceAngle"));
+			RegisterPropertyDestroyer(DestroySideClearanceAngleProperty);
+			m_EndClearanceAngle = new EditableDoubleViewModel(host.Child("EndClearanceAngle"));
+			RegisterPropertyDestroyer(DestroyEndClearanceAngleProperty);
+			m_ToolClearanceWidth = new EditableDoubleViewModel(host.Child("ToolClearanceWidth"));
+			RegisterPropertyDestroyer(DestroyToolClearanceWidthProperty);
+			m_ToolClearanceHeight = new EditableDoubleViewModel(host.Child("ToolClearanceHeight"));
+			RegisterPropertyDestroyer(DestroyToolClearanceHeightProperty);
+			m_DesignerParameters = new DesignerParametersViewModel(Native.Wrap<IDesignerParameters>(host.Child("DesignerParameters")));
+			RegisterPropertyDestroyer(DestroyDesignerParametersProperty);
+			m_DesignerParametersPropertyChangedHandler = OnDesignerParametersPropertyChanged;
+			m_DesignerParameters.PropertyChanged += m_DesignerParametersPropertyChangedHandler;
+			m_CommonThreadingParameters = new CommonThreadingParametersViewModel(new CommonThreadingParametersModel(host.Child("CommonThreadingParameters")));
+			RegisterPropertyDestroyer(DestroyCommonThreadingParametersProperty);
+			m_CommonThreadingParametersPropertyChangedHandler = OnCommonThreadingParametersPropertyChanged;
+			m_CommonThreadingParameters.PropertyChanged += m_CommonThreadingParametersPropertyChangedHandler;
+			m_ToolSetup = new ToolSetupViewModel(Native.Wrap<IToolSetup>(host.Child("ToolSetup")));
+			RegisterPropertyDestroyer(DestroyToolSetupProperty);
+			m_ToolSetupPropertyChangedHandler = OnToolSetupPropertyChanged;
+			m_ToolSetup.PropertyChanged += m_ToolSetupPropertyChangedHandler;
+			m_Mating = new ToolAssemblyMatingViewModel(Native.Wrap<IToolAssemblyMating>(host.Child("Mating")));
+			RegisterPropertyDestroyer(DestroyMatingProperty);
+			m_TabValidFunctions = new List<Func<bool>> { IsInsertTabValid, IsCuttingDefinitionTabValid, IsMatingTabValid, IsSetupTabValid, IsBoundaryTabValid, IsCompensationTabValid, IsMachineOrientationTabValid, IsParametersTabValid };
+			CompensationQuadrants = (CompensationQuadrant[])Enum.GetValues(typeof(CompensationQuadrant));
+			foreach (INotifyPropertyChanged tabValue in new INotifyPropertyChanged[] { m_InsertName, m_InsertModelName,
+				m_DefinitionName, m_InsertCuttingWidth, m_ToolOffset, m_ToolBackOffset, m_DefinitionCornerRadius, m_CuttingPlaneName,
+				m_CuttingPlaneOffset, m_RotationAngle, m_BoundaryResultName, m_BoundaryInsertTolerance, m_BoundaryHolderTolerance,
+				m_CompensationPoint, m_EndClearanceAngle, m_SideClearanceAngle, m_ToolClearanceHeight, m_ToolClearanceWidth })
+			{
+				tabValue.PropertyChanged += UpdateMaxWizardTabIndex;
+			}
+			UpdateMaxWizardTabIndex(this, null);
+		}
+
 		/// <summary>
 		/// Lets this method run its cleanup even when a corrupted-state exception is in flight; the
 		/// body only uses try/finally, so such exceptions still propagate after the finally blocks.
@@ -1168,6 +1359,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableStringViewModel InsertName
+		{
+			get
+			{
+				return m_InsertName;
+			}
+		}
+
 		/// <summary>
 		/// Child view model teardown uses the same order as the commands: clear the field and
 		/// notify before disposing. The cast assumes EditableStringViewModel implements
@@ -1184,6 +1383,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)insertName).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public EditableStringViewModel InsertModelName
+		{
+			get
+			{
+				return m_InsertModelName;
+			}
 		}
 
 		private void DestroyInsertModelNameProperty()
@@ -1224,6 +1431,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableBoolViewModel IsMultiDirectional
+		{
+			get
+			{
+				return m_IsMultiDirectional;
+			}
+		}
+
 		private void DestroyIsMultiDirectionalProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1235,6 +1450,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)isMultiDirectional).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public EditableStringViewModel InsertManufacturerCode
+		{
+			get
+			{
+				return m_InsertManufacturerCode;
+			}
 		}
 
 		private void DestroyInsertManufacturerCodeProperty()
@@ -1271,6 +1494,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableStringViewModel DefinitionName
+		{
+			get
+			{
+				return m_DefinitionName;
+			}
+		}
+
 		private void DestroyDefinitionNameProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1282,6 +1513,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)definitionName).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public EditableDoubleViewModel DefinitionCornerRadius
+		{
+			get
+			{
+				return m_DefinitionCornerRadius;
+			}
 		}
 
 		private void DestroyDefinitionCornerRadiusProperty()
@@ -1297,6 +1536,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableDoubleViewModel InsertCuttingWidth
+		{
+			get
+			{
+				return m_InsertCuttingWidth;
+			}
+		}
+
 		private void DestroyInsertCuttingWidthProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1308,6 +1555,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)insertCuttingWidth).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public EditableIntViewModel ToolOffset
+		{
+			get
+			{
+				return m_ToolOffset;
+			}
 		}
 
 		private void DestroyToolOffsetProperty()
@@ -1323,6 +1578,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableIntViewModel ToolBackOffset
+		{
+			get
+			{
+				return m_ToolBackOffset;
+			}
+		}
+
 		private void DestroyToolBackOffsetProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1336,6 +1599,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableDoubleViewModel HomePositionX
+		{
+			get
+			{
+				return m_HomePositionX;
+			}
+		}
+
 		private void DestroyHomePositionXProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1347,6 +1618,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)homePositionX).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public EditableDoubleViewModel HomePositionZ
+		{
+			get
+			{
+				return m_HomePositionZ;
+			}
 		}
 
 		private void DestroyHomePositionZProperty()
@@ -1404,6 +1683,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableStringViewModel CuttingPlaneName
+		{
+			get
+			{
+				return m_CuttingPlaneName;
+			}
+		}
+
 		private void DestroyCuttingPlaneNameProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1415,6 +1702,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)cuttingPlaneName).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public EditableDoubleViewModel RotationAngle
+		{
+			get
+			{
+				return m_RotationAngle;
+			}
 		}
 
 		private void DestroyRotationAngleProperty()
@@ -1430,6 +1725,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableDoubleViewModel CuttingPlaneOffset
+		{
+			get
+			{
+				return m_CuttingPlaneOffset;
+			}
+		}
+
 		private void DestroyCuttingPlaneOffsetProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1441,6 +1744,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)cuttingPlaneOffset).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public EditableUpDirectionViewModel DefineUpAs
+		{
+			get
+			{
+				return m_DefineUpAs;
+			}
 		}
 
 		private void DestroyDefineUpAsProperty()
@@ -1456,6 +1767,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableStringViewModel BoundaryResultName
+		{
+			get
+			{
+				return m_BoundaryResultName;
+			}
+		}
+
 		private void DestroyBoundaryResultNameProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1467,6 +1786,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)boundaryResultName).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public EditableDoubleViewModel BoundaryInsertTolerance
+		{
+			get
+			{
+				return m_BoundaryInsertTolerance;
+			}
 		}
 
 		private void DestroyBoundaryInsertToleranceProperty()
@@ -1482,6 +1809,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableDoubleViewModel BoundaryHolderTolerance
+		{
+			get
+			{
+				return m_BoundaryHolderTolerance;
+			}
+		}
+
 		private void DestroyBoundaryHolderToleranceProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1493,6 +1828,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)boundaryHolderTolerance).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public EditableStringViewModel CompensationPoint
+		{
+			get
+			{
+				return m_CompensationPoint;
+			}
 		}
 
 		private void DestroyCompensationPointProperty()
@@ -1508,6 +1851,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableDoubleViewModel SideClearanceAngle
+		{
+			get
+			{
+				return m_SideClearanceAngle;
+			}
+		}
+
 		private void DestroySideClearanceAngleProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1519,6 +1870,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)sideClearanceAngle).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public EditableDoubleViewModel EndClearanceAngle
+		{
+			get
+			{
+				return m_EndClearanceAngle;
+			}
 		}
 
 		private void DestroyEndClearanceAngleProperty()
@@ -1534,6 +1893,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableDoubleViewModel ToolClearanceWidth
+		{
+			get
+			{
+				return m_ToolClearanceWidth;
+			}
+		}
+
 		private void DestroyToolClearanceWidthProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1547,6 +1914,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public EditableDoubleViewModel ToolClearanceHeight
+		{
+			get
+			{
+				return m_ToolClearanceHeight;
+			}
+		}
+
 		private void DestroyToolClearanceHeightProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1558,6 +1933,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)toolClearanceHeight).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public DesignerParametersViewModel DesignerParameters
+		{
+			get
+			{
+				return m_DesignerParameters;
+			}
 		}
 
 		/// <summary>
@@ -1577,6 +1960,14 @@ namespace PelroLin.ViewModels
 			GC.KeepAlive(this);
 		}
 
+		public CommonThreadingParametersViewModel CommonThreadingParameters
+		{
+			get
+			{
+				return m_CommonThreadingParameters;
+			}
+		}
+
 		private void DestroyCommonThreadingParametersProperty()
 		{
 			m_InPropertyDestroyer = true;
@@ -1588,6 +1979,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)commonThreadingParameters).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public ToolSetupViewModel ToolSetup
+		{
+			get
+			{
+				return m_ToolSetup;
+			}
 		}
 
 		/// <summary>
@@ -1605,6 +2004,14 @@ namespace PelroLin.ViewModels
 				((IDisposable)toolSetup).Dispose();
 			}
 			GC.KeepAlive(this);
+		}
+
+		public ToolAssemblyMatingViewModel Mating
+		{
+			get
+			{
+				return m_Mating;
+			}
 		}
 
 		private void DestroyMatingProperty()
@@ -1649,6 +2056,74 @@ namespace PelroLin.ViewModels
 			{
 				// True only for Threading. GeneralTurning and Grooving hide the threading view.
 				return DefineInsertAs == InsertType.Threading;
+			}
+		}
+
+		/// <summary>
+		/// The options live in the host under their own names; the model observer raises their
+		/// changes.
+		/// </summary>
+		public unsafe InsertType DefineInsertAs
+		{
+			get { return Native.Of(RawNativeModel).Get<InsertType>("DefineInsertAs"); }
+			set { Native.Of(RawNativeModel)["DefineInsertAs"] = value; }
+		}
+
+		public unsafe CuttingSide DefineCuttingSideOn
+		{
+			get { return Native.Of(RawNativeModel).Get<CuttingSide>("DefineCuttingSideOn"); }
+			set { Native.Of(RawNativeModel)["DefineCuttingSideOn"] = value; }
+		}
+
+		public unsafe CompensationLocation CompensateToolTo
+		{
+			get { return Native.Of(RawNativeModel).Get<CompensationLocation>("CompensateToolTo"); }
+			set { Native.Of(RawNativeModel)["CompensateToolTo"] = value; }
+		}
+
+		public unsafe PlungeFeedDirection DefinePlungeFeedDirectionAs
+		{
+			get { return Native.Of(RawNativeModel).Get<PlungeFeedDirection>("DefinePlungeFeedDirectionAs"); }
+			set { Native.Of(RawNativeModel)["DefinePlungeFeedDirectionAs"] = value; }
+		}
+
+		/// <summary>
+		/// The host's key of the tool clearance tooltips; it is raised again when the tool setup
+		/// changes.
+		/// </summary>
+		public unsafe string ToolClearanceToolTipKey
+		{
+			get { return Native.Of(RawNativeModel).Get<string>("ToolClearanceToolTipKey"); }
+		}
+
+		/// <summary>
+		/// The threading standard view follows the insert type. Every change outside the teardown
+		/// may change a tab's validity (a child's change is raised here under the child's name).
+		/// </summary>
+		public override void RaisePropertyChanged(string propertyName)
+		{
+			base.RaisePropertyChanged(propertyName);
+			if (propertyName == "DefineInsertAs")
+			{
+				base.RaisePropertyChanged("IsThreadingStandardViewVisible");
+			}
+			if (!m_InPropertyDestroyer)
+			{
+				UpdateMaxWizardTabIndex(this, null);
+			}
+		}
+
+		/// <summary>
+		/// The wizard may go as far as the first tab that is not valid; with every tab valid there
+		/// is no limit (null).
+		/// </summary>
+		private void UpdateMaxWizardTabIndex(object sender, PropertyChangedEventArgs e)
+		{
+			int firstInvalidTab = m_TabValidFunctions.FindIndex(isTabValid => !isTabValid());
+			int? maxWizardTabIndex = firstInvalidTab < 0 ? (int?)null : firstInvalidTab;
+			if (maxWizardTabIndex != m_MaxWizardTabIndex)
+			{
+				MaxWizardTabIndex = maxWizardTabIndex;
 			}
 		}
 
@@ -1832,6 +2307,8 @@ namespace PelroLin.ViewModels
 		[return: MarshalAs(UnmanagedType.U1)]
 		private bool CanWizardNextCommand()
 		{
+			// A child's own values may have changed unheard, so the first invalid tab is found again.
+			UpdateMaxWizardTabIndex(this, null);
 			// One validator per tab, so the count defines the number of tabs. For example, with 8
 			// validators and a null MaxWizardTabIndex the limit is 7: Next is allowed from tab 6
 			// but not from tab 7.
@@ -2172,6 +2649,11 @@ namespace PelroLin.ViewModels
 		/// </summary>
 		public class EditableUpDirectionViewModel : AssignValueViewModel
 		{
+			public unsafe EditableUpDirectionViewModel(IInsertAndDefinitionModal.IEditableUpDirection* model)
+				: base(model)
+			{
+			}
+
 			[HandleProcessCorruptedStateExceptions]
 			protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 			{
