@@ -25,7 +25,7 @@ namespace ManagedUI.Interop
         protected InteropViewModelBase(global::ManagedUI.Data.Model model, bool isLightVersion)
         {
             m_pModelProxy = global::NativeHost.Native.Wrap<global::IObservableModelProxy>(model.Native);
-            m_spModelObserver = global::Module1.Block<IntPtr>(global::Module1.Observe<IntPtr>(m_pModelProxy, RaisePropertyChanged));
+            m_spModelObserver = global::Module1.Observe<IntPtr>(m_pModelProxy, RaisePropertyChanged);
         }
 
         public virtual event PropertyChangedEventHandler PropertyChanged
@@ -94,7 +94,7 @@ namespace ManagedUI.Interop
                 Action propertyDestroyer = m_PropertyDestroyer;
                 m_PropertyDestroyer = null;
                 propertyDestroyer?.Invoke();
-                global::Module1.Free(ref m_spModelObserver);
+                global::Module1.Release(m_spModelObserver);
                 m_IsDisposed = true;
             }
         }
