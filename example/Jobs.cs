@@ -21,7 +21,9 @@ internal static unsafe partial class Program
         ["InsertDesigner"] = host => new PelroLin.ViewModels.InsertDesignerManagerViewModel(Native.Wrap<IInsertDesignerManager>(host)),
         ["InsertAndDefinitionModal"] = host => new PelroLin.ViewModels.InsertAndDefinitionModalViewModel(Native.Wrap<IInsertAndDefinitionModal>(host)),
         ["InsertReference"] = host => new PelroLin.ViewModels.InsertReferenceViewModel(Native.Wrap<IInsertReference>(host)),
+        ["InsertAndDefinitionDialog"] = host => new PelroLin.Interop.InsertAndDefinitionModalContentViewModel { TypedContent = new PelroLin.ViewModels.InsertAndDefinitionModalViewModel(Native.Wrap<IInsertAndDefinitionModal>(host)) },
         ["ScanToolGeometry"] = host => ScanToolGeometry(host),
+        ["ScanToolGeometryDialog"] = host => new PelroLin.Interop.ScanToolGeometryModalContentViewModel(ScanToolGeometry(host)),
         ["ToolSetup"] = host => new PelroLin.ViewModels.ToolSetupViewModel(Native.Wrap<IToolSetup>(host)),
         ["ToolAssemblyMating"] = host => new PelroLin.ViewModels.ToolAssemblyMatingViewModel(Native.Wrap<IToolAssemblyMating>(host)),
         ["ToolCoolantReferences"] = host => new ManagedUI.Interop.CoolantViewModel((NativeStub79*)Native.Wrap<IToolCoolantReferenceCollection>(host)),
@@ -44,8 +46,6 @@ internal static unsafe partial class Program
     /// <summary>
     /// The scan tool geometry has no native model: its caller gives it the values over the
     /// caller's own native object, and focus commands that tell the host which value is edited.
-    /// (Its dialog, ScanToolGeometryModalContentViewModel, is not opened here: its Content is
-    /// declared three times with three types, which a lookup by name cannot tell apart.)
     /// </summary>
     private static PelroLin.Interop.ScanToolGeometryViewModel ScanToolGeometry(HostModel host) => new PelroLin.Interop.ScanToolGeometryViewModel
     {

@@ -16,7 +16,7 @@ using NativeHost;
 internal static partial class Program
 {
     private static object s_ViewModel;
-    private static HostModel s_Host;
+    private static HostModel s_Host = new HostModel();
     private static readonly HashSet<object> s_Watched = new HashSet<object>(ReferenceEqualityComparer.Instance);
 
     private static void Main()
@@ -50,7 +50,6 @@ internal static partial class Program
                     Console.WriteLine("jobs: " + string.Join(", ", Jobs.Keys));
                     return;
                 }
-                s_Host = new HostModel();
                 s_ViewModel = open(s_Host);
                 s_Watched.Clear();
                 Watch(s_ViewModel, path);
@@ -60,6 +59,7 @@ internal static partial class Program
                 (s_ViewModel as IDisposable)?.Dispose();
                 Console.WriteLine("closed");
                 s_ViewModel = null;
+                s_Host = new HostModel();
                 break;
             case "show":
                 Show(Resolve(s_ViewModel, path));
@@ -72,12 +72,13 @@ internal static partial class Program
                 break;
             case "exec":
                 ICommand toRun = (ICommand)Resolve(s_ViewModel, path);
-                if (toRun == null || !toRun.CanExecute(argument))
+                object parameter = Convert(argument, typeof(string));
+                if (toRun == null || !toRun.CanExecute(parameter))
                 {
                     Console.WriteLine($"{path} cannot execute");
                     return;
                 }
-                toRun.Execute(argument);
+                toRun.Execute(parameter);
                 Console.WriteLine($"{path} executed");
                 break;
             case "host":
@@ -85,9 +86,14 @@ internal static partial class Program
                 HostAt(dot < 0 ? "" : path.Substring(0, dot))[path.Substring(dot + 1)] = HostValue(argument);
                 break;
             case "host-add":
-                HostAt(path).Items.Add(new HostModel());
+                HostModel added = new HostModel();
+                if (argument != null)
+                    added["Value"] = HostValue(argument);
+                HostAt(path).Items.Add(added);
                 break;
             case "host-remove":
+                if (argument == null)
+                    (path, argument) = (null, path);
                 HostAt(path).Items.RemoveAt(int.Parse(argument));
                 break;
             default:
@@ -101,7 +107,7 @@ internal static partial class Program
     {
         object current = root;
         foreach (string part in (path ?? "").Split('.', StringSplitOptions.RemoveEmptyEntries))
-            current = int.TryParse(part, out int index) ? ((IEnumerable)current).Cast<object>().ElementAt(index) : current.GetType().GetProperty(part).GetValue(current);
+            current = int.TryParse(part, out int index) ? ((IEnumerable)current).Cast<object>().ElementAt(index) : PropertyOf(current.GetType(), part).GetValue(current);
         return current;
     }
 
@@ -109,14 +115,26 @@ internal static partial class Program
     {
         int dot = path.LastIndexOf('.');
         object owner = dot < 0 ? s_ViewModel : Resolve(s_ViewModel, path.Substring(0, dot));
-        return (owner, owner.GetType().GetProperty(path.Substring(dot + 1)));
+        return (owner, PropertyOf(owner.GetType(), path.Substring(dot + 1)));
+    }
+
+    /// <summary>The most derived public property of that name (a subclass may declare it again with another type).</summary>
+    private static PropertyInfo PropertyOf(Type type, string name)
+    {
+        for (; type != null; type = type.BaseType)
+        {
+            PropertyInfo property = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+            if (property != null)
+                return property;
+        }
+        return null;
     }
 
     /// <summary>The host's object at a dotted path of child names and item indexes.</summary>
     private static HostModel HostAt(string path)
     {
         HostModel current = s_Host;
-        foreach (string part in path.Split('.', StringSplitOptions.RemoveEmptyEntries))
+        foreach (string part in (path ?? "").Split('.', StringSplitOptions.RemoveEmptyEntries))
             current = int.TryParse(part, out int index) ? current.Items[index] : current.Child(part);
         return current;
     }
@@ -130,9 +148,12 @@ internal static partial class Program
         return text;
     }
 
+    /// <summary>An argument of set or exec: "@path" is the view-model object at that path, else the text as that type.</summary>
     private static object Convert(string text, Type type)
     {
         type = Nullable.GetUnderlyingType(type) ?? type;
+        if (text != null && text.StartsWith("@"))
+            return Resolve(s_ViewModel, text.Substring(1));
         return text == null ? null : type.IsEnum ? Enum.Parse(type, text) : System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
@@ -176,7 +197,7 @@ internal static partial class Program
             case IEnumerable list:
                 return $"[{list.Cast<object>().Count()}: {string.Join(", ", list.Cast<object>().Select(Describe))}]";
         }
-        PropertyInfo valueProperty = value.GetType().GetProperty("Value");
+        PropertyInfo valueProperty = PropertyOf(value.GetType(), "Value");
         if (value is INotifyPropertyChanged && valueProperty != null)
         {
             try
@@ -211,7 +232,7 @@ internal static partial class Program
         notifier.PropertyChanged += (sender, e) =>
         {
             Console.WriteLine($"changed {path}.{e.PropertyName}");
-            PropertyInfo changed = e.PropertyName == null ? null : sender.GetType().GetProperty(e.PropertyName);
+            PropertyInfo changed = e.PropertyName == null ? null : PropertyOf(sender.GetType(), e.PropertyName);
             if (changed != null && changed.GetIndexParameters().Length == 0)
                 Watch(Get(changed, sender), path + "." + e.PropertyName);
         };
@@ -228,7 +249,7 @@ internal static partial class Program
             bool shown;
             try
             {
-                shown = property.GetIndexParameters().Length == 0 && !property.PropertyType.IsPointer;
+                shown = property.GetIndexParameters().Length == 0 && !property.PropertyType.IsPointer && property.DeclaringType == PropertyOf(target.GetType(), property.Name).DeclaringType;
             }
             catch (System.IO.FileNotFoundException)
             {
