@@ -145,6 +145,25 @@ public unsafe class InsertAndDefinitionModalTests
     }
 
     [Fact]
+    public void TheManufacturerPopupRenamesTheEditedRowThenClosesAndForgetsIt()
+    {
+        var modal = Open();
+        m_Host.Child("ManufacturerReferences").Items.Add(new HostModel());
+        m_Host.Child("ManufacturerReferences").Items.Add(new HostModel());
+
+        modal.EditManufacturerCommand.Execute(modal.ManufacturerReferences[1]);
+        Assert.True(modal.IsAddManufacturerPopupOpen);
+        modal.AddManufacturerName = "Iscar";
+        modal.AddManufacturerCommand.Execute(null);
+        modal.AddManufacturerName = "Sandvik";
+        modal.AddManufacturerCommand.Execute(null);
+
+        Assert.Equal(new (string, object)[] { ("EditManufacturer", (1, "Iscar")), ("AddManufacturer", "Sandvik") }, m_Host.Invoked);
+        Assert.False(modal.IsAddManufacturerPopupOpen);
+        Assert.Equal(string.Empty, modal.AddManufacturerName);
+    }
+
+    [Fact]
     public void TheModalContentShowsTheModalAndClosesIt()
     {
         var modal = Open();

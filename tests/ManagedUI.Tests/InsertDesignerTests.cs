@@ -99,6 +99,25 @@ public unsafe class InsertDesignerTests
     }
 
     [Fact]
+    public void TheAddPopupRenamesTheEditedRowThenClosesAndForgetsIt()
+    {
+        var designer = Open();
+        m_Host.Child("GradeReferences").Items.Add(new HostModel());
+        m_Host.Child("GradeReferences").Items.Add(new HostModel());
+
+        designer.EditGradeCommand.Execute(designer.GradeReferences[1]);
+        Assert.True(designer.IsAddGradePopupOpen);
+        designer.AddGradeName = "K10";
+        designer.AddGradeCommand.Execute(null);
+        designer.AddGradeName = "P25";
+        designer.AddGradeCommand.Execute(null);
+
+        Assert.Equal(new (string, object)[] { ("EditGrade", (1, "K10")), ("AddGrade", "P25") }, m_Host.Invoked);
+        Assert.False(designer.IsAddGradePopupOpen);
+        Assert.Equal(string.Empty, designer.AddGradeName);
+    }
+
+    [Fact]
     public void AnUnknownOptionNameIsRefused()
     {
         var designer = Open();

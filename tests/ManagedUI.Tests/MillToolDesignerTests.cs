@@ -82,6 +82,22 @@ public unsafe class MillToolDesignerTests
     }
 
     [Fact]
+    public void TheUnitSystemAndTheSelectedTypeGroupFollowTheHost()
+    {
+        AddTypeGroup(DesignerViewModel.Type.StandardDrill, DesignerViewModel.TypeGroup.Holemaking);
+        AddTypeGroup(DesignerViewModel.Type.BarrelMill, DesignerViewModel.TypeGroup.AcceleratedFinishing);
+        m_Host["IsMetricSelected"] = true;
+        var designer = Open();
+        Assert.True(designer.IsMetricSelected);
+
+        m_Host["IsMetricSelected"] = false;
+        m_Host["DefineToolAs"] = DesignerViewModel.Type.BarrelMill;
+
+        Assert.False(designer.IsMetricSelected);
+        Assert.Same(designer.TypeGroupItems.Last(), designer.SelectedTypeGroupItem);
+    }
+
+    [Fact]
     public void NextStopsAtTheToolTabWhileOneOfItsValuesIsInvalid()
     {
         m_Host.Child("HeadNumber")["IsInvalid"] = true;

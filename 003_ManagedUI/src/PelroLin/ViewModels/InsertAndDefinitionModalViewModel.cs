@@ -39,19 +39,19 @@ namespace PelroLin.ViewModels
 			RegisterPropertyDestroyer(DestroyImportInsertModelSolidCommandProperty);
 			m_SelectInsertCommand = new DelegateCommand(() => host.Invoke("SelectInsert"));
 			RegisterPropertyDestroyer(DestroySelectInsertCommandProperty);
-			m_AddManufacturerCommand = new DelegateCommand(() => host.Invoke("AddManufacturer", AddManufacturerName), CanAddManufacturerCommand);
+			m_AddManufacturerCommand = new DelegateCommand(() => OnAddManufacturerCommand(host), CanAddManufacturerCommand);
 			RegisterPropertyDestroyer(DestroyAddManufacturerCommandProperty);
 			m_RestoreDefaultManufacturersCommand = new DelegateCommand(() => host.Invoke("RestoreDefaultManufacturers"));
 			RegisterPropertyDestroyer(DestroyRestoreDefaultManufacturersCommandProperty);
-			m_EditManufacturerCommand = new DelegateCommand<object>(item => host.Invoke("EditManufacturer", item));
+			m_EditManufacturerCommand = new DelegateCommand<object>(OnEditManufacturerCommand);
 			RegisterPropertyDestroyer(DestroyEditManufacturerCommandProperty);
 			m_DeleteManufacturerCommand = new DelegateCommand<object>(item => host.Invoke("DeleteManufacturer", item));
 			RegisterPropertyDestroyer(DestroyDeleteManufacturerCommandProperty);
-			m_AddGradeCommand = new DelegateCommand(() => host.Invoke("AddGrade", AddGradeName), CanAddGradeCommand);
+			m_AddGradeCommand = new DelegateCommand(() => OnAddGradeCommand(host), CanAddGradeCommand);
 			RegisterPropertyDestroyer(DestroyAddGradeCommandProperty);
 			m_CancelAddGradeCommand = new DelegateCommand(OnCancelAddGradeCommand);
 			RegisterPropertyDestroyer(DestroyCancelAddGradeCommandProperty);
-			m_EditGradeCommand = new DelegateCommand<object>(item => host.Invoke("EditGrade", item));
+			m_EditGradeCommand = new DelegateCommand<object>(OnEditGradeCommand);
 			RegisterPropertyDestroyer(DestroyEditGradeCommandProperty);
 			m_DeleteGradeCommand = new DelegateCommand<object>(item => host.Invoke("DeleteGrade", item));
 			RegisterPropertyDestroyer(DestroyDeleteGradeCommandProperty);
@@ -2257,6 +2257,50 @@ namespace PelroLin.ViewModels
 			// grade popup with nothing being added or edited.
 			AddGradeName = string.Empty;
 			m_EditingInsertGradeIndex = -1;
+		}
+
+		/// <summary>
+		/// The popup's name goes to the host: a new manufacturer while no row is edited, else the
+		/// name of the edited row. The popup then closes, the name empties and editing ends (the
+		/// manufacturer popup has no cancel command of its own).
+		/// </summary>
+		private void OnAddManufacturerCommand(HostModel host)
+		{
+			if (m_EditingManufacturerIndex == -1)
+				host.Invoke("AddManufacturer", AddManufacturerName);
+			else
+				host.Invoke("EditManufacturer", (m_EditingManufacturerIndex, AddManufacturerName));
+			IsAddManufacturerPopupOpen = false;
+			AddManufacturerName = string.Empty;
+			m_EditingManufacturerIndex = -1;
+		}
+
+		/// <summary>
+		/// Opens the popup for the row: the next add renames it.
+		/// </summary>
+		private void OnEditManufacturerCommand(object item)
+		{
+			m_EditingManufacturerIndex = ManufacturerReferences.IndexOf((CatalogItemReferenceViewModel)item);
+			IsAddManufacturerPopupOpen = true;
+		}
+
+		/// <summary>
+		/// Same as for manufacturers: a new grade, or the name of the edited row.
+		/// </summary>
+		private void OnAddGradeCommand(HostModel host)
+		{
+			if (m_EditingInsertGradeIndex == -1)
+				host.Invoke("AddGrade", AddGradeName);
+			else
+				host.Invoke("EditGrade", (m_EditingInsertGradeIndex, AddGradeName));
+			IsAddInsertGradePopupOpen = false;
+			OnCancelAddGradeCommand();
+		}
+
+		private void OnEditGradeCommand(object item)
+		{
+			m_EditingInsertGradeIndex = GradeReferences.IndexOf((CatalogItemReferenceViewModel)item);
+			IsAddInsertGradePopupOpen = true;
 		}
 
 		private void OnEnumDefineInsertAsCommand(string value)

@@ -439,21 +439,21 @@ namespace PelroLin.ViewModels
             m_EditingGradeIndex = -1;
             m_EnumTypeOptionCommand = new DelegateCommand<string>(OnEnumTypeOptionCommand);
             RegisterPropertyDestroyer(DestroyEnumTypeOptionCommandProperty);
-            m_AddManufacturerCommand = new DelegateCommand(() => host.Invoke("AddManufacturer", AddManufacturerName), CanAddManufacturerCommand);
+            m_AddManufacturerCommand = new DelegateCommand(() => OnAddManufacturerCommand(host), CanAddManufacturerCommand);
             RegisterPropertyDestroyer(DestroyAddManufacturerCommandProperty);
             m_CancelAddManufacturerCommand = new DelegateCommand(OnCancelAddManufacturerCommand);
             RegisterPropertyDestroyer(DestroyCancelAddManufacturerCommandProperty);
             m_RestoreDefaultManufacturersCommand = new DelegateCommand(() => host.Invoke("RestoreDefaultManufacturers"));
             RegisterPropertyDestroyer(DestroyRestoreDefaultManufacturersCommandProperty);
-            m_EditManufacturerCommand = new DelegateCommand<object>(item => host.Invoke("EditManufacturer", item));
+            m_EditManufacturerCommand = new DelegateCommand<object>(OnEditManufacturerCommand);
             RegisterPropertyDestroyer(DestroyEditManufacturerCommandProperty);
             m_DeleteManufacturerCommand = new DelegateCommand<object>(item => host.Invoke("DeleteManufacturer", item));
             RegisterPropertyDestroyer(DestroyDeleteManufacturerCommandProperty);
-            m_AddGradeCommand = new DelegateCommand(() => host.Invoke("AddGrade", AddGradeName), CanAddGradeCommand);
+            m_AddGradeCommand = new DelegateCommand(() => OnAddGradeCommand(host), CanAddGradeCommand);
             RegisterPropertyDestroyer(DestroyAddGradeCommandProperty);
             m_CancelAddGradeCommand = new DelegateCommand(OnCancelAddGradeCommand);
             RegisterPropertyDestroyer(DestroyCancelAddGradeCommandProperty);
-            m_EditGradeCommand = new DelegateCommand<object>(item => host.Invoke("EditGrade", item));
+            m_EditGradeCommand = new DelegateCommand<object>(OnEditGradeCommand);
             RegisterPropertyDestroyer(DestroyEditGradeCommandProperty);
             m_DeleteGradeCommand = new DelegateCommand<object>(item => host.Invoke("DeleteGrade", item));
             RegisterPropertyDestroyer(DestroyDeleteGradeCommandProperty);
@@ -1818,6 +1818,48 @@ namespace PelroLin.ViewModels
         bool CanAddGradeCommand()
         {
             return AddGradeName != string.Empty;
+        }
+
+        /// <summary>
+        /// The popup's name goes to the host: a new manufacturer while no row is edited, else the
+        /// name of the edited row. The popup then closes and editing ends.
+        /// </summary>
+        void OnAddManufacturerCommand(HostModel host)
+        {
+            if (m_EditingManufacturerIndex == -1)
+                host.Invoke("AddManufacturer", AddManufacturerName);
+            else
+                host.Invoke("EditManufacturer", (m_EditingManufacturerIndex, AddManufacturerName));
+            IsAddManufacturerPopupOpen = false;
+            OnCancelAddManufacturerCommand();
+        }
+
+        /// <summary>
+        /// Opens the popup for the row: the next add renames it.
+        /// </summary>
+        void OnEditManufacturerCommand(object item)
+        {
+            m_EditingManufacturerIndex = ManufacturerReferences.IndexOf((CatalogItemReferenceViewModel)item);
+            IsAddManufacturerPopupOpen = true;
+        }
+
+        /// <summary>
+        /// Same as for manufacturers: a new grade, or the name of the edited row.
+        /// </summary>
+        void OnAddGradeCommand(HostModel host)
+        {
+            if (m_EditingGradeIndex == -1)
+                host.Invoke("AddGrade", AddGradeName);
+            else
+                host.Invoke("EditGrade", (m_EditingGradeIndex, AddGradeName));
+            IsAddGradePopupOpen = false;
+            OnCancelAddGradeCommand();
+        }
+
+        void OnEditGradeCommand(object item)
+        {
+            m_EditingGradeIndex = GradeReferences.IndexOf((CatalogItemReferenceViewModel)item);
+            IsAddGradePopupOpen = true;
         }
 
 

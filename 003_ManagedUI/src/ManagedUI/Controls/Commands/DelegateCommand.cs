@@ -18,7 +18,12 @@ namespace ManagedUI.Controls.Commands
             m_CanExecute = canExecute ?? (() => true);
         }
 
-        public event EventHandler CanExecuteChanged;
+        /// <summary>WPF asks CanExecute again whenever the CommandManager suggests it.</summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add { CommandManager.RequerySuggested += value; }
+            remove { CommandManager.RequerySuggested -= value; }
+        }
 
         public bool CanExecute(object parameter) => m_Execute != null && m_CanExecute();
 
@@ -43,7 +48,12 @@ namespace ManagedUI.Controls.Commands
             m_CanExecute = canExecute ?? (parameter => true);
         }
 
-        public event EventHandler CanExecuteChanged;
+        /// <summary>WPF asks CanExecute again whenever the CommandManager suggests it.</summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add { CommandManager.RequerySuggested += value; }
+            remove { CommandManager.RequerySuggested -= value; }
+        }
 
         public bool CanExecute(object parameter) => m_Execute != null && m_CanExecute((T)parameter);
 

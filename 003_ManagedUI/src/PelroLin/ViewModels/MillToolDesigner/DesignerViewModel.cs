@@ -217,6 +217,8 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.ThreadForms = (ThreadForm[])Enum.GetValues(typeof(ThreadForm));
       this.SpindleDirections = (SpindleDirection[])Enum.GetValues(typeof(SpindleDirection));
       this.SetSelectedTypeGroupItemFromDefineToolAs();
+      this.IsMetricSelected = host.Get<bool>("IsMetricSelected");
+      this.PropertyChanged += this.OnHostValueChanged;
       this.m_TabValidFunctions = new List<System.Func<bool>> { this.IsToolTabValid, this.IsGeometryTabValid, this.IsParametersTabValid, this.IsCoolantTabValid };
       foreach (INotifyPropertyChanged value in new INotifyPropertyChanged[] { this.m_ToolNumber, this.m_LengthOffset, this.m_DiameterOffset, this.m_HeadNumber, this.m_ManufacturerCode, this.m_HelixAngle, this.m_RequiredPilotDiameter, this.m_Chuck })
         value.PropertyChanged += this.UpdateMaxWizardTabIndex;
@@ -2020,6 +2022,17 @@ namespace PelroLin.ViewModels.MillToolDesigner
       int? maxWizardTabIndex = firstInvalidTab < 0 ? (int?)null : firstInvalidTab;
       if (maxWizardTabIndex != this.m_MaxWizardTabIndex)
         this.MaxWizardTabIndex = maxWizardTabIndex;
+    }
+
+    /// <summary>
+    /// Follows the host: its unit system, and the type group item of its tool type.
+    /// </summary>
+    private unsafe void OnHostValueChanged(object sender, PropertyChangedEventArgs e)
+    {
+      if (e.PropertyName == "IsMetricSelected")
+        this.IsMetricSelected = NativeHost.Native.Of(this.RawNativeModel).Get<bool>("IsMetricSelected");
+      else if (e.PropertyName == "DefineToolAs")
+        this.SetSelectedTypeGroupItemFromDefineToolAs();
     }
 
     #region SetSelectedTypeGroupItemFromDefineToolAs
