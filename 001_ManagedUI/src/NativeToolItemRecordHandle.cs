@@ -66,8 +66,4 @@ public sealed partial class NativeToolItemRecordHandle : IDisposable
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
-
-    public unsafe NativeToolItemRecordHandle(IToolItemRecord* p) => pPtr = Module1.Block<NativeBlock16N07>(p);
-    private unsafe void DestroyHandle() => Module1.Free(ref pPtr);
-    private unsafe void FinalizeHandle() => Module1.Free(ref pPtr);
 }

@@ -37,8 +37,4 @@ public sealed partial class SaveToLibraryObserverHandle : IDisposable
         GC.SuppressFinalize((object)this);
         GC.KeepAlive((object)this);
     }
-
-    public unsafe SaveToLibraryObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int074>(p);
-    private unsafe void adne() => Module1.Free(ref pPtr);
-    private unsafe void adnd() => Module1.Free(ref pPtr);
 }

@@ -198,6 +198,15 @@ namespace PelroLin.UI.ToolImporter
     }
 
     /// <summary>
+    /// The filter options are the popup's DataContext; closing the popup deleted the binding.
+    /// </summary>
+    private void OnFilterPopupOpenedEvent(object sender, EventArgs e)
+    {
+      // Bind FilterOptionsItemsControl's ItemsSource to the DataContext again.
+      this.FilterOptionsItemsControl.SetBinding(ItemsControl.ItemsSourceProperty, new Binding());
+    }
+
+    /// <summary>
     /// FilterOptionsItemsControl's item containers are regenerated on the next open and re-register
     /// through their Loaded events, so the checkbox list must start empty.
     /// </summary>

@@ -308,9 +308,6 @@ public sealed partial class NativeOwnedPointer : IDisposable
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
-
-	private unsafe void ReleaseManagedResources() => Module1.Free(ref pPtr);
-	private unsafe void ReleaseUnmanagedResources() => Module1.Free(ref pPtr);
 }
 public sealed partial class CollectionObserverHandle2 : IDisposable
 {
@@ -382,7 +379,4 @@ public sealed partial class CollectionObserverHandle2 : IDisposable
 		GC.KeepAlive(this);
 	}
 
-	public unsafe CollectionObserverHandle2(ManagedUI.Interop.NativeCollectionObserverImpl* p) => pPtr = Module1.Block<Standard.NativeBlock16N12>(p);
-	private unsafe void ReleaseManagedResources() => Module1.Free(ref pPtr);
-	private unsafe void ReleaseUnmanagedResources() => Module1.Free(ref pPtr);
 }

@@ -1,5 +1,5 @@
 #nullable disable
-public sealed unsafe partial class ToolAssemblyRecordModelHandle : global::System.IDisposable
+public sealed unsafe partial class NativeModelHandle2 : global::System.IDisposable
 {
     private global::Standard.NativeBlock16N02* pPtr;
 
@@ -48,12 +48,8 @@ public sealed unsafe partial class ToolAssemblyRecordModelHandle : global::Syste
         global::System.GC.SuppressFinalize(this);
         global::System.GC.KeepAlive(this);
     }
-
-    public unsafe ToolAssemblyRecordModelHandle(global::IToolAssemblyRecord* p) => pPtr = Module1.Block<global::Standard.NativeBlock16N02>(p);
-    private unsafe void Dealloc() => Module1.Free(ref pPtr);
-    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
-public sealed unsafe partial class RecordObserverHandle : global::System.IDisposable
+public sealed unsafe partial class ModelObserverHandle3 : global::System.IDisposable
 {
     private global::Standard.NativeBlock16N40* pPtr;
 
@@ -82,10 +78,6 @@ public sealed unsafe partial class RecordObserverHandle : global::System.IDispos
         global::System.GC.SuppressFinalize(this);
         global::System.GC.KeepAlive(this);
     }
-
-    public unsafe RecordObserverHandle(global::ManagedUI.Interop.NativeModelObserver2* p) => pPtr = Module1.Block<global::Standard.NativeBlock16N40>(p);
-    private unsafe void Dealloc() => Module1.Free(ref pPtr);
-    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 namespace ManagedUI.Interop
 {
@@ -94,8 +86,8 @@ namespace ManagedUI.Interop
     {
         private global::System.ComponentModel.PropertyChangedEventHandler PropertyChangedEventHandler_;
         private global::System.EventHandler<global::System.ComponentModel.DataErrorsChangedEventArgs> ErrorsChangedEventHandler_;
-        protected readonly global::ToolAssemblyRecordModelHandle m_spNativeModel;
-        private readonly global::RecordObserverHandle m_spModelObserverImpl;
+        protected readonly global::NativeModelHandle2 m_spNativeModel;
+        private readonly global::ModelObserverHandle3 m_spModelObserverImpl;
         private global::System.Boolean m_IsDisposed;
         private global::System.Action<global::System.Windows.Input.ICommand> m_CommandDestroyer;
         private readonly global::System.Collections.Generic.List<global::System.Delegate> m_PropertyDestroyers;
@@ -439,9 +431,6 @@ public sealed unsafe partial class NativeValueHandle : global::System.IDisposabl
         global::System.GC.SuppressFinalize(this);
         global::System.GC.KeepAlive(this);
     }
-
-    private unsafe void Dealloc() => Module1.Free(ref pPtr);
-    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 public sealed unsafe partial class CollectionObserverHandle4 : global::System.IDisposable
 {
@@ -501,10 +490,6 @@ public sealed unsafe partial class CollectionObserverHandle4 : global::System.ID
         global::System.GC.SuppressFinalize(this);
         global::System.GC.KeepAlive(this);
     }
-
-    public unsafe CollectionObserverHandle4(global::ManagedUI.Interop.NativeCollectionObserver* p) => pPtr = Module1.Block<global::Standard.NativeBlock16N14>(p);
-    private unsafe void Dealloc() => Module1.Free(ref pPtr);
-    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 namespace Standard
 {

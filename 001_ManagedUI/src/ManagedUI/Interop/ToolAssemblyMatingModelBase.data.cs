@@ -17,7 +17,7 @@ public partial class ToolAssemblyMatingModelBase
   /// Owned here and disposed after the observer handle.
   /// </summary>
   protected readonly ToolAssemblyMatingHandle m_spNativeModel;
-  private readonly MatingObserverHandle m_spModelObserverImpl;
+  private readonly ModelObserverHandle m_spModelObserverImpl;
   private bool m_IsDisposed;
   /// <summary>
   /// Invoked once with null during cleanup so every command is cleared and disposed.

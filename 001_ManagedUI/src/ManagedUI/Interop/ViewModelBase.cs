@@ -33,7 +33,7 @@ public partial class ViewModelBase : global::System.ComponentModel.INotifyProper
 
     protected readonly global::NativeToolItemRecordHandle m_spNativeModel;
 
-    private readonly global::ToolItemRecordObserverHandle m_spModelObserverImpl;
+    private readonly global::NativeModelObserverHandle m_spModelObserverImpl;
 
     private bool m_IsDisposed;
 

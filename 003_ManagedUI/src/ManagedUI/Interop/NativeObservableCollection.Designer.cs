@@ -19,7 +19,7 @@ namespace ManagedUI.Interop
         bool m_IsDisposed = false;
         ProxyWrapping m_ProxyWrapping;
         readonly NativeWrappingHandle m_spWrapping;
-        readonly global::NativeCollectionObserver m_spCollectionObserver;
+        readonly NativeCollectionObserver m_spCollectionObserver;
 
         unsafe void DisposeManaged()
         {

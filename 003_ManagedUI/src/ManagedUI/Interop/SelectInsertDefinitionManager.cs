@@ -266,10 +266,6 @@ public sealed partial class NativeSelectInsertDefinitionHandle : IDisposable
 		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
-
-	public unsafe NativeSelectInsertDefinitionHandle(global::ISelectInsertDefinitionManager* p) => pPtr = Module1.Block<NativeSelectInsertDefinitionData>(p);
-	private unsafe void DestroyPointer() => Module1.Free(ref pPtr);
-	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class NativeSelectInsertDefinitionObserver : IDisposable
@@ -299,8 +295,4 @@ public sealed partial class NativeSelectInsertDefinitionObserver : IDisposable
 		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
-
-	public unsafe NativeSelectInsertDefinitionObserver(void* p) => pPtr = Module1.Block<Block16Int075>(p);
-	private unsafe void DestroyPointer() => Module1.Free(ref pPtr);
-	private unsafe void FinalizePointer() => Module1.Free(ref pPtr);
 }
