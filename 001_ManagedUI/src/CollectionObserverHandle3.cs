@@ -12,12 +12,17 @@ public sealed partial class CollectionObserverHandle3 : IDisposable
 	private unsafe Standard.NativeBlock16N13* pPtr;
 
 	/// <summary>
-	/// Same allocate-then-wrap sequence as CollectionWrappingHandle; a new block replaces pPtr each
-	/// time.
+	/// Same allocate-then-wrap sequence as CollectionWrappingHandle; the previous block is released
+	/// before a new block replaces pPtr.
 	/// </summary>
 	[SpecialName]
 	public unsafe CollectionObserverHandle3 op_Assign(CollectionNative* ptr)
 	{
+		if (this.pPtr != null)
+		{
+			this.lrt();
+			this.pPtr = null;
+		}
 		void* ptr2 = Module1.AllocateMemory(16ul);
 		try
 		{
