@@ -44,11 +44,12 @@ public sealed partial class CollectionWrappingHandle : IDisposable
 
 	/// <summary>
 	/// Allocates a fresh block on every assignment and overwrites pPtr; the block held before is
-	/// not released here.
+	/// released once the new one is in place.
 	/// </summary>
 	[SpecialName]
 	public unsafe CollectionWrappingHandle op_Assign(Standard.NativeHandleBlock* ptr)
 	{
+		Standard.NativeBlock16N51* oldPtr = this.pPtr;
 		void* ptr2 = Module1.AllocateMemory(16ul);
 		try
 		{
@@ -65,6 +66,10 @@ public sealed partial class CollectionWrappingHandle : IDisposable
 		{
 			Module1.delete(ptr2, 16ul);
 			throw;
+		}
+		if (oldPtr != null)
+		{
+			Module1.Free(ref oldPtr);
 		}
 		GC.KeepAlive(this);
 		return this;
