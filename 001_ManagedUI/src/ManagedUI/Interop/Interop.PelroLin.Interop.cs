@@ -316,8 +316,13 @@ public sealed partial class CollectionObserverHandle2 : IDisposable
 	[SpecialName]
 	public unsafe CollectionObserverHandle2 op_Assign([In] ManagedUI.Interop.NativeCollectionObserverImpl* ptr)
 	{
-		// Follows the same allocate, initialise and free-on-throw pattern as
-		// NativeOwnedPointer.op_Assign.
+		// An existing holder is reused through reset; otherwise this follows the same allocate,
+		// initialise and free-on-throw pattern as NativeOwnedPointer.op_Assign.
+		if (pPtr != null)
+		{
+			reset(ptr);
+			return this;
+		}
 		Standard.NativeBlock16N12* ptr2 = (Standard.NativeBlock16N12*)Module1.AllocateMemory(16uL);
 		bool flag = false;
 		try
