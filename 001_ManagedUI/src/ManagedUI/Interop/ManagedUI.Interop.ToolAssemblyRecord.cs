@@ -333,15 +333,14 @@ namespace PelroLin.Interop
         protected override void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean A_0)
         {
             if (A_0) {
+                if (m_IsDisposed)
+                {
+                    // A repeat call returns before the try, so base.Dispose(true) does not run
+                    // again.
+                    return;
+                }
                 try {
                     {
-                        if (m_IsDisposed)
-                        {
-                            // Returning inside try still runs the finally, so base.Dispose(true)
-                            // runs again on a repeat call even though this class's own work is
-                            // skipped.
-                            return;
-                        }
                         m_IsDisposed = true;
                     }
                 }
@@ -395,8 +394,8 @@ public sealed unsafe partial class NativeValueHandle : global::System.IDisposabl
     [global::System.Runtime.CompilerServices.SpecialName]
     public global::NativeValueHandle op_Assign(global::Standard.NativeBlock* ptr)
     {
-        // A new block replaces pPtr and the old block is not released here. Assigning null still
-        // constructs an empty pointer block.
+        // A new block replaces pPtr and the old block is released once the new one is built.
+        // Assigning null still constructs an empty pointer block.
         var __block = (global::Standard.NativeBlock16N52*) global::Module1.AllocateMemory(16ul);
         var __constructed = false;
         global::Standard.NativeBlock16N52* __result;
@@ -409,6 +408,7 @@ public sealed unsafe partial class NativeValueHandle : global::System.IDisposabl
                 global::Module1.delete(__block, 16ul);
             }
         }
+        Dealloc();
         pPtr = __result;
         global::System.GC.KeepAlive(this);
         return this;
@@ -453,6 +453,7 @@ public sealed unsafe partial class CollectionObserverHandle4 : global::System.ID
                 global::Module1.delete(__block, 16ul);
             }
         }
+        Dealloc();
         pPtr = __result;
         global::System.GC.KeepAlive(this);
         return this;
@@ -529,6 +530,10 @@ namespace ManagedUI.Interop
         protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean A_0)
         {
             if (A_0) {
+                if (m_IsDisposed)
+                {
+                    return;
+                }
                 try {
                     {
                         // Teardown order matters here. The wrapping is dropped first, then the
@@ -537,8 +542,8 @@ namespace ManagedUI.Interop
                         // then are the items disposed.
                         m_spWrapping.op_Assign((global::Standard.NativeBlock*) null);
                         m_ProxyWrapping = null;
-                        // Called on every explicit Dispose, even a repeat, because the
-                        // m_IsDisposed check comes later.
+                        // Called once per collection, on the first explicit Dispose, because the
+                        // m_IsDisposed check comes first.
                         global::Module1.DetachCollectionObserver(m_spCollectionObserver.op_MemberSelection());
                         m_spCollectionObserver.op_Assign((global::ManagedUI.Interop.NativeCollectionObserver*) null);
                         // Every item must implement IDisposable, or the cast throws partway
@@ -547,10 +552,6 @@ namespace ManagedUI.Interop
                             if (__item is not null) {
                                 ((global::System.IDisposable) __item).Dispose();
                             }
-                        }
-                        if (m_IsDisposed)
-                        {
-                            return;
                         }
                         OnManagedDisposing();
                         m_IsDisposed = true;
