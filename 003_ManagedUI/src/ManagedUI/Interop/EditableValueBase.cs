@@ -51,6 +51,9 @@ namespace ManagedUI.Interop
     /// </summary>
     unsafe void ReleaseObservers ()
       {
+        if (m_IsDisposed){
+          return;
+        }
         NativeModule.DetachObserver (m_spStandardValuesObserver.op_MemberSelection ());
         m_spStandardValuesObserver.reset ();
         NativeModule.DetachObserver (m_spRecentValuesObserver.op_MemberSelection ());
