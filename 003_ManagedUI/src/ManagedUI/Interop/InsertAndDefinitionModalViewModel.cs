@@ -829,6 +829,10 @@ namespace ManagedUI.Interop
 
       private unsafe void ReleaseValueObservers()
       {
+         if( m_IsDisposed )
+         {
+            return;
+         }
          // Each observer is disconnected before its reference is released, so no add or remove
          // callback can run against a released observer.
          Module1.DisconnectValueCollectionObserver( m_spStandardValuesObserver.op_MemberSelection() );
