@@ -10,6 +10,10 @@ public sealed partial class TreeItemCollectionObserverHandle : IDisposable
   [SpecialName]
   public unsafe TreeItemCollectionObserverHandle op_Assign(global::ManagedUI.Interop.NativeCollectionHandle *ptr)
   {
+    if (pPtr != null)
+    {
+      DestroyNative();
+    }
     Standard.NativeBlock16N16 *num;
     // Sixteen bytes are allocated for the observer block; if construction throws, the finally
     // block frees them so nothing leaks.
@@ -37,8 +41,6 @@ public sealed partial class TreeItemCollectionObserverHandle : IDisposable
         global::Module1.delete((void*)num, 16uL);
       }
     }
-    // The old pPtr is overwritten without being released, so it has to be released before this
-    // assignment.
     pPtr = result;
     GC.KeepAlive(this);
     return this;
