@@ -26,6 +26,7 @@ public unsafe class CatalogItemReferencesTests
         host.Items.RemoveAt(0);
         host.Items[0]["Name"] = "B";
         references.Dispose();
+        references.Dispose();
         host.Items[0]["Name"] = "C";
         host.Items.Add(new HostModel());
 

@@ -91,6 +91,7 @@ public unsafe class ToolItemRecordTests
         Assert.Equal(new[] { "ResultMessages" }, m_Changed);
         m_Changed.Clear();
         record.Dispose();
+        collection.Dispose();
         messages.Items[0]["Message"] = "Changed";
         AddMessage(messages, "Late");
         m_Host.Child("Assembly")["State"] = "Failure";

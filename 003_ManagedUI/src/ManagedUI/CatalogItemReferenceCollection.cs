@@ -50,7 +50,7 @@ namespace ManagedUI
             /// @param disposing
             protected virtual unsafe void Dispose(bool disposing)
             {
-                if (disposing)
+                if (disposing && !m_IsDisposed)
                 {
                     try
                     {

@@ -35,6 +35,10 @@ namespace ManagedUI.Interop
 
 		private unsafe void ReleaseManagedResources()
 		{
+			if (m_IsDisposed)
+			{
+				return;
+			}
 			m_spWrapping.op_Assign(null);
 			m_ProxyWrapping = null;
 			// Notifies the native side through the current observer before the handle drops it.
@@ -262,8 +266,11 @@ public sealed partial class NativeOwnedPointer : IDisposable
 	[SpecialName]
 	public unsafe NativeOwnedPointer op_Assign([In] Standard.NativeBlock64* ptr)
 	{
-		// Each assignment allocates a new holder and replaces pPtr without freeing the earlier
-		// holder here.
+		// Each assignment releases the earlier holder, then allocates a new one for pPtr.
+		if (pPtr != null)
+		{
+			ReleaseManagedResources();
+		}
 		Standard.NativeBlock16N50* ptr2 = (Standard.NativeBlock16N50*)Module1.AllocateMemory(16uL);
 		bool flag = false;
 		try

@@ -34,6 +34,10 @@ namespace ManagedUI.Interop
 
     private unsafe void DestroyNative()
     {
+      if (m_IsDisposed)
+      {
+        return;
+      }
       // The wrapping delegate goes first so that no new item view models are built while the
       // observer is being torn down.
       m_spWrapping.reset();

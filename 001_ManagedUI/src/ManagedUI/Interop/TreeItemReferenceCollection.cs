@@ -47,6 +47,10 @@ namespace ManagedUI.Interop
         /// </summary>
         unsafe private void WrappingCollection()
         {
+            if (this.m_IsDisposed)
+            {
+                return;
+            }
             this.m_spWrapping.op_Assign(null);
             this.m_ProxyWrapping = null;
             // The observer is handed to native code before the handle is cleared, so the observer

@@ -46,7 +46,7 @@ namespace ManagedUI.Interop
         /// @param disposing
         protected virtual unsafe void Dispose(bool disposing)
         {
-            if (disposing)
+            if (disposing && !m_IsDisposed)
             {
                 try
                 {

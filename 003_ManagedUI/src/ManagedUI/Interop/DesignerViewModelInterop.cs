@@ -44,14 +44,16 @@ namespace ManagedUI.Interop
 
 		private void ReleaseObservers()
 		{
+			if (m_IsDisposed)
+			{
+				return;
+			}
 			// Each observer is detached from the native side before its pointer is reset, so no
 			// notification reaches a reset observer.
 			NativeMethods.DetachValueObserver(m_spStandardValuesObserver.op_MemberSelection());
 			m_spStandardValuesObserver.reset();
 			NativeMethods.DetachValueObserver(m_spRecentValuesObserver.op_MemberSelection());
 			m_spRecentValuesObserver.reset();
-			// The flag only records that the observers were released. Nothing in this method
-			// checks it to prevent a second detach.
 			if (!m_IsDisposed)
 			{
 				m_IsDisposed = true;

@@ -59,6 +59,10 @@ namespace ManagedUI.Interop
         /// </summary>
         private unsafe void ReleaseValueObservers()
         {
+            if (m_IsDisposed)
+            {
+                return;
+            }
             global::NativeMethods.DetachCollectionObserver(m_spStandardValuesObserver.op_MemberSelection());
             m_spStandardValuesObserver.reset();
             global::NativeMethods.DetachCollectionObserver(m_spRecentValuesObserver.op_MemberSelection());

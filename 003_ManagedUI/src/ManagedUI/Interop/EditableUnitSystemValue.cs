@@ -81,6 +81,9 @@ namespace ManagedUI.Interop
         ///     Release per-instance dynamic resources.
         /// </summary>
         private unsafe void OnDispose() {
+            if(this.m_IsDisposed) {
+                return;
+            }
             // Each collection is released while its observer handle is still valid, and only then
             // is the handle reset. Reversing this order would read through a reset pointer.
             NativeMethods.ReleaseValueCollection(this.m_spStandardValuesObserver.op_MemberSelection());

@@ -43,6 +43,10 @@ namespace ManagedUI.Interop
 
         private unsafe void ReleaseManagedResources()
         {
+            if (this.m_IsDisposed)
+            {
+                return;
+            }
             Module1.rpr(this.m_spStandardValuesObserver.op_MemberSelection());
             this.m_spStandardValuesObserver.reset();
             Module1.rpr(this.m_spRecentValuesObserver.op_MemberSelection());

@@ -44,6 +44,10 @@ public partial class InsertDefinitionReferenceCollection : ReadOnlyObservableCol
     /// </summary>
     private unsafe void DestroyCollection()
     {
+        if (m_IsDisposed)
+        {
+            return;
+        }
         m_spWrapping.reset();
         m_ProxyWrapping = null;
         Module1.yci(m_spCollectionObserver.op_MemberSelection());

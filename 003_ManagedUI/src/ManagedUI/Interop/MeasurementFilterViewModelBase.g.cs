@@ -53,6 +53,8 @@ namespace ManagedUI.Interop
             {
                 try
                 {
+                    if (m_IsDisposed)
+                        return;
                     global::Module1.teq(m_spStandardValuesObserver.op_MemberSelection());
                     m_spStandardValuesObserver.reset();
                     global::Module1.teq(m_spRecentValuesObserver.op_MemberSelection());

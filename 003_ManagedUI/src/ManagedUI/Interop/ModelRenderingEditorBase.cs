@@ -201,6 +201,10 @@ namespace ManagedUI.Interop
 
 		private unsafe void ReleaseObservers()
 		{
+			if (m_IsDisposed)
+			{
+				return;
+			}
 			// Each observer is reset after it is released so the handle no longer refers to it;
 			// the standard-values observer goes before the recent-values one.
 			global::Module1.tit(m_spStandardValuesObserver.op_MemberSelection());

@@ -23,6 +23,8 @@ namespace ManagedUI.Interop
 
         unsafe void DisposeManaged()
         {
+            if(m_IsDisposed)
+                return;
             m_spWrapping.reset();
             m_ProxyWrapping = null;
 

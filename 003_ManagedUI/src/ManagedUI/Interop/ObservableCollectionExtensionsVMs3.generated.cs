@@ -39,6 +39,8 @@ namespace ManagedUI.Interop
         /// </summary>
         private unsafe void _Dispose()
         {
+            if (m_IsDisposed)
+                return;
             m_spWrapping.reset();
             m_ProxyWrapping = null;
             global::Module1.tgk(m_spCollectionObserver.op_MemberSelection());
@@ -56,8 +58,7 @@ namespace ManagedUI.Interop
                 }
             }
 
-            // The empty _Dispose(true) step runs only once. The other steps above run on every
-            // call.
+            // The empty _Dispose(true) step runs only once, as do the other steps above.
             if (!m_IsDisposed)
             {
                 _Dispose(true);

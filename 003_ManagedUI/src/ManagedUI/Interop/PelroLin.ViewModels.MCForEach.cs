@@ -173,6 +173,10 @@ namespace ManagedUI.Interop
 
 		private unsafe void DestroyMembers()
 		{
+			if (m_IsDisposed)
+			{
+				return;
+			}
 			// Each observer is detached from its native source before being reset, so no
 			// notification reaches an observer that has already been released.
 			NativeMethods.DetachGeometrySourceObserver(m_spStandardValuesObserver.op_MemberSelection());
@@ -562,6 +566,10 @@ namespace ManagedUI.Interop
 		/// </summary>
 		private unsafe void DestroyMembers()
 		{
+			if (m_IsDisposed)
+			{
+				return;
+			}
 			NativeMethods.DetachCornerTreatmentObserver(m_spStandardValuesObserver.op_MemberSelection());
 			m_spStandardValuesObserver.reset();
 

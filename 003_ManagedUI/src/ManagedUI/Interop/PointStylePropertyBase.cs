@@ -64,8 +64,10 @@ namespace ManagedUI.Interop
 		/// </summary>
 		private unsafe void DisposeManaged()
 		{
-			// This runs before the m_IsDisposed check, so a second Dispose call repeats these
-			// native calls.
+			if (m_IsDisposed)
+			{
+				return;
+			}
 			Module1.rxq(m_spStandardValuesObserver.op_MemberSelection());
 			m_spStandardValuesObserver.reset();
 			Module1.rxq(m_spRecentValuesObserver.op_MemberSelection());

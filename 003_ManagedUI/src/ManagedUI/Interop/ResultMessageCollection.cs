@@ -33,6 +33,10 @@ namespace ManagedUI.Interop
 		/// </summary>
 		private unsafe void releaseWrapperResources()
 		{
+			if (m_IsDisposed)
+			{
+				return;
+			}
 			m_spWrapping.reset();
 			m_ProxyWrapping = null;
 			// Detaches the native collection from the observer before the observer handle is

@@ -45,6 +45,10 @@ namespace ManagedUI.Interop
 		/// </summary>
 		private unsafe void ReleaseManaged()
 		{
+			if (m_IsDisposed)
+			{
+				return;
+			}
 			m_spWrapping.reset();
 			m_ProxyWrapping = null;
 			// Uses the observer while it is still held; it must come before reset clears it.

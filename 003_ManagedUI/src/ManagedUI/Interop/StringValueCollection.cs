@@ -45,6 +45,8 @@ namespace ManagedUI.Interop
 		/// </summary>
 		private void ReleaseResources()
 		{
+			if (m_IsDisposed)
+				return;
 			m_spWrapping.reset();
 			m_ProxyWrapping = null;
 			global::Module1.DetachObserver(m_spCollectionObserver.op_MemberSelection());

@@ -49,12 +49,14 @@ namespace ManagedUI.Interop
 		/// </summary>
 		private unsafe void DetachValueObservers()
 		{
+			if (this.m_IsDisposed)
+			{
+				return;
+			}
 			NativeMethods.DetachTapTipTreatmentValuesObserver(this.m_spStandardValuesObserver.op_MemberSelection());
 			this.m_spStandardValuesObserver.reset();
 			NativeMethods.DetachTapTipTreatmentValuesObserver(this.m_spRecentValuesObserver.op_MemberSelection());
 			this.m_spRecentValuesObserver.reset();
-			// The flag is set even when detaching runs again, so it records only that detach has
-			// run at least once.
 			if (!this.m_IsDisposed)
 			{
 				this.m_IsDisposed = true;

@@ -60,6 +60,10 @@ namespace ManagedUI.Interop
         /// </summary>
         private unsafe void  OnDispose()
         {
+            if (m_IsDisposed)
+            {
+                return;
+            }
             Module1.ReleaseStandardValues(m_spStandardValuesObserver.op_MemberSelection());
             m_spStandardValuesObserver.reset();
             // Recent values are released with the same call as standard values.

@@ -47,7 +47,7 @@ namespace ManagedUI.Interop
 		/// </summary>
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (disposing)
+			if (disposing && !m_IsDisposed)
 			{
 				try
 				{

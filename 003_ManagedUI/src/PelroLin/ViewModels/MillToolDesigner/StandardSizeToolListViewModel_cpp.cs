@@ -984,12 +984,12 @@ namespace ManagedUI.Interop
     /// </summary>
     private unsafe void DestroyCollection()
     {
+      if (this.m_IsDisposed)
+        return;
       this.m_spWrapping.reset();
       this.m_ProxyWrapping = (DrillColumnNameCollection.ProxyWrapping) null;
       global::Module1.DetachObserver(this.m_spCollectionObserver.Dereference());
       this.m_spCollectionObserver.reset();
-      // Items are disposed on every call, since the m_IsDisposed check comes only after this loop.
-      // The item Dispose methods tolerate repeat calls.
       using (IEnumerator<PelroLin.ViewModels.MillToolDesigner.StandardSizeToolListViewModel.DrillColumnNameValueViewModel> enumerator = this.ObservableItems.GetEnumerator())
       {
         while (enumerator.MoveNext())
@@ -999,9 +999,6 @@ namespace ManagedUI.Interop
             ((IDisposable) current).Dispose();
         }
       }
-      // Only FinalizeCollection is guarded against running twice.
-      if (this.m_IsDisposed)
-        return;
       this.FinalizeCollection();
       this.m_IsDisposed = true;
     }
