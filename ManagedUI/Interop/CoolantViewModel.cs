@@ -5,8 +5,8 @@ using PelroLin.ViewModels;
 
 namespace ManagedUI.Interop
 {
-    /// Read-only collection of the coolant rows of a native coolant reference collection (001 calls
-    /// it ToolCoolantReferenceCollectionViewModel).
+    /// Read-only collection of the coolant rows of a native coolant reference collection (the left-out
+    /// insert modal base calls it ToolCoolantReferenceCollectionViewModel).
     public class CoolantViewModel : ReadOnlyObservableCollection<ToolCoolantReferenceViewModel>, IDisposable
     {
         private bool m_IsDisposed;

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace ManagedUI.Interop
 {
     /// <summary>
-    /// Base view-model bound to a native insert designer manager, through the handles of 001
+    /// Base view-model bound to a native insert designer manager, through the handles
     /// (NativeDesignerManager, NativeDesignerObserver).
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
