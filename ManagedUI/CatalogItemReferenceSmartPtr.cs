@@ -52,7 +52,7 @@ public sealed unsafe partial class CatalogItemReferenceHolder : IDisposable
     {
         // Native release of the held reference; later getters read whatever the block then
         // contains.
-        Module1.gip(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
         return;
     }
@@ -92,7 +92,7 @@ public sealed unsafe partial class CatalogItemReferenceObserver : IDisposable
     /// </summary>
     public void reset(ManagedUI.Interop.bx* ptr)
     {
-        Module1.gje(pPtr, ptr);
+        Module1.Replace(pPtr, ptr);
         GC.KeepAlive(this);
         return;
     }

@@ -28,7 +28,7 @@ public sealed partial class CollectionObserverHandle3 : IDisposable
 		{
 			if (ptr2 != null)
 			{
-				this.pPtr = Module1.ipe((Standard.NativeBlock16N13*)ptr2, ptr);
+				this.pPtr = Module1.Construct((Standard.NativeBlock16N13*)ptr2, ptr);
 			}
 			else
 			{
@@ -56,7 +56,7 @@ public sealed partial class CollectionObserverHandle3 : IDisposable
 
 	public unsafe void reset(CollectionNative* ptr)
 	{
-		Module1.iru(this.pPtr, ptr);
+		Module1.Replace(this.pPtr, ptr);
 		GC.KeepAlive(this);
 	}
 

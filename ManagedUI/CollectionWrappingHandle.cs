@@ -18,7 +18,7 @@ public sealed partial class CollectionWrappingHandle : IDisposable
 		{
 			if (ptr != null)
 			{
-				this.pPtr = Module1.ipf((Standard.NativeBlock16N51*)ptr, t);
+				this.pPtr = Module1.Construct((Standard.NativeBlock16N51*)ptr, t);
 			}
 			else
 			{
@@ -55,7 +55,7 @@ public sealed partial class CollectionWrappingHandle : IDisposable
 		{
 			if (ptr2 != null)
 			{
-				this.pPtr = Module1.ipf((Standard.NativeBlock16N51*)ptr2, ptr);
+				this.pPtr = Module1.Construct((Standard.NativeBlock16N51*)ptr2, ptr);
 			}
 			else
 			{

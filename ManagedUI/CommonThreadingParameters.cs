@@ -46,7 +46,7 @@ public sealed unsafe partial class CommonThreadingParametersHolder : IDisposable
     public void reset()
     {
         // Native release of the held parameters.
-        Module1.gox(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
         return;
     }
@@ -83,7 +83,7 @@ public sealed unsafe partial class CommonThreadingParametersObserver : IDisposab
     /// </summary>
     public void reset(ManagedUI.Interop.dx* ptr)
     {
-        Module1.gpk(pPtr, ptr);
+        Module1.Replace(pPtr, ptr);
         GC.KeepAlive(this);
         return;
     }

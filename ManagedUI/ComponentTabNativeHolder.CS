@@ -26,7 +26,7 @@ public sealed partial class ComponentTabNativeHolder : IDisposable
 
     public unsafe void reset()
     {
-        Module1.rqz(this.pPtr);
+        Module1.Reset(this.pPtr);
         GC.KeepAlive(this);
     }
 

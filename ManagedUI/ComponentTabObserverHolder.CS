@@ -8,7 +8,7 @@ public sealed partial class ComponentTabObserverHolder : IDisposable
 
     public unsafe void reset()
     {
-        Module1.rql(this.pPtr);
+        Module1.Reset(this.pPtr);
         GC.KeepAlive(this);
     }
 

@@ -46,7 +46,7 @@ public sealed unsafe partial class ConnectionReferenceHolder : IDisposable
     public void reset()
     {
         // Native release of the held connection reference.
-        Module1.grh(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
         return;
     }
@@ -83,7 +83,7 @@ public sealed unsafe partial class ConnectionReferenceObserver : IDisposable
     /// </summary>
     public void reset(ManagedUI.Interop.fa* ptr)
     {
-        Module1.grp(pPtr, ptr);
+        Module1.Replace(pPtr, ptr);
         GC.KeepAlive(this);
         return;
     }

@@ -31,7 +31,7 @@ public sealed partial class DesignerManagerHandle2 : IDisposable
 	/// </summary>
 	public unsafe void reset()
 	{
-		Module1.iol(this.pPtr);
+		Module1.Reset(this.pPtr);
 		GC.KeepAlive(this);
 	}
 

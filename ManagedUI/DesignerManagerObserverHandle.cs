@@ -15,7 +15,7 @@ public sealed partial class DesignerManagerObserverHandle : IDisposable
 	/// </summary>
 	public unsafe void reset(DesignerManagerObserverTarget* ptr)
 	{
-		Module1.ipd(this.pPtr, ptr);
+		Module1.Replace(this.pPtr, ptr);
 		GC.KeepAlive(this);
 	}
 

@@ -46,7 +46,7 @@ public sealed unsafe partial class DesignerParametersHolder : IDisposable
     public void reset()
     {
         // Native release of the held designer parameters.
-        Module1.gtp(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
         return;
     }

@@ -29,7 +29,7 @@ public sealed partial class MeasurementFilterHandle : IDisposable
     /// </summary>
     public unsafe void reset()
     {
-        global::Module1.tvb(pPtr);
+        global::Module1.Reset(pPtr);
         System.GC.KeepAlive(this);
     }
     /// <summary>
@@ -71,7 +71,7 @@ public sealed partial class MeasurementFilterObserverHandle : IDisposable
 
     public unsafe void reset()
     {
-        global::Module1.tne(pPtr);
+        global::Module1.Reset(pPtr);
         System.GC.KeepAlive(this);
     }
     [HandleProcessCorruptedStateExceptions]

@@ -29,7 +29,7 @@ public sealed partial class ToolListHandle : IDisposable
     }
     public unsafe void reset()
     {
-        global::Module1.tvg(pPtr);
+        global::Module1.Reset(pPtr);
         System.GC.KeepAlive(this);
     }
     /// <summary>
@@ -70,7 +70,7 @@ public sealed partial class ToolListObserverHandle : IDisposable
 
     public unsafe void reset()
     {
-        global::Module1.tnc(pPtr);
+        global::Module1.Reset(pPtr);
         System.GC.KeepAlive(this);
     }
     [HandleProcessCorruptedStateExceptions]

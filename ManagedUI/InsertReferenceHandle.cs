@@ -32,7 +32,7 @@ public sealed partial class InsertReferenceHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.ydg((NativeLayouts.bil*)pPtr);
+        Module1.Reset((NativeLayouts.bil*)pPtr);
         GC.KeepAlive((object)this);
     }
 

@@ -38,7 +38,7 @@ public sealed partial class MillDetailsPaneHandle : IDisposable
 	{
 		// Drops the native parameters reference; afterwards RawNativeModel reads whatever the
 		// holder then contains.
-		Module1.ilk(pPtr);
+		Module1.Reset(pPtr);
 		GC.KeepAlive(this);
 	}
 
@@ -71,7 +71,7 @@ public sealed partial class ModelObserverImplHandle : IDisposable
 	public unsafe void reset([In] ManagedUI.Interop.NativeModelProxy* ptr)
 	{
 		// Points the observer at the given proxy, replacing any earlier one.
-		Module1.ils(pPtr, ptr);
+		Module1.Replace(pPtr, ptr);
 		GC.KeepAlive(this);
 	}
 

@@ -21,7 +21,7 @@ public sealed partial class MatingObserverHandle
   /// Rebinds the observer to a new target; KeepAlive protects pPtr during the native call.
   /// </summary>
   public unsafe void reset(MatingObserverTarget* ptr){
-    Module1.jil(pPtr, ptr);
+    Module1.Replace(pPtr, ptr);
     GC.KeepAlive(this);
   }
 }

@@ -34,7 +34,7 @@ public sealed partial class NativeCollectionObserverHolder : IDisposable
 	/// </summary>
 	public unsafe void reset()
 	{
-		Module1.rzs(pPtr);
+		Module1.Reset(pPtr);
 		GC.KeepAlive(this);
 	}
 

@@ -28,7 +28,7 @@ public sealed partial class NativeDesignerManager : IDisposable
 
     public unsafe void reset()
     {
-        Module1.iea(this.pPtr);
+        Module1.Reset(this.pPtr);
         GC.KeepAlive(this);
     }
 
@@ -67,7 +67,7 @@ public sealed partial class NativeDesignerObserver : IDisposable
     /// </summary>
     public unsafe void reset(sa* ptr)
     {
-        Module1.iej(this.pPtr, ptr);
+        Module1.Replace(this.pPtr, ptr);
         GC.KeepAlive(this);
     }
 

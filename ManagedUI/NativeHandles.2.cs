@@ -19,12 +19,12 @@ public sealed partial class IntegerValueWrappingHandle : IDisposable
     }
 
     /// <summary>
-    /// Hands the block to Module1.tpo. The block pointer itself is kept, so GetPointer still reads
+    /// Hands the block to Module1.Reset. The block pointer itself is kept, so GetPointer still reads
     /// from the same block afterwards.
     /// </summary>
     public unsafe void reset()
     {
-        Module1.tpo(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
     }
 
@@ -60,10 +60,10 @@ public sealed partial class IntegerValueWrappingHandle : IDisposable
         try
         {
             if (pBlock != null)
-                pResult = Module1.wco(pBlock, pValue);
+                pResult = Module1.Construct(pBlock, pValue);
             else
                 pResult = null;
-            // The flag is set only after initialisation returns. If Module1.wco throws, the
+            // The flag is set only after initialisation returns. If Module1.Construct throws, the
             // finally block frees the 16 bytes before the exception propagates.
             constructed = true;
         }
@@ -107,7 +107,7 @@ public sealed partial class IntegerValueObserverHandle : IDisposable
     /// </summary>
     public unsafe void reset()
     {
-        Module1.tpq(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
     }
 
@@ -153,7 +153,7 @@ public sealed partial class SpotDrillWrappingHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.tpt(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
     }
 
@@ -185,10 +185,10 @@ public sealed partial class SpotDrillWrappingHandle : IDisposable
         try
         {
             if (pBlock != null)
-                pResult = Module1.wcm(pBlock, pValue);
+                pResult = Module1.Construct(pBlock, pValue);
             else
                 pResult = null;
-            // The flag is set only after initialisation returns. If Module1.wcm throws, the
+            // The flag is set only after initialisation returns. If Module1.Construct throws, the
             // finally block frees the 16 bytes before the exception propagates.
             constructed = true;
         }
@@ -231,7 +231,7 @@ public sealed partial class SpotDrillObserverHandle : IDisposable
     /// </summary>
     public unsafe void reset()
     {
-        Module1.tpv(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
     }
 
@@ -274,7 +274,7 @@ public sealed partial class CenterDrillWrappingHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.tpy(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
     }
 
@@ -306,10 +306,10 @@ public sealed partial class CenterDrillWrappingHandle : IDisposable
         try
         {
             if (pBlock != null)
-                pResult = Module1.wck(pBlock, pValue);
+                pResult = Module1.Construct(pBlock, pValue);
             else
                 pResult = null;
-            // The flag is set only after initialisation returns. If Module1.wck throws, the
+            // The flag is set only after initialisation returns. If Module1.Construct throws, the
             // finally block frees the 16 bytes before the exception propagates.
             constructed = true;
         }
@@ -352,7 +352,7 @@ public sealed partial class CenterDrillObserverHandle : IDisposable
     /// </summary>
     public unsafe void reset()
     {
-        Module1.tqa(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
     }
 
@@ -395,7 +395,7 @@ public sealed partial class BradPointWrappingHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.tqd(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
     }
 
@@ -427,10 +427,10 @@ public sealed partial class BradPointWrappingHandle : IDisposable
         try
         {
             if (pBlock != null)
-                pResult = Module1.wci(pBlock, pValue);
+                pResult = Module1.Construct(pBlock, pValue);
             else
                 pResult = null;
-            // The flag is set only after initialisation returns. If Module1.wci throws, the
+            // The flag is set only after initialisation returns. If Module1.Construct throws, the
             // finally block frees the 16 bytes before the exception propagates.
             constructed = true;
         }
@@ -473,7 +473,7 @@ public sealed partial class BradPointObserverHandle : IDisposable
     /// </summary>
     public unsafe void reset()
     {
-        Module1.tqf(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
     }
 
@@ -516,7 +516,7 @@ public sealed partial class TapDrillWrappingHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.tqi(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
     }
 
@@ -548,10 +548,10 @@ public sealed partial class TapDrillWrappingHandle : IDisposable
         try
         {
             if (pBlock != null)
-                pResult = Module1.wcg(pBlock, pValue);
+                pResult = Module1.Construct(pBlock, pValue);
             else
                 pResult = null;
-            // The flag is set only after initialisation returns. If Module1.wcg throws, the
+            // The flag is set only after initialisation returns. If Module1.Construct throws, the
             // finally block frees the 16 bytes before the exception propagates.
             constructed = true;
         }
@@ -594,7 +594,7 @@ public sealed partial class TapDrillObserverHandle : IDisposable
     /// </summary>
     public unsafe void reset()
     {
-        Module1.tqk(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
     }
 
@@ -644,7 +644,7 @@ public sealed partial class DesignerObserverHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.tvf(pPtr);
+        Module1.Reset(pPtr);
         GC.KeepAlive(this);
     }
 

@@ -29,7 +29,7 @@ public sealed partial class NativeModelHandle6 : IDisposable
 
 	public unsafe void reset()
 	{
-		Module1.sag(pPtr);
+		Module1.Reset(pPtr);
 		GC.KeepAlive(this);
 	}
 

@@ -12,7 +12,7 @@ public sealed partial class NativeModelObserverHolder : IDisposable
 
 	public unsafe void reset()
 	{
-		Module1.saa(pPtr);
+		Module1.Reset(pPtr);
 		GC.KeepAlive(this);
 	}
 

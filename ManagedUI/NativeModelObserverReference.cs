@@ -38,7 +38,7 @@ public sealed partial class NativeModelObserverReference : System.IDisposable
   /// </summary>
   public unsafe void reset(ManagedUI.Interop.qv* ptr)
   {
-    Module1.hxt(this.pPtr, ptr);
+    Module1.Replace(this.pPtr, ptr);
     GC.KeepAlive((object) this);
   }
 

@@ -30,7 +30,7 @@ public sealed partial class NativeModelReference : System.IDisposable
 
   public unsafe void reset()
   {
-    Module1.hbc(this.pPtr);
+    Module1.Reset(this.pPtr);
     GC.KeepAlive((object) this);
   }
 

@@ -16,7 +16,7 @@ public sealed partial class NativeWrapper : IDisposable
 
 	public unsafe void reset()
 	{
-		Module1.rzq(pPtr);
+		Module1.Reset(pPtr);
 		GC.KeepAlive(this);
 	}
 
@@ -51,7 +51,7 @@ public sealed partial class NativeWrapper : IDisposable
 		{
 			if (p != null)
 			{
-				result = Module1.sli(p, t);
+				result = Module1.Construct(p, t);
 				flag = true;
 			}
 			else

@@ -13,7 +13,7 @@ public sealed partial class ObserverHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.ycx((NativeLayouts.Block16Int071*)pPtr);
+        Module1.Reset((NativeLayouts.Block16Int071*)pPtr);
         GC.KeepAlive((object)this);
     }
 

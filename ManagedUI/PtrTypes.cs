@@ -32,7 +32,7 @@ public sealed partial class NativeModelHandle5 : IDisposable
 	/// </summary>
 	public unsafe void reset()
 	{
-		Module1.sac(pPtr);
+		Module1.Reset(pPtr);
 		GC.KeepAlive(this);
 	}
 
@@ -72,7 +72,7 @@ public sealed partial class ModelObserverHandle5 : IDisposable
 	/// </summary>
 	public unsafe void reset()
 	{
-		Module1.rzg(pPtr);
+		Module1.Reset(pPtr);
 		GC.KeepAlive(this);
 	}
 

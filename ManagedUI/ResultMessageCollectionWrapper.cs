@@ -11,7 +11,7 @@ public sealed partial class NativeResultMessageWrapping : IDisposable
 
     public unsafe NativeResultMessageWrapping(NativeValue64* value)
     {
-        // Stays false only if zbz throws, and then the finally block frees the 16-byte block.
+        // Stays false only if Construct throws, and then the finally block frees the 16-byte block.
         bool allocated = false;
         Block16Int105* resultPtr;
         // allocate storage for the wrapped native value
@@ -20,7 +20,7 @@ public sealed partial class NativeResultMessageWrapping : IDisposable
         {
             if (pTempPtr != null)
             {
-                resultPtr = global::Module1.zbz(pTempPtr, value);
+                resultPtr = global::Module1.Construct(pTempPtr, value);
                 allocated = true;
             }
             else
@@ -50,7 +50,7 @@ public sealed partial class NativeResultMessageWrapping : IDisposable
 
     public unsafe void reset()
     {
-        global::Module1.yze(pPtr);
+        global::Module1.Reset(pPtr);
     }
 
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
@@ -93,7 +93,7 @@ public sealed partial class NativeResultCollectionObserver : IDisposable
 
     public unsafe void reset()
     {
-        global::Module1.yzg(pPtr);
+        global::Module1.Reset(pPtr);
     }
 
     /// <summary>

@@ -30,7 +30,7 @@ public sealed partial class ResultMessageHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.yjk((NativeLayouts.bjs*)pPtr);
+        Module1.Reset((NativeLayouts.bjs*)pPtr);
         GC.KeepAlive((object)this);
     }
 

@@ -13,7 +13,7 @@ public sealed partial class ResultMessageObserverHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.yji((NativeLayouts.Block16Int073*)pPtr);
+        Module1.Reset((NativeLayouts.Block16Int073*)pPtr);
         GC.KeepAlive((object)this);
     }
 

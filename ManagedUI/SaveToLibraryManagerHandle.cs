@@ -31,7 +31,7 @@ public sealed partial class SaveToLibraryManagerHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.ylt((NativeLayouts.bkg*)pPtr);
+        Module1.Reset((NativeLayouts.bkg*)pPtr);
         GC.KeepAlive((object)this);
     }
 

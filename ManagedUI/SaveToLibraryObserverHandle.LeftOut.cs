@@ -13,7 +13,7 @@ public sealed partial class SaveToLibraryObserverHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.ylr((NativeLayouts.Block16Int074*)pPtr);
+        Module1.Reset((NativeLayouts.Block16Int074*)pPtr);
         GC.KeepAlive((object)this);
     }
 

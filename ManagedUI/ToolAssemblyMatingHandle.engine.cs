@@ -4,7 +4,7 @@ public sealed partial class ToolAssemblyMatingHandle
 {
   public unsafe void reset(){
     // Releases the held native object but keeps this handle usable.
-    Module1.hbe(pPtr);
+    Module1.Reset(pPtr);
     GC.KeepAlive(this);
   }
   /// <summary>

@@ -4,7 +4,7 @@ public sealed partial class ToolCoolantReferenceHandle
 {
   public unsafe void reset(){
     // Drops the referenced native object; the handle stays alive.
-    Module1.hbd(pPtr);
+    Module1.Reset(pPtr);
     GC.KeepAlive(this);
   }
   /// <summary>

@@ -35,7 +35,7 @@ public sealed partial class TreeItemReferenceHandle : IDisposable
 	/// </summary>
 	public unsafe void reset()
 	{
-		Module1.iok(this.pPtr);
+		Module1.Reset(this.pPtr);
 		GC.KeepAlive(this);
 	}
 

@@ -35,7 +35,7 @@ public sealed partial class TreeItemReferenceObserverHandle : IDisposable
 	/// </summary>
 	public unsafe void reset(TreeItemObserverTarget* ptr)
 	{
-		Module1.itp(this.pPtr, ptr);
+		Module1.Replace(this.pPtr, ptr);
 		GC.KeepAlive(this);
 	}
 

@@ -26,7 +26,7 @@ public sealed partial class UnitSystemNativeHolder : IDisposable
 
     public unsafe void reset()
     {
-        Module1.rqx(this.pPtr);
+        Module1.Reset(this.pPtr);
         GC.KeepAlive(this);
     }
 

@@ -8,7 +8,7 @@ public sealed partial class UnitSystemObserverHolder : IDisposable
 
     public unsafe void reset()
     {
-        Module1.rqn(this.pPtr);
+        Module1.Reset(this.pPtr);
         GC.KeepAlive(this);
     }
 

@@ -15,7 +15,7 @@ public sealed partial class ValueListHandle : IDisposable
 
     public unsafe void reset()
     {
-        global::Module1.tnj(pPtr);
+        global::Module1.Reset(pPtr);
         System.GC.KeepAlive(this);
     }
     [HandleProcessCorruptedStateExceptions]

@@ -17,7 +17,7 @@ public sealed partial class ValueSetNativeHolder : IDisposable
 
     public unsafe void reset()
     {
-        Module1.rqs(this.pPtr);
+        Module1.Reset(this.pPtr);
         GC.KeepAlive(this);
     }
 

@@ -21,7 +21,7 @@ public sealed partial class PointStyleValuesObserverHandle : IDisposable
 
 	public unsafe void reset()
 	{
-		Module1.rzl(pPtr);
+		Module1.Reset(pPtr);
 		GC.KeepAlive(this);
 	}
 

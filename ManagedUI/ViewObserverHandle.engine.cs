@@ -21,7 +21,7 @@ public sealed partial class ViewObserverHandle
   /// Points the observer at a new target; KeepAlive covers the native call.
   /// </summary>
   public unsafe void reset(ViewObserverTarget* ptr){
-    Module1.jqk(pPtr, ptr);
+    Module1.Replace(pPtr, ptr);
     GC.KeepAlive(this);
   }
 }

@@ -10,7 +10,7 @@ public sealed partial class WrappingHandle : IDisposable
     private unsafe NativeLayouts.Block16Int096* pPtr;
 
     /// <summary>
-    /// Allocates a 16-byte native block and builds it around the buffer t. If yfo throws, the
+    /// Allocates a 16-byte native block and builds it around the buffer t. If Construct throws, the
     /// finally frees the block so it does not leak.
     /// </summary>
     public unsafe WrappingHandle(NativeLayouts.NativeBuffer64* t)
@@ -21,7 +21,7 @@ public sealed partial class WrappingHandle : IDisposable
         {
             if (ptr != null)
             {
-                ptr = Module1.yfo(ptr, t);
+                ptr = Module1.Construct(ptr, t);
                 flag = true;
             }
             else
@@ -53,7 +53,7 @@ public sealed partial class WrappingHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.ydb((NativeLayouts.Block16Int096*)pPtr);
+        Module1.Reset((NativeLayouts.Block16Int096*)pPtr);
         GC.KeepAlive((object)this);
     }
 

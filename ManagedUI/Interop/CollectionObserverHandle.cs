@@ -34,7 +34,7 @@ public sealed partial class CollectionObserverHandle : IDisposable
 
     public unsafe void reset()
     {
-        Module1.ydd((NativeLayouts.Block16Int005*)pPtr);
+        Module1.Reset((NativeLayouts.Block16Int005*)pPtr);
         GC.KeepAlive((object)this);
     }
 

@@ -47,9 +47,9 @@ namespace ManagedUI.Interop
             {
                 return;
             }
-            Module1.rpr(this.m_spStandardValuesObserver.op_MemberSelection());
+            Module1.Release(this.m_spStandardValuesObserver.op_MemberSelection());
             this.m_spStandardValuesObserver.reset();
-            Module1.rpr(this.m_spRecentValuesObserver.op_MemberSelection());
+            Module1.Release(this.m_spRecentValuesObserver.op_MemberSelection());
             this.m_spRecentValuesObserver.reset();
             if (!this.m_IsDisposed)
             {

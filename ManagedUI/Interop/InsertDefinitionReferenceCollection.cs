@@ -50,7 +50,7 @@ public partial class InsertDefinitionReferenceCollection : ReadOnlyObservableCol
         }
         m_spWrapping.reset();
         m_ProxyWrapping = null;
-        Module1.yci(m_spCollectionObserver.op_MemberSelection());
+        Module1.Release(m_spCollectionObserver.op_MemberSelection());
         m_spCollectionObserver.reset();
         // Null entries are skipped; the collection may hold null items.
         foreach (InsertDefinitionReferenceViewModel current in ObservableItems)

@@ -42,7 +42,7 @@ namespace ManagedUI.Interop
 			m_spWrapping.op_Assign(null);
 			m_ProxyWrapping = null;
 			// Notifies the native side through the current observer before the handle drops it.
-			global::Module1.ify(m_spCollectionObserver.op_MemberSelection());
+			global::Module1.Release(m_spCollectionObserver.op_MemberSelection());
 			m_spCollectionObserver.op_Assign(null);
 			using (IEnumerator<InsertDefinitionReferenceViewModel> enumerator = GetEnumerator())
 			{
@@ -227,14 +227,14 @@ public sealed partial class NativeOwnedPointer : IDisposable
 
 	public unsafe NativeOwnedPointer(Standard.NativeBlock64* t)
 	{
-		// A 16-byte native holder is allocated, and ihe fills it to own the given block.
+		// A 16-byte native holder is allocated, and Construct fills it to own the given block.
 		Standard.NativeBlock16N50* ptr = (Standard.NativeBlock16N50*)Module1.AllocateMemory(16uL);
 		bool flag = false;
 		try
 		{
 			if (ptr != null)
 			{
-				pPtr = Module1.ihe(ptr, t);
+				pPtr = Module1.Construct(ptr, t);
 				flag = true;
 			}
 			else
@@ -277,7 +277,7 @@ public sealed partial class NativeOwnedPointer : IDisposable
 		{
 			if (ptr2 != null)
 			{
-				pPtr = Module1.ihe(ptr2, ptr);
+				pPtr = Module1.Construct(ptr2, ptr);
 				flag = true;
 			}
 			else
@@ -336,7 +336,7 @@ public sealed partial class CollectionObserverHandle2 : IDisposable
 		{
 			if (ptr2 != null)
 			{
-				pPtr = Module1.ihd(ptr2, ptr);
+				pPtr = Module1.Construct(ptr2, ptr);
 				flag = true;
 			}
 			else
@@ -369,7 +369,7 @@ public sealed partial class CollectionObserverHandle2 : IDisposable
 	public unsafe void reset([In] ManagedUI.Interop.NativeCollectionObserverImpl* ptr)
 	{
 		// Replaces the observer inside the existing holder without allocating a new one.
-		Module1.ijh(pPtr, ptr);
+		Module1.Replace(pPtr, ptr);
 		GC.KeepAlive(this);
 	}
 

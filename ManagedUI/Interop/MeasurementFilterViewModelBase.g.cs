@@ -55,9 +55,9 @@ namespace ManagedUI.Interop
                 {
                     if (m_IsDisposed)
                         return;
-                    global::Module1.teq(m_spStandardValuesObserver.op_MemberSelection());
+                    global::Module1.Release(m_spStandardValuesObserver.op_MemberSelection());
                     m_spStandardValuesObserver.reset();
-                    global::Module1.teq(m_spRecentValuesObserver.op_MemberSelection());
+                    global::Module1.Release(m_spRecentValuesObserver.op_MemberSelection());
                     m_spRecentValuesObserver.reset();
                     if (!m_IsDisposed)
                     {

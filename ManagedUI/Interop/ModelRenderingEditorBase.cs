@@ -207,9 +207,9 @@ namespace ManagedUI.Interop
 			}
 			// Each observer is reset after it is released so the handle no longer refers to it;
 			// the standard-values observer goes before the recent-values one.
-			global::Module1.tit(m_spStandardValuesObserver.op_MemberSelection());
+			global::Module1.Release(m_spStandardValuesObserver.op_MemberSelection());
 			m_spStandardValuesObserver.reset();
-			global::Module1.tit(m_spRecentValuesObserver.op_MemberSelection());
+			global::Module1.Release(m_spRecentValuesObserver.op_MemberSelection());
 			m_spRecentValuesObserver.reset();
 			if (!m_IsDisposed)
 			{

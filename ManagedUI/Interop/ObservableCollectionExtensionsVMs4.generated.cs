@@ -33,7 +33,7 @@ namespace ManagedUI.Interop
 
         /// <summary>
         /// Tears down in a fixed order: drop the wrapping, clear the delegate, pass the live
-        /// observer to Module1.tgn, reset the observer, then dispose the items. Module1.tgn must
+        /// observer to Module1.Release, reset the observer, then dispose the items. Module1.Release must
         /// run before reset, because reset is what makes op_MemberSelection stop returning the live
         /// observer.
         /// </summary>
@@ -43,7 +43,7 @@ namespace ManagedUI.Interop
                 return;
             m_spWrapping.reset();
             m_ProxyWrapping = null;
-            global::Module1.tgn(m_spCollectionObserver.op_MemberSelection());
+            global::Module1.Release(m_spCollectionObserver.op_MemberSelection());
             m_spCollectionObserver.reset();
 
             // Items are disposed only after the observer is reset, so any change they raise is no

@@ -59,7 +59,7 @@ namespace ManagedUI.Interop
 		}
 
 		/// <summary>
-		/// Each native value list is handed to Module1.rxq before its observer is reset, so the
+		/// Each native value list is handed to Module1.Release before its observer is reset, so the
 		/// reset cannot release a list that is still in use.
 		/// </summary>
 		private unsafe void DisposeManaged()
@@ -68,9 +68,9 @@ namespace ManagedUI.Interop
 			{
 				return;
 			}
-			Module1.rxq(m_spStandardValuesObserver.op_MemberSelection());
+			Module1.Release(m_spStandardValuesObserver.op_MemberSelection());
 			m_spStandardValuesObserver.reset();
-			Module1.rxq(m_spRecentValuesObserver.op_MemberSelection());
+			Module1.Release(m_spRecentValuesObserver.op_MemberSelection());
 			m_spRecentValuesObserver.reset();
 			if (!m_IsDisposed)
 			{

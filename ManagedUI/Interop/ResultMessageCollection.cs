@@ -41,7 +41,7 @@ namespace ManagedUI.Interop
 			m_ProxyWrapping = null;
 			// Detaches the native collection from the observer before the observer handle is
 			// reset.
-			global::Module1.yyk(m_spCollectionObserver.op_MemberSelection());
+			global::Module1.Release(m_spCollectionObserver.op_MemberSelection());
 			m_spCollectionObserver.reset();
 			// Each item is disposed here but stays in the list; Items is assumed to be an
 			// ObservableCollection.

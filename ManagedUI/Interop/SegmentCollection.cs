@@ -52,7 +52,7 @@ namespace ManagedUI.Interop
 			m_spWrapping.reset();
 			m_ProxyWrapping = null;
 			// Uses the observer while it is still held; it must come before reset clears it.
-			global::Module1.rxu(m_spCollectionObserver.op_MemberSelection());
+			global::Module1.Release(m_spCollectionObserver.op_MemberSelection());
 			m_spCollectionObserver.reset();
 			IEnumerator<SegmentViewModel> enumerator = ObservableItems.GetEnumerator();
 			try

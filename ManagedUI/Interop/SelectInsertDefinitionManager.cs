@@ -245,7 +245,7 @@ public sealed partial class NativeSelectInsertDefinitionHandle : IDisposable
 
 	public unsafe void reset()
 	{
-		global::Module1.yoc(pPtr);
+		global::Module1.Reset(pPtr);
 	}
 
 	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
@@ -274,7 +274,7 @@ public sealed partial class NativeSelectInsertDefinitionObserver : IDisposable
 
 	public unsafe void reset()
 	{
-		global::Module1.yoa(pPtr);
+		global::Module1.Reset(pPtr);
 	}
 
 	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

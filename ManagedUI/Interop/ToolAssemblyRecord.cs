@@ -260,7 +260,7 @@ public sealed partial class NativeToolAssemblyRecordHandle : IDisposable
 
 	public unsafe void reset()
 	{
-		global::Module1.yzl(pPtr);
+		global::Module1.Reset(pPtr);
 	}
 
 	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
@@ -293,7 +293,7 @@ public sealed partial class NativeToolAssemblyRecordObserver : IDisposable
 
 	public unsafe void reset()
 	{
-		global::Module1.yza(pPtr);
+		global::Module1.Reset(pPtr);
 	}
 
 	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

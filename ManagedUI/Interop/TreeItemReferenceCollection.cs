@@ -55,7 +55,7 @@ namespace ManagedUI.Interop
             this.m_ProxyWrapping = null;
             // The observer is handed to native code before the handle is cleared, so the observer
             // is removed while the pointer is still valid.
-            Module1.ini(this.m_spCollectionObserver.op_MemberSelection());
+            Module1.Release(this.m_spCollectionObserver.op_MemberSelection());
             this.m_spCollectionObserver.op_Assign(null);
             // Null entries are skipped; every non-null child is owned and disposed by this
             // collection.

@@ -21,6 +21,6 @@ public struct NativeBuffer64
     [SpecialName]
     public static unsafe void DestroyNative(NativeBuffer64* buffer)
     {
-        Module1.yeu((biz*)buffer);
+        Module1.Release((biz*)buffer);
     }
 }

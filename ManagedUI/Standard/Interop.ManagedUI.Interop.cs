@@ -28,7 +28,7 @@ namespace Standard
 		[SpecialName]
 		public unsafe static void Release(NativeBlock64* block)
 		{
-			global::Module1.iin((NativeStruct*)block);
+			global::Module1.Release((NativeStruct*)block);
 		}
 	}
 }
@@ -57,7 +57,7 @@ public sealed partial class InsertReferenceHandle : IDisposable
 
 	public unsafe void reset()
 	{
-		Module1.igr(pPtr);
+		Module1.Reset(pPtr);
 		GC.KeepAlive(this);
 	}
 
@@ -91,7 +91,7 @@ public sealed partial class ObserverHandle : IDisposable
 
 	public unsafe void reset([In] ManagedUI.Interop.NativeObserverImpl* ptr)
 	{
-		Module1.ihf(pPtr, ptr);
+		Module1.Replace(pPtr, ptr);
 		GC.KeepAlive(this);
 	}
 

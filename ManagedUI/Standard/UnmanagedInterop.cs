@@ -20,7 +20,7 @@ namespace Standard
         [SpecialName]
         public static unsafe void Free(NativeBlock2* A_0)
         {
-            Module1.htb((pp*) A_0);
+            Module1.Release((pp*) A_0);
         }
     }
 }
@@ -49,7 +49,7 @@ public sealed partial class NativeReference : IDisposable
 
     public unsafe void reset()
     {
-        Module1.iby(this.pPtr);
+        Module1.Reset(this.pPtr);
         GC.KeepAlive(this);
     }
 
@@ -92,7 +92,7 @@ public sealed partial class NativeObserver : IDisposable
     /// </summary>
     public unsafe void reset(rn* ptr)
     {
-        Module1.icg(this.pPtr, ptr);
+        Module1.Replace(this.pPtr, ptr);
         GC.KeepAlive(this);
     }
 
