@@ -20,7 +20,7 @@ public sealed partial class CollectionObserverHandle3 : IDisposable
 	{
 		if (this.pPtr != null)
 		{
-			this.lrt();
+			this.DestroyNative();
 			this.pPtr = null;
 		}
 		void* ptr2 = Module1.AllocateMemory(16ul);
@@ -65,11 +65,11 @@ public sealed partial class CollectionObserverHandle3 : IDisposable
 	{
 		if (disposing)
 		{
-			this.lrt();
+			this.DestroyNative();
 		}
 		else
 		{
-			this.lrs();
+			this.FinalizeNative();
 		}
 	}
 
@@ -81,6 +81,6 @@ public sealed partial class CollectionObserverHandle3 : IDisposable
 	}
 
 	public unsafe CollectionObserverHandle3(CollectionNative* p) => pPtr = Module1.Block<Standard.NativeBlock16N13>(p);
-	private unsafe void lrt() => Module1.Free(ref pPtr);
-	private unsafe void lrs() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -80,11 +80,11 @@ public sealed partial class CollectionWrappingHandle : IDisposable
 	{
 		if (disposing)
 		{
-			this.lrr();
+			this.DestroyNative();
 		}
 		else
 		{
-			this.lrq();
+			this.FinalizeNative();
 		}
 	}
 
@@ -95,6 +95,6 @@ public sealed partial class CollectionWrappingHandle : IDisposable
 		GC.KeepAlive(this);
 	}
 
-	private unsafe void lrr() => Module1.Free(ref pPtr);
-	private unsafe void lrq() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

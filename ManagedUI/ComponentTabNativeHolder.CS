@@ -35,11 +35,11 @@ public sealed partial class ComponentTabNativeHolder : IDisposable
     {
         if (disposing)
         {
-            this.aamk();
+            this.DestroyNative();
         }
         else
         {
-            this.aamj();
+            this.FinalizeNative();
         }
     }
 
@@ -51,6 +51,6 @@ public sealed partial class ComponentTabNativeHolder : IDisposable
     }
 
     public unsafe ComponentTabNativeHolder(IComponentTab* p) => pPtr = Module1.Block<NativeLayouts.NativeComponentTabPointer>(p);
-    private unsafe void aamk() => Module1.Free(ref pPtr);
-    private unsafe void aamj() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -17,11 +17,11 @@ public sealed partial class ComponentTabObserverHolder : IDisposable
     {
         if (disposing)
         {
-            this.aamm();
+            this.DestroyNative();
         }
         else
         {
-            this.aaml();
+            this.FinalizeNative();
         }
     }
 
@@ -33,6 +33,6 @@ public sealed partial class ComponentTabObserverHolder : IDisposable
     }
 
     public unsafe ComponentTabObserverHolder(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int034>(p);
-    private unsafe void aamm() => Module1.Free(ref pPtr);
-    private unsafe void aaml() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -40,11 +40,11 @@ public sealed partial class DesignerManagerHandle2 : IDisposable
 	{
 		if (disposing)
 		{
-			this.lrx();
+			this.DestroyNative();
 		}
 		else
 		{
-			this.lrw();
+			this.FinalizeNative();
 		}
 	}
 
@@ -56,6 +56,6 @@ public sealed partial class DesignerManagerHandle2 : IDisposable
 	}
 
 	public unsafe DesignerManagerHandle2(global::IMillToolAssemblyDesignerManager* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_22>(p);
-	private unsafe void lrx() => Module1.Free(ref pPtr);
-	private unsafe void lrw() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -24,11 +24,11 @@ public sealed partial class DesignerManagerObserverHandle : IDisposable
 	{
 		if (disposing)
 		{
-			this.lrz();
+			this.DestroyNative();
 		}
 		else
 		{
-			this.lry();
+			this.FinalizeNative();
 		}
 	}
 
@@ -40,6 +40,6 @@ public sealed partial class DesignerManagerObserverHandle : IDisposable
 	}
 
 	public unsafe DesignerManagerObserverHandle(DesignerManagerObserverTarget* p) => pPtr = Module1.Block<Standard.NativeBlock16N30>(p);
-	private unsafe void lrz() => Module1.Free(ref pPtr);
-	private unsafe void lry() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -45,10 +45,10 @@ public sealed partial class InsertReferenceHandle : IDisposable
     {
         if (disposing)
         {
-            adkb();
+            DestroyNative();
             return;
         }
-        adka();
+        FinalizeNative();
     }
 
     public void Dispose()
@@ -59,6 +59,6 @@ public sealed partial class InsertReferenceHandle : IDisposable
     }
 
     public unsafe InsertReferenceHandle(IInsertReference* p) => pPtr = Module1.Block<NativeLayouts.bil>(p);
-    private unsafe void adkb() => Module1.Free(ref pPtr);
-    private unsafe void adka() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

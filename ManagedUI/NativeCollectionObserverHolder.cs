@@ -43,11 +43,11 @@ public sealed partial class NativeCollectionObserverHolder : IDisposable
 	{
 		if (disposing)
 		{
-			aasd();
+			DestroyNative();
 		}
 		else
 		{
-			aasc();
+			FinalizeNative();
 		}
 	}
 
@@ -59,6 +59,6 @@ public sealed partial class NativeCollectionObserverHolder : IDisposable
 	}
 
 	public unsafe NativeCollectionObserverHolder(ManagedUI.Interop.NativeCollectionObserver* p) => pPtr = Module1.Block<Block16Int002>(p);
-	private unsafe void aasd() => Module1.Free(ref pPtr);
-	private unsafe void aasc() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

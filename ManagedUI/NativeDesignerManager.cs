@@ -37,11 +37,11 @@ public sealed partial class NativeDesignerManager : IDisposable
     {
         if (A_0)
         {
-            this.lml();
+            this.DestroyNative();
         }
         else
         {
-            this.lmk();
+            this.FinalizeNative();
         }
     }
 
@@ -53,8 +53,8 @@ public sealed partial class NativeDesignerManager : IDisposable
     }
 
     public unsafe NativeDesignerManager(IInsertDesignerManager* p) => pPtr = Module1.Block<OpaqueBlock16_19>(p);
-    private unsafe void lml() => Module1.Free(ref pPtr);
-    private unsafe void lmk() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class NativeDesignerObserver : IDisposable
@@ -76,11 +76,11 @@ public sealed partial class NativeDesignerObserver : IDisposable
     {
         if (A_0)
         {
-            this.lmn();
+            this.DestroyNative();
         }
         else
         {
-            this.lmm();
+            this.FinalizeNative();
         }
     }
 
@@ -92,6 +92,6 @@ public sealed partial class NativeDesignerObserver : IDisposable
     }
 
     public unsafe NativeDesignerObserver(sa* p) => pPtr = Module1.Block<NativeBlock16N27>(p);
-    private unsafe void lmn() => Module1.Free(ref pPtr);
-    private unsafe void lmm() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -36,9 +36,9 @@ public sealed partial class IntegerValueWrappingHandle : IDisposable
     protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
-            abib();
+            DestroyNative();
         else
-            abia();
+            FinalizeNative();
     }
 
     public void Dispose()
@@ -75,8 +75,8 @@ public sealed partial class IntegerValueWrappingHandle : IDisposable
         pPtr = pResult;
     }
 
-    private unsafe void abib() => Module1.Free(ref pPtr);
-    private unsafe void abia() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native collection observer of an integer value list.</summary>
@@ -118,9 +118,9 @@ public sealed partial class IntegerValueObserverHandle : IDisposable
     protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
-            abid();
+            DestroyNative();
         else
-            abic();
+            FinalizeNative();
     }
 
     public void Dispose()
@@ -131,8 +131,8 @@ public sealed partial class IntegerValueObserverHandle : IDisposable
     }
 
     public unsafe IntegerValueObserverHandle(ManagedUI.Interop.ManagedHandleK* p) => pPtr = Module1.Block<NativeLayouts.Block16Int011>(p);
-    private unsafe void abid() => Module1.Free(ref pPtr);
-    private unsafe void abic() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native wrapping block of a spot drill column list.</summary>
@@ -161,9 +161,9 @@ public sealed partial class SpotDrillWrappingHandle : IDisposable
     protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
-            abih();
+            DestroyNative();
         else
-            abig();
+            FinalizeNative();
     }
 
     public void Dispose()
@@ -200,8 +200,8 @@ public sealed partial class SpotDrillWrappingHandle : IDisposable
         pPtr = pResult;
     }
 
-    private unsafe void abih() => Module1.Free(ref pPtr);
-    private unsafe void abig() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native collection observer of a spot drill column list.</summary>
@@ -239,9 +239,9 @@ public sealed partial class SpotDrillObserverHandle : IDisposable
     protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
-            abij();
+            DestroyNative();
         else
-            abii();
+            FinalizeNative();
     }
 
     public void Dispose()
@@ -252,8 +252,8 @@ public sealed partial class SpotDrillObserverHandle : IDisposable
     }
 
     public unsafe SpotDrillObserverHandle(ManagedUI.Interop.ManagedHandleL* p) => pPtr = Module1.Block<NativeLayouts.Block16Int009>(p);
-    private unsafe void abij() => Module1.Free(ref pPtr);
-    private unsafe void abii() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native wrapping block of a center drill column list.</summary>
@@ -282,9 +282,9 @@ public sealed partial class CenterDrillWrappingHandle : IDisposable
     protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
-            abin();
+            DestroyNative();
         else
-            abim();
+            FinalizeNative();
     }
 
     public void Dispose()
@@ -321,8 +321,8 @@ public sealed partial class CenterDrillWrappingHandle : IDisposable
         pPtr = pResult;
     }
 
-    private unsafe void abin() => Module1.Free(ref pPtr);
-    private unsafe void abim() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native collection observer of a center drill column list.</summary>
@@ -360,9 +360,9 @@ public sealed partial class CenterDrillObserverHandle : IDisposable
     protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
-            abip();
+            DestroyNative();
         else
-            abio();
+            FinalizeNative();
     }
 
     public void Dispose()
@@ -373,8 +373,8 @@ public sealed partial class CenterDrillObserverHandle : IDisposable
     }
 
     public unsafe CenterDrillObserverHandle(ManagedUI.Interop.ManagedHandleM* p) => pPtr = Module1.Block<NativeLayouts.Block16Int008>(p);
-    private unsafe void abip() => Module1.Free(ref pPtr);
-    private unsafe void abio() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native wrapping block of a brad point drill column list.</summary>
@@ -403,9 +403,9 @@ public sealed partial class BradPointWrappingHandle : IDisposable
     protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
-            abit();
+            DestroyNative();
         else
-            abis();
+            FinalizeNative();
     }
 
     public void Dispose()
@@ -442,8 +442,8 @@ public sealed partial class BradPointWrappingHandle : IDisposable
         pPtr = pResult;
     }
 
-    private unsafe void abit() => Module1.Free(ref pPtr);
-    private unsafe void abis() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native collection observer of a brad point drill column list.</summary>
@@ -481,9 +481,9 @@ public sealed partial class BradPointObserverHandle : IDisposable
     protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
-            abiv();
+            DestroyNative();
         else
-            abiu();
+            FinalizeNative();
     }
 
     public void Dispose()
@@ -494,8 +494,8 @@ public sealed partial class BradPointObserverHandle : IDisposable
     }
 
     public unsafe BradPointObserverHandle(ManagedUI.Interop.ManagedHandleN* p) => pPtr = Module1.Block<NativeLayouts.Block16Int012>(p);
-    private unsafe void abiv() => Module1.Free(ref pPtr);
-    private unsafe void abiu() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native wrapping block of a tap drill column list.</summary>
@@ -524,9 +524,9 @@ public sealed partial class TapDrillWrappingHandle : IDisposable
     protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
-            abiz();
+            DestroyNative();
         else
-            abiy();
+            FinalizeNative();
     }
 
     public void Dispose()
@@ -563,8 +563,8 @@ public sealed partial class TapDrillWrappingHandle : IDisposable
         pPtr = pResult;
     }
 
-    private unsafe void abiz() => Module1.Free(ref pPtr);
-    private unsafe void abiy() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native collection observer of a tap drill column list.</summary>
@@ -602,9 +602,9 @@ public sealed partial class TapDrillObserverHandle : IDisposable
     protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
-            abjb();
+            DestroyNative();
         else
-            abja();
+            FinalizeNative();
     }
 
     public void Dispose()
@@ -615,8 +615,8 @@ public sealed partial class TapDrillObserverHandle : IDisposable
     }
 
     public unsafe TapDrillObserverHandle(ManagedUI.Interop.ManagedHandleO* p) => pPtr = Module1.Block<NativeLayouts.Block16Int001>(p);
-    private unsafe void abjb() => Module1.Free(ref pPtr);
-    private unsafe void abja() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 /// <summary>Owns the native observer of the mill tool designer.</summary>
@@ -656,9 +656,9 @@ public sealed partial class DesignerObserverHandle : IDisposable
     protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
-            abjf();
+            DestroyNative();
         else
-            abje();
+            FinalizeNative();
     }
 
     public void Dispose()
@@ -669,6 +669,6 @@ public sealed partial class DesignerObserverHandle : IDisposable
     }
 
     public unsafe DesignerObserverHandle(Cnc.Tool.Applets.MillToolDesigner.Observable.IDesigner* p) => pPtr = Module1.Block<NativeLayouts.afc>(p);
-    private unsafe void abjf() => Module1.Free(ref pPtr);
-    private unsafe void abje() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -38,11 +38,11 @@ public sealed partial class NativeModelHandle6 : IDisposable
 	{
 		if (disposing)
 		{
-			aash();
+			DestroyNative();
 		}
 		else
 		{
-			aasg();
+			FinalizeNative();
 		}
 	}
 
@@ -54,6 +54,6 @@ public sealed partial class NativeModelHandle6 : IDisposable
 	}
 
 	public unsafe NativeModelHandle6(IDesigner* p) => pPtr = Module1.Block<DesignerSlot>(p);
-	private unsafe void aash() => Module1.Free(ref pPtr);
-	private unsafe void aasg() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -21,11 +21,11 @@ public sealed partial class NativeModelObserverHolder : IDisposable
 	{
 		if (disposing)
 		{
-			aasj();
+			DestroyNative();
 		}
 		else
 		{
-			aasi();
+			FinalizeNative();
 		}
 	}
 
@@ -37,6 +37,6 @@ public sealed partial class NativeModelObserverHolder : IDisposable
 	}
 
 	public unsafe NativeModelObserverHolder(void* p) => pPtr = Module1.Block<Block16Int035>(p);
-	private unsafe void aasj() => Module1.Free(ref pPtr);
-	private unsafe void aasi() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

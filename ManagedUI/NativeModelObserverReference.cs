@@ -18,11 +18,11 @@ public sealed partial class NativeModelObserverReference : System.IDisposable
   {
     if (A_0)
     {
-      this.kts();
+      this.DestroyNative();
     }
     else
     {
-      this.ktr();
+      this.FinalizeNative();
     }
   }
 
@@ -43,6 +43,6 @@ public sealed partial class NativeModelObserverReference : System.IDisposable
   }
 
   public unsafe NativeModelObserverReference(ManagedUI.Interop.qv* p) => pPtr = Module1.Block<NativeBlock16N25>(p);
-  private unsafe void kts() => Module1.Free(ref pPtr);
-  private unsafe void ktr() => Module1.Free(ref pPtr);
+  private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -42,11 +42,11 @@ public sealed partial class NativeModelReference : System.IDisposable
   {
     if (A_0)
     {
-      this.ktq();
+      this.DestroyNative();
     }
     else
     {
-      this.ktp();
+      this.FinalizeNative();
     }
   }
 
@@ -58,6 +58,6 @@ public sealed partial class NativeModelReference : System.IDisposable
   }
 
   public unsafe NativeModelReference(IInsertAndDefinitionModal* p) => pPtr = Module1.Block<OpaqueBlock16_17>(p);
-  private unsafe void ktq() => Module1.Free(ref pPtr);
-  private unsafe void ktp() => Module1.Free(ref pPtr);
+  private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+  private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -25,10 +25,10 @@ public sealed partial class NativeWrapper : IDisposable
 	{
 		if (disposing)
 		{
-			aasb();
+			DestroyNative();
 			return;
 		}
-		aasa();
+		FinalizeNative();
 	}
 
 	public void Dispose()
@@ -72,6 +72,6 @@ public sealed partial class NativeWrapper : IDisposable
 		pPtr = result;
 	}
 
-	private unsafe void aasb() => Module1.Free(ref pPtr);
-	private unsafe void aasa() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

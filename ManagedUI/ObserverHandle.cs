@@ -25,10 +25,10 @@ public sealed partial class ObserverHandle : IDisposable
     {
         if (disposing)
         {
-            adkd();
+            DestroyNative();
             return;
         }
-        adkc();
+        FinalizeNative();
     }
 
     public void Dispose()
@@ -39,6 +39,6 @@ public sealed partial class ObserverHandle : IDisposable
     }
 
     public unsafe ObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int071>(p);
-    private unsafe void adkd() => Module1.Free(ref pPtr);
-    private unsafe void adkc() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

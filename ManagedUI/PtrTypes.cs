@@ -41,10 +41,10 @@ public sealed partial class NativeModelHandle5 : IDisposable
 	{
 		if (A_0)
 		{
-			aare();
+			DestroyNative();
 			return;
 		}
-		aard();
+		FinalizeNative();
 	}
 
 	/// <summary>
@@ -59,8 +59,8 @@ public sealed partial class NativeModelHandle5 : IDisposable
 	}
 
 	public unsafe NativeModelHandle5(void* p) => pPtr = Module1.Block<NativeLayouts.NativeModel>(p);
-	private unsafe void aare() => Module1.Free(ref pPtr);
-	private unsafe void aard() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 public sealed partial class ModelObserverHandle5 : IDisposable
 {
@@ -81,10 +81,10 @@ public sealed partial class ModelObserverHandle5 : IDisposable
 	{
 		if (A_0)
 		{
-			aarg();
+			DestroyNative();
 			return;
 		}
-		aarf();
+		FinalizeNative();
 	}
 
 	public void Dispose()
@@ -95,6 +95,6 @@ public sealed partial class ModelObserverHandle5 : IDisposable
 	}
 
 	public unsafe ModelObserverHandle5(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int036>(p);
-	private unsafe void aarg() => Module1.Free(ref pPtr);
-	private unsafe void aarf() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

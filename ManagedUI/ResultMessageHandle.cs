@@ -42,10 +42,10 @@ public sealed partial class ResultMessageHandle : IDisposable
     {
         if (disposing)
         {
-            adme();
+            DestroyNative();
             return;
         }
-        admd();
+        FinalizeNative();
     }
 
     public void Dispose()
@@ -56,6 +56,6 @@ public sealed partial class ResultMessageHandle : IDisposable
     }
 
     public unsafe ResultMessageHandle(IResultMessage* p) => pPtr = Module1.Block<NativeLayouts.bjs>(p);
-    private unsafe void adme() => Module1.Free(ref pPtr);
-    private unsafe void admd() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

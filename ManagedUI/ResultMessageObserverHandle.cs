@@ -25,10 +25,10 @@ public sealed partial class ResultMessageObserverHandle : IDisposable
     {
         if (disposing)
         {
-            admg();
+            DestroyNative();
             return;
         }
-        admf();
+        FinalizeNative();
     }
 
     public void Dispose()
@@ -39,6 +39,6 @@ public sealed partial class ResultMessageObserverHandle : IDisposable
     }
 
     public unsafe ResultMessageObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int073>(p);
-    private unsafe void admg() => Module1.Free(ref pPtr);
-    private unsafe void admf() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

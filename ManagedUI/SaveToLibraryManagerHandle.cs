@@ -43,10 +43,10 @@ public sealed partial class SaveToLibraryManagerHandle : IDisposable
     {
         if (disposing)
         {
-            adnc();
+            DestroyNative();
             return;
         }
-        adnb();
+        FinalizeNative();
     }
 
     public void Dispose()
@@ -57,6 +57,6 @@ public sealed partial class SaveToLibraryManagerHandle : IDisposable
     }
 
     public unsafe SaveToLibraryManagerHandle(ISaveToLibraryManager* p) => pPtr = Module1.Block<NativeLayouts.bkg>(p);
-    private unsafe void adnc() => Module1.Free(ref pPtr);
-    private unsafe void adnb() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

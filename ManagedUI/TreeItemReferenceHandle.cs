@@ -45,11 +45,11 @@ public sealed partial class TreeItemReferenceHandle : IDisposable
 		// The disposing and finalizing paths call different release routines.
 		if (disposing)
 		{
-			this.lrf();
+			this.DestroyNative();
 		}
 		else
 		{
-			this.lre();
+			this.FinalizeNative();
 		}
 	}
 
@@ -62,6 +62,6 @@ public sealed partial class TreeItemReferenceHandle : IDisposable
 	}
 
 	public unsafe TreeItemReferenceHandle(global::IMillToolAssemblyTreeItemReference* p) => pPtr = Module1.Block<Standard.OpaqueBlock16_23>(p);
-	private unsafe void lrf() => Module1.Free(ref pPtr);
-	private unsafe void lre() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

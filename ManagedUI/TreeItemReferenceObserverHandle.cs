@@ -15,11 +15,11 @@ public sealed partial class TreeItemReferenceObserverHandle : IDisposable
 	{
 		if (disposing)
 		{
-			this.lrh();
+			this.DestroyNative();
 		}
 		else
 		{
-			this.lrg();
+			this.FinalizeNative();
 		}
 	}
 
@@ -40,6 +40,6 @@ public sealed partial class TreeItemReferenceObserverHandle : IDisposable
 	}
 
 	public unsafe TreeItemReferenceObserverHandle(TreeItemObserverTarget* p) => pPtr = Module1.Block<Standard.NativeBlock16N31>(p);
-	private unsafe void lrh() => Module1.Free(ref pPtr);
-	private unsafe void lrg() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

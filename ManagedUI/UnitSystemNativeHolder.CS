@@ -35,11 +35,11 @@ public sealed partial class UnitSystemNativeHolder : IDisposable
     {
         if (disposing)
         {
-            this.aamw();
+            this.DestroyNative();
         }
         else
         {
-            this.aamv();
+            this.FinalizeNative();
         }
     }
 
@@ -51,6 +51,6 @@ public sealed partial class UnitSystemNativeHolder : IDisposable
     }
 
     public unsafe UnitSystemNativeHolder(IComponentTab.IEditableUnitSystem* p) => pPtr = Module1.Block<NativeLayouts.HandleSlot>(p);
-    private unsafe void aamw() => Module1.Free(ref pPtr);
-    private unsafe void aamv() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

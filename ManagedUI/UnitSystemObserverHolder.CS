@@ -17,11 +17,11 @@ public sealed partial class UnitSystemObserverHolder : IDisposable
     {
         if (disposing)
         {
-            this.aamy();
+            this.DestroyNative();
         }
         else
         {
-            this.aamx();
+            this.FinalizeNative();
         }
     }
 
@@ -33,6 +33,6 @@ public sealed partial class UnitSystemObserverHolder : IDisposable
     }
 
     public unsafe UnitSystemObserverHolder(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int033>(p);
-    private unsafe void aamy() => Module1.Free(ref pPtr);
-    private unsafe void aamx() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

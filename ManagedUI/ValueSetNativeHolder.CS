@@ -26,11 +26,11 @@ public sealed partial class ValueSetNativeHolder : IDisposable
     {
         if (disposing)
         {
-            this.aane();
+            this.DestroyNative();
         }
         else
         {
-            this.aand();
+            this.FinalizeNative();
         }
     }
 
@@ -42,6 +42,6 @@ public sealed partial class ValueSetNativeHolder : IDisposable
     }
 
     public unsafe ValueSetNativeHolder(ManagedUI.Interop.NativeValueSetView* p) => pPtr = Module1.Block<NativeLayouts.Block16Int019>(p);
-    private unsafe void aane() => Module1.Free(ref pPtr);
-    private unsafe void aand() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

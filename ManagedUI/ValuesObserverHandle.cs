@@ -34,10 +34,10 @@ public sealed partial class PointStyleValuesObserverHandle : IDisposable
 	{
 		if (A_0)
 		{
-			aarm();
+			DestroyNative();
 			return;
 		}
-		aarl();
+		FinalizeNative();
 	}
 
 	public void Dispose()
@@ -48,6 +48,6 @@ public sealed partial class PointStyleValuesObserverHandle : IDisposable
 	}
 
 	public unsafe PointStyleValuesObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int020>(p);
-	private unsafe void aarm() => Module1.Free(ref pPtr);
-	private unsafe void aarl() => Module1.Free(ref pPtr);
+	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

@@ -62,10 +62,10 @@ public sealed partial class WrappingHandle : IDisposable
     {
         if (disposing)
         {
-            adkn();
+            DestroyNative();
             return;
         }
-        adkm();
+        FinalizeNative();
     }
 
     public void Dispose()
@@ -75,6 +75,6 @@ public sealed partial class WrappingHandle : IDisposable
         GC.KeepAlive((object)this);
     }
 
-    private unsafe void adkn() => Module1.Free(ref pPtr);
-    private unsafe void adkm() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

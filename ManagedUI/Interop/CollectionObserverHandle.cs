@@ -46,10 +46,10 @@ public sealed partial class CollectionObserverHandle : IDisposable
     {
         if (disposing)
         {
-            adkp();
+            DestroyNative();
             return;
         }
-        adko();
+        FinalizeNative();
     }
 
     public void Dispose()
@@ -60,6 +60,6 @@ public sealed partial class CollectionObserverHandle : IDisposable
     }
 
     public unsafe CollectionObserverHandle(ManagedUI.Interop.bir* p) => pPtr = Module1.Block<NativeLayouts.Block16Int005>(p);
-    private unsafe void adkp() => Module1.Free(ref pPtr);
-    private unsafe void adko() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

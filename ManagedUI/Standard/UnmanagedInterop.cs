@@ -60,11 +60,11 @@ public sealed partial class NativeReference : IDisposable
         // the finalizer path, and it must not touch other managed objects.
         if (A_0)
         {
-            this.llm();
+            this.DestroyNative();
         }
         else
         {
-            this.lll();
+            this.FinalizeNative();
         }
     }
 
@@ -78,8 +78,8 @@ public sealed partial class NativeReference : IDisposable
     }
 
     public unsafe NativeReference(IInsertDefinitionReference* p) => pPtr = Module1.Block<OpaqueBlock16_18>(p);
-    private unsafe void llm() => Module1.Free(ref pPtr);
-    private unsafe void lll() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 public sealed partial class NativeObserver : IDisposable
@@ -101,11 +101,11 @@ public sealed partial class NativeObserver : IDisposable
     {
         if (A_0)
         {
-            this.llo();
+            this.DestroyNative();
         }
         else
         {
-            this.lln();
+            this.FinalizeNative();
         }
     }
 
@@ -117,8 +117,8 @@ public sealed partial class NativeObserver : IDisposable
     }
 
     public unsafe NativeObserver(rn* p) => pPtr = Module1.Block<NativeBlock16N26>(p);
-    private unsafe void llo() => Module1.Free(ref pPtr);
-    private unsafe void lln() => Module1.Free(ref pPtr);
+    private unsafe void DestroyNative() => Module1.Free(ref pPtr);
+    private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
 
 namespace ManagedUI.Interop
