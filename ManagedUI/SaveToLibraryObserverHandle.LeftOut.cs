@@ -25,10 +25,10 @@ public sealed partial class SaveToLibraryObserverHandle : IDisposable
     {
         if (disposing)
         {
-            adne();
+            DestroyNative();
             return;
         }
-        adnd();
+        FinalizeNative();
     }
 
     public void Dispose()

@@ -108,7 +108,7 @@ namespace ManagedUI.Interop
         /// <summary>
         /// Releases every registered property, then lets go of the native component tab.
         /// </summary>
-        private void aamp()
+        private void OnDisposing()
         {
             Action propertyDestroyer = this.m_PropertyDestroyer;
             this.m_PropertyDestroyer = null;
@@ -136,7 +136,7 @@ namespace ManagedUI.Interop
             {
                 try
                 {
-                    this.aamp();
+                    this.OnDisposing();
                 }
                 finally
                 {

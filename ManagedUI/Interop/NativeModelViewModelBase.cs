@@ -63,7 +63,7 @@ public partial class NativeModelViewModelBase : IViewModelBase, IDisposable
     /// <summary>
     /// Releases every registered property, then lets go of the native model.
     /// </summary>
-    private void adkg()
+    private void OnDisposing()
     {
         Action propertyDestroyer = m_PropertyDestroyer;
         m_PropertyDestroyer = null;
@@ -186,7 +186,7 @@ public partial class NativeModelViewModelBase : IViewModelBase, IDisposable
         {
             try
             {
-                adkg();
+                OnDisposing();
                 return;
             }
             finally

@@ -121,7 +121,7 @@ public partial class NativeResultMessageViewModelBase : IViewModelBase, IDisposa
     /// <summary>
     /// Releases every registered property, then lets go of the native message.
     /// </summary>
-    private void admj()
+    private void OnDisposing()
     {
         Action propertyDestroyer = m_PropertyDestroyer;
         m_PropertyDestroyer = null;
@@ -153,7 +153,7 @@ public partial class NativeResultMessageViewModelBase : IViewModelBase, IDisposa
         {
             try
             {
-                admj();
+                OnDisposing();
                 return;
             }
             finally

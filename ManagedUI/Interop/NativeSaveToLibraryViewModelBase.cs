@@ -143,7 +143,7 @@ public partial class NativeSaveToLibraryViewModelBase : IViewModelBase, IDisposa
         {
             try
             {
-                adnh();
+                OnDisposing();
                 return;
             }
             finally

@@ -141,7 +141,7 @@ namespace ManagedUI.Interop
 		/// <summary>
 		/// Releases every registered property, then lets go of the native point style.
 		/// </summary>
-		private void aarj()
+		private void OnDisposing()
 		{
 			Action propertyDestroyer = m_PropertyDestroyer;
 			m_PropertyDestroyer = null;
@@ -172,7 +172,7 @@ namespace ManagedUI.Interop
 			{
 				try
 				{
-					aarj();
+					OnDisposing();
 				}
 				finally
 				{

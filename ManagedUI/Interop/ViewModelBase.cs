@@ -139,7 +139,7 @@ namespace ManagedUI.Interop
 		/// <summary>
 		/// Releases every registered property, then lets go of the native designer.
 		/// </summary>
-		private void aasm()
+		private void OnDisposing()
 		{
 			Action propertyDestroyer = m_PropertyDestroyer;
 			m_PropertyDestroyer = null;
@@ -169,7 +169,7 @@ namespace ManagedUI.Interop
 				// model, so the model outlives anything watching it.
 				try
 				{
-					aasm();
+					OnDisposing();
 				}
 				finally
 				{
