@@ -90,14 +90,14 @@ public sealed unsafe partial class CatalogItemReferenceObserver : IDisposable
     /// <summary>
     /// Rebinds the observer to ptr through native code; ptr is passed through unchecked.
     /// </summary>
-    public void reset(ManagedUI.Interop.bx* ptr)
+    public void reset(ManagedUI.Interop.CatalogItemReferenceObserverTarget* ptr)
     {
         Module1.Replace(pPtr, ptr);
         GC.KeepAlive(this);
         return;
     }
 
-    public unsafe CatalogItemReferenceObserver(ManagedUI.Interop.bx* p) => pPtr = Module1.Block<Standard.NativeBlock16N19>(p);
+    public unsafe CatalogItemReferenceObserver(ManagedUI.Interop.CatalogItemReferenceObserverTarget* p) => pPtr = Module1.Block<Standard.NativeBlock16N19>(p);
     private unsafe void __dispose() => Module1.Free(ref pPtr);
     private unsafe void __finalize() => Module1.Free(ref pPtr);
 }

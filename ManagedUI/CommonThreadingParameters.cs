@@ -81,14 +81,14 @@ public sealed unsafe partial class CommonThreadingParametersObserver : IDisposab
     /// <summary>
     /// Rebinds the observer to ptr through native code, with no null check here.
     /// </summary>
-    public void reset(ManagedUI.Interop.dx* ptr)
+    public void reset(ManagedUI.Interop.CommonThreadingParametersObserverTarget* ptr)
     {
         Module1.Replace(pPtr, ptr);
         GC.KeepAlive(this);
         return;
     }
 
-    public unsafe CommonThreadingParametersObserver(ManagedUI.Interop.dx* p) => pPtr = Module1.Block<Standard.NativeBlock16N20>(p);
+    public unsafe CommonThreadingParametersObserver(ManagedUI.Interop.CommonThreadingParametersObserverTarget* p) => pPtr = Module1.Block<Standard.NativeBlock16N20>(p);
     private unsafe void __dispose() => Module1.Free(ref pPtr);
     private unsafe void __finalize() => Module1.Free(ref pPtr);
 }

@@ -81,14 +81,14 @@ public sealed unsafe partial class ConnectionReferenceObserver : IDisposable
     /// <summary>
     /// Rebinds the observer to ptr through native code, with no null check here.
     /// </summary>
-    public void reset(ManagedUI.Interop.fa* ptr)
+    public void reset(ManagedUI.Interop.ConnectionReferenceObserverTarget* ptr)
     {
         Module1.Replace(pPtr, ptr);
         GC.KeepAlive(this);
         return;
     }
 
-    public unsafe ConnectionReferenceObserver(ManagedUI.Interop.fa* p) => pPtr = Module1.Block<Standard.NativeBlock16N21>(p);
+    public unsafe ConnectionReferenceObserver(ManagedUI.Interop.ConnectionReferenceObserverTarget* p) => pPtr = Module1.Block<Standard.NativeBlock16N21>(p);
     private unsafe void __dispose() => Module1.Free(ref pPtr);
     private unsafe void __finalize() => Module1.Free(ref pPtr);
 }

@@ -65,7 +65,7 @@ public sealed partial class NativeDesignerObserver : IDisposable
     /// This replaces the observed native object with ptr. The observer does not copy the pointer,
     /// so ptr must stay valid while it is held.
     /// </summary>
-    public unsafe void reset(sa* ptr)
+    public unsafe void reset(InsertDesignerObserverTarget* ptr)
     {
         Module1.Replace(this.pPtr, ptr);
         GC.KeepAlive(this);
@@ -91,7 +91,7 @@ public sealed partial class NativeDesignerObserver : IDisposable
         GC.KeepAlive(this);
     }
 
-    public unsafe NativeDesignerObserver(sa* p) => pPtr = Module1.Block<NativeBlock16N27>(p);
+    public unsafe NativeDesignerObserver(InsertDesignerObserverTarget* p) => pPtr = Module1.Block<NativeBlock16N27>(p);
     private unsafe void DestroyNative() => Module1.Free(ref pPtr);
     private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

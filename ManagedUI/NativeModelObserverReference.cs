@@ -36,13 +36,13 @@ public sealed partial class NativeModelObserverReference : System.IDisposable
   /// <summary>
   /// Hands the native block and the given pointer to the native reset routine.
   /// </summary>
-  public unsafe void reset(ManagedUI.Interop.qv* ptr)
+  public unsafe void reset(ManagedUI.Interop.InsertAndDefinitionObserverTarget* ptr)
   {
     Module1.Replace(this.pPtr, ptr);
     GC.KeepAlive((object) this);
   }
 
-  public unsafe NativeModelObserverReference(ManagedUI.Interop.qv* p) => pPtr = Module1.Block<NativeBlock16N25>(p);
+  public unsafe NativeModelObserverReference(ManagedUI.Interop.InsertAndDefinitionObserverTarget* p) => pPtr = Module1.Block<NativeBlock16N25>(p);
   private unsafe void DestroyNative() => Module1.Free(ref pPtr);
   private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

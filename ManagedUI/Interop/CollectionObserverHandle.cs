@@ -15,9 +15,9 @@ public sealed partial class CollectionObserverHandle : IDisposable
     /// </summary>
     private unsafe NativeLayouts.Block16Int005* pPtr;
 
-    public unsafe ManagedUI.Interop.bir* get()
+    public unsafe ManagedUI.Interop.InsertDefinitionCollectionObserver* get()
     {
-        ManagedUI.Interop.bir* result = *(ManagedUI.Interop.bir**)pPtr;
+        ManagedUI.Interop.InsertDefinitionCollectionObserver* result = *(ManagedUI.Interop.InsertDefinitionCollectionObserver**)pPtr;
         // Keeps the handle alive until the pointer has been read, so the finalizer cannot release
         // the block mid-read.
         GC.KeepAlive((object)this);
@@ -25,9 +25,9 @@ public sealed partial class CollectionObserverHandle : IDisposable
     }
 
     [SpecialName]
-    public unsafe ManagedUI.Interop.bir* op_MemberSelection()
+    public unsafe ManagedUI.Interop.InsertDefinitionCollectionObserver* op_MemberSelection()
     {
-        ManagedUI.Interop.bir* result = *(ManagedUI.Interop.bir**)pPtr;
+        ManagedUI.Interop.InsertDefinitionCollectionObserver* result = *(ManagedUI.Interop.InsertDefinitionCollectionObserver**)pPtr;
         GC.KeepAlive((object)this);
         return result;
     }
@@ -59,7 +59,7 @@ public sealed partial class CollectionObserverHandle : IDisposable
         GC.KeepAlive((object)this);
     }
 
-    public unsafe CollectionObserverHandle(ManagedUI.Interop.bir* p) => pPtr = Module1.Block<NativeLayouts.Block16Int005>(p);
+    public unsafe CollectionObserverHandle(ManagedUI.Interop.InsertDefinitionCollectionObserver* p) => pPtr = Module1.Block<NativeLayouts.Block16Int005>(p);
     private unsafe void DestroyNative() => Module1.Free(ref pPtr);
     private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }

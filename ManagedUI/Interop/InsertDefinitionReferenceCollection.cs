@@ -35,7 +35,7 @@ public partial class InsertDefinitionReferenceCollection : ReadOnlyObservableCol
     {
         m_ProxyWrapping = proxy => new InsertDefinitionReferenceViewModel(proxy);
         m_spWrapping = new WrappingHandle(Module1.Wrap<NativeLayouts.NativeBuffer64>(m_ProxyWrapping));
-        m_spCollectionObserver = new CollectionObserverHandle(Module1.ObserveItems<bir, InsertDefinitionReferenceViewModel>(collection, m_spWrapping.get(), ObservableItems));
+        m_spCollectionObserver = new CollectionObserverHandle(Module1.ObserveItems<InsertDefinitionCollectionObserver, InsertDefinitionReferenceViewModel>(collection, m_spWrapping.get(), ObservableItems));
     }
 
     /// <summary>

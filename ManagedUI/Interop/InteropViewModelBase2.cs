@@ -26,7 +26,7 @@ namespace ManagedUI.Interop
         protected InteropViewModelBase2(global::IInsertDesignerManager* model)
         {
             m_spNativeModel = new global::NativeDesignerManager(model);
-            m_spModelObserver = new global::NativeDesignerObserver(global::Module1.Observe<sa>(model, RaisePropertyChanged));
+            m_spModelObserver = new global::NativeDesignerObserver(global::Module1.Observe<InsertDesignerObserverTarget>(model, RaisePropertyChanged));
         }
 
         public virtual event PropertyChangedEventHandler PropertyChanged

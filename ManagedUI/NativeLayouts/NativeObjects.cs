@@ -30,7 +30,7 @@ namespace NativeLayouts
 
 namespace ManagedUI.Interop
 {
-    public struct bir { private IntPtr m_Target; }
+    public struct InsertDefinitionCollectionObserver { private IntPtr m_Target; }
     public struct CollectionObserver { private IntPtr m_Target; }
     public struct CornerTreatmentNativeProxy { private IntPtr m_Target; }
     public struct GeometrySourceNativeProxy { private IntPtr m_Target; }

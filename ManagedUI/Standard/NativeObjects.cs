@@ -13,12 +13,12 @@ namespace Standard
 
 namespace ManagedUI.Interop
 {
-    public struct bx { private IntPtr m_Target; }
-    public struct dx { private IntPtr m_Target; }
-    public struct fa { private IntPtr m_Target; }
-    public struct qv { private IntPtr m_Target; }
-    public struct rn { private IntPtr m_Target; }
-    public struct sa { private IntPtr m_Target; }
+    public struct CatalogItemReferenceObserverTarget { private IntPtr m_Target; }
+    public struct CommonThreadingParametersObserverTarget { private IntPtr m_Target; }
+    public struct ConnectionReferenceObserverTarget { private IntPtr m_Target; }
+    public struct InsertAndDefinitionObserverTarget { private IntPtr m_Target; }
+    public struct InsertDefinitionObserverTarget { private IntPtr m_Target; }
+    public struct InsertDesignerObserverTarget { private IntPtr m_Target; }
     public struct CollectionNative { private IntPtr m_Target; }
     public struct NativeCollectionHandle { private IntPtr m_Target; }
     public struct NativeCollectionObserverImpl { private IntPtr m_Target; }
@@ -31,7 +31,7 @@ namespace ManagedUI.Interop
     public struct NativeSaveAsGeometryObserverImpl { private IntPtr m_Target; }
     public struct NativeTarget { private IntPtr m_Target; }
     public struct NativeTreeItemObserver { private IntPtr m_Target; }
-    [StructLayout(LayoutKind.Sequential, Size = 64)] public struct pp { private IntPtr m_Target; }
+    [StructLayout(LayoutKind.Sequential, Size = 64)] public struct NativeBlock64Content { private IntPtr m_Target; }
 }
 
 public struct DesignerManagerObserverTarget { private IntPtr m_Target; }

@@ -20,7 +20,7 @@ namespace Standard
         [SpecialName]
         public static unsafe void Free(NativeBlock2* A_0)
         {
-            Module1.Release((pp*) A_0);
+            Module1.Release((NativeBlock64Content*) A_0);
         }
     }
 }
@@ -90,7 +90,7 @@ public sealed partial class NativeObserver : IDisposable
     /// ptr replaces the observed native object. The pointer must stay valid for as long as this
     /// observer holds it.
     /// </summary>
-    public unsafe void reset(rn* ptr)
+    public unsafe void reset(InsertDefinitionObserverTarget* ptr)
     {
         Module1.Replace(this.pPtr, ptr);
         GC.KeepAlive(this);
@@ -116,7 +116,7 @@ public sealed partial class NativeObserver : IDisposable
         GC.KeepAlive(this);
     }
 
-    public unsafe NativeObserver(rn* p) => pPtr = Module1.Block<NativeBlock16N26>(p);
+    public unsafe NativeObserver(InsertDefinitionObserverTarget* p) => pPtr = Module1.Block<NativeBlock16N26>(p);
     private unsafe void DestroyNative() => Module1.Free(ref pPtr);
     private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
 }
