@@ -1,53 +1,61 @@
-using NativeLayouts;
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
+using ManagedUI.Interop;
+using NativeLayouts;
 
-public sealed partial class PointStyleValuesObserverHandle : IDisposable
+public sealed partial class ValuesObserverHandle:IDisposable
 {
-	/// <summary>
-	/// Points to a native block whose first eight bytes hold the NativeValueList pointer.
-	/// </summary>
-	private unsafe NativeLayouts.Block16Int020* pPtr;
+    /// <summary>
+    /// The first word of the native block holds the values-collection pointer read by
+    /// op_MemberSelection.
+    /// </summary>
+    private unsafe Block16Int030* pPtr;
 
-	[SpecialName]
-	public unsafe ManagedUI.Interop.NativeValueList* op_MemberSelection()
-	{
-		long result = *(long*)pPtr;
-		GC.KeepAlive(this);
-		return (ManagedUI.Interop.NativeValueList*)result;
-	}
+    [SpecialName]
+    public unsafe NativeValuesCollection* op_MemberSelection()
+    {
+        // The pointer is read fresh on each call, so it reflects a prior reset.
+        NativeValuesCollection* pointer=*(NativeValuesCollection**)pPtr;
+        GC.KeepAlive(this);
+        return pointer;
+    }
 
-	public unsafe void reset()
-	{
-		Module1.Reset(pPtr);
-		GC.KeepAlive(this);
-	}
+    /// <summary>
+    /// Releases the native values observer; op_MemberSelection afterwards returns what the reset
+    /// left.
+    /// </summary>
+    public unsafe void reset()
+    {
+        Module1.ResetValuesObserver(pPtr);
+        GC.KeepAlive(this);
+    }
 
-	/// <summary>
-	/// The true path is for explicit Dispose; the false path is for the finalizer, which must not
-	/// touch other managed objects.
-	/// </summary>
-	[HandleProcessCorruptedStateExceptions]
-	protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
-	{
-		if (A_0)
-		{
-			DestroyNative();
-			return;
-		}
-		FinalizeNative();
-	}
+    [HandleProcessCorruptedStateExceptions]
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            OnDispose();
+        }
+        else
+        {
+            OnFinalize();
+        }
+    }
 
-	public void Dispose()
-	{
-		Dispose(true);
-		GC.SuppressFinalize(this);
-		GC.KeepAlive(this);
-	}
+    /// <summary>
+    /// Finalization is suppressed only after Dispose(true) completes without throwing.
+    /// </summary>
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
+    }
 
-	public unsafe PointStyleValuesObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int020>(p);
-	private unsafe void DestroyNative() => Module1.Free(ref pPtr);
-	private unsafe void FinalizeNative() => Module1.Free(ref pPtr);
+    public unsafe ValuesObserverHandle(NativeValuesCollection* p) => pPtr = Module1.Block<Block16Int030>(p);
+    private unsafe void OnDispose() => Module1.Free(ref pPtr);
+    private unsafe void OnFinalize() => Module1.Free(ref pPtr);
 }
