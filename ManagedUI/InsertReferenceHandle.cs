@@ -18,7 +18,7 @@ public sealed partial class InsertReferenceHandle : IDisposable
         IInsertReference* result = *(IInsertReference**)pPtr;
         // Keeps this handle alive until the read is done, so a finalizer cannot free the block
         // while it is being read.
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
         return result;
     }
 
@@ -26,14 +26,14 @@ public sealed partial class InsertReferenceHandle : IDisposable
     public unsafe IInsertReference* op_MemberSelection()
     {
         IInsertReference* result = *(IInsertReference**)pPtr;
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
         return result;
     }
 
     public unsafe void reset()
     {
         Module1.Reset((NativeLayouts.bil*)pPtr);
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -54,8 +54,8 @@ public sealed partial class InsertReferenceHandle : IDisposable
     public void Dispose()
     {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
-        GC.KeepAlive((object)this);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
     }
 
     public unsafe InsertReferenceHandle(IInsertReference* p) => pPtr = Module1.Block<NativeLayouts.bil>(p);

@@ -29,8 +29,8 @@ public sealed partial class NativeModelObserverReference : System.IDisposable
   public void Dispose()
   {
     this.Dispose(true);
-    GC.SuppressFinalize((object) this);
-    GC.KeepAlive((object) this);
+    GC.SuppressFinalize(this);
+    GC.KeepAlive(this);
   }
 
   /// <summary>
@@ -39,7 +39,7 @@ public sealed partial class NativeModelObserverReference : System.IDisposable
   public unsafe void reset(ManagedUI.Interop.InsertAndDefinitionObserverTarget* ptr)
   {
     Module1.Replace(this.pPtr, ptr);
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
   }
 
   public unsafe NativeModelObserverReference(ManagedUI.Interop.InsertAndDefinitionObserverTarget* p) => pPtr = Module1.Block<NativeBlock16N25>(p);

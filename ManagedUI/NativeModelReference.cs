@@ -13,7 +13,7 @@ public sealed partial class NativeModelReference : System.IDisposable
     // The first 8 bytes of the native block hold the model pointer; a 64-bit process is assumed,
     // as the read is a long.
     IInsertAndDefinitionModal* modalPtr = (IInsertAndDefinitionModal*) *(long*) this.pPtr;
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
     return modalPtr;
   }
 
@@ -24,14 +24,14 @@ public sealed partial class NativeModelReference : System.IDisposable
   public unsafe IInsertAndDefinitionModal* op_MemberSelection()
   {
     IInsertAndDefinitionModal* modalPtr = (IInsertAndDefinitionModal*) *(long*) this.pPtr;
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
     return modalPtr;
   }
 
   public unsafe void reset()
   {
     Module1.Reset(this.pPtr);
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
   }
 
   /// <summary>
@@ -53,8 +53,8 @@ public sealed partial class NativeModelReference : System.IDisposable
   public void Dispose()
   {
     this.Dispose(true);
-    GC.SuppressFinalize((object) this);
-    GC.KeepAlive((object) this);
+    GC.SuppressFinalize(this);
+    GC.KeepAlive(this);
   }
 
   public unsafe NativeModelReference(IInsertAndDefinitionModal* p) => pPtr = Module1.Block<OpaqueBlock16_17>(p);

@@ -16,7 +16,7 @@ public sealed partial class ResultMessageHandle : IDisposable
     {
         IResultMessage* result = *(IResultMessage**)pPtr;
         // Keeps the handle alive until the pointer read is done.
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
         return result;
     }
 
@@ -24,14 +24,14 @@ public sealed partial class ResultMessageHandle : IDisposable
     public unsafe IResultMessage* op_MemberSelection()
     {
         IResultMessage* result = *(IResultMessage**)pPtr;
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
         return result;
     }
 
     public unsafe void reset()
     {
         Module1.Reset((NativeLayouts.bjs*)pPtr);
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -51,8 +51,8 @@ public sealed partial class ResultMessageHandle : IDisposable
     public void Dispose()
     {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
-        GC.KeepAlive((object)this);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
     }
 
     public unsafe ResultMessageHandle(IResultMessage* p) => pPtr = Module1.Block<NativeLayouts.bjs>(p);

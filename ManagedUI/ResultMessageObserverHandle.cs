@@ -14,7 +14,7 @@ public sealed partial class ResultMessageObserverHandle : IDisposable
     public unsafe void reset()
     {
         Module1.Reset((NativeLayouts.Block16Int073*)pPtr);
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -34,8 +34,8 @@ public sealed partial class ResultMessageObserverHandle : IDisposable
     public void Dispose()
     {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
-        GC.KeepAlive((object)this);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
     }
 
     public unsafe ResultMessageObserverHandle(void* p) => pPtr = Module1.Block<NativeLayouts.Block16Int073>(p);

@@ -17,7 +17,7 @@ public sealed partial class SaveToLibraryManagerHandle : IDisposable
         ISaveToLibraryManager* result = *(ISaveToLibraryManager**)pPtr;
         // Keeps this handle alive until the pointer has been read, so the finalizer cannot run
         // early.
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
         return result;
     }
 
@@ -25,14 +25,14 @@ public sealed partial class SaveToLibraryManagerHandle : IDisposable
     public unsafe ISaveToLibraryManager* op_MemberSelection()
     {
         ISaveToLibraryManager* result = *(ISaveToLibraryManager**)pPtr;
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
         return result;
     }
 
     public unsafe void reset()
     {
         Module1.Reset((NativeLayouts.bkg*)pPtr);
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -52,8 +52,8 @@ public sealed partial class SaveToLibraryManagerHandle : IDisposable
     public void Dispose()
     {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
-        GC.KeepAlive((object)this);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
     }
 
     public unsafe SaveToLibraryManagerHandle(ISaveToLibraryManager* p) => pPtr = Module1.Block<NativeLayouts.bkg>(p);

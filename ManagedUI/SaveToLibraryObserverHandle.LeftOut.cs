@@ -14,7 +14,7 @@ public sealed partial class SaveToLibraryObserverHandle : IDisposable
     public unsafe void reset()
     {
         Module1.Reset((NativeLayouts.Block16Int074*)pPtr);
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -34,7 +34,7 @@ public sealed partial class SaveToLibraryObserverHandle : IDisposable
     public void Dispose()
     {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
-        GC.KeepAlive((object)this);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
     }
 }

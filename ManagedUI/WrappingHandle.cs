@@ -47,14 +47,14 @@ public sealed partial class WrappingHandle : IDisposable
     {
         // Reads the buffer pointer stored in the first field of the block.
         NativeLayouts.NativeBuffer64* result = *(NativeLayouts.NativeBuffer64**)pPtr;
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
         return result;
     }
 
     public unsafe void reset()
     {
         Module1.Reset((NativeLayouts.Block16Int096*)pPtr);
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
     }
 
     [HandleProcessCorruptedStateExceptions]
@@ -71,8 +71,8 @@ public sealed partial class WrappingHandle : IDisposable
     public void Dispose()
     {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
-        GC.KeepAlive((object)this);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
     }
 
     private unsafe void DestroyNative() => Module1.Free(ref pPtr);

@@ -20,7 +20,7 @@ public sealed partial class CollectionObserverHandle : IDisposable
         ManagedUI.Interop.InsertDefinitionCollectionObserver* result = *(ManagedUI.Interop.InsertDefinitionCollectionObserver**)pPtr;
         // Keeps the handle alive until the pointer has been read, so the finalizer cannot release
         // the block mid-read.
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
         return result;
     }
 
@@ -28,14 +28,14 @@ public sealed partial class CollectionObserverHandle : IDisposable
     public unsafe ManagedUI.Interop.InsertDefinitionCollectionObserver* op_MemberSelection()
     {
         ManagedUI.Interop.InsertDefinitionCollectionObserver* result = *(ManagedUI.Interop.InsertDefinitionCollectionObserver**)pPtr;
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
         return result;
     }
 
     public unsafe void reset()
     {
         Module1.Reset((NativeLayouts.Block16Int005*)pPtr);
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -55,8 +55,8 @@ public sealed partial class CollectionObserverHandle : IDisposable
     public void Dispose()
     {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
-        GC.KeepAlive((object)this);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
     }
 
     public unsafe CollectionObserverHandle(ManagedUI.Interop.InsertDefinitionCollectionObserver* p) => pPtr = Module1.Block<NativeLayouts.Block16Int005>(p);

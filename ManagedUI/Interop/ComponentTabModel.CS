@@ -142,11 +142,11 @@ namespace ManagedUI.Interop
                 {
                     try
                     {
-                        ((IDisposable) this.m_spModelObserver).Dispose();
+                        this.m_spModelObserver.Dispose();
                     }
                     finally
                     {
-                        ((IDisposable) this.m_spNativeModel).Dispose();
+                        this.m_spNativeModel.Dispose();
                     }
                 }
                 return;

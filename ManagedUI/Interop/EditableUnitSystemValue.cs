@@ -378,9 +378,9 @@ namespace ManagedUI.Interop
                             base.Dispose(true);
                         } finally {
                             try {
-                                ((IDisposable)this.m_spRecentValuesObserver).Dispose();
+                                this.m_spRecentValuesObserver.Dispose();
                             } finally {
-                                ((IDisposable)this.m_spStandardValuesObserver).Dispose();
+                                this.m_spStandardValuesObserver.Dispose();
                             }
                         }
                     }

@@ -230,11 +230,11 @@ namespace ManagedUI.Interop
                     {
                         try
                         {
-                            ((IDisposable) this.m_spRecentValuesObserver).Dispose();
+                            this.m_spRecentValuesObserver.Dispose();
                         }
                         finally
                         {
-                            ((IDisposable) this.m_spStandardValuesObserver).Dispose();
+                            this.m_spStandardValuesObserver.Dispose();
                         }
                     }
                 }

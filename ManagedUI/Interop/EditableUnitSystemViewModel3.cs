@@ -257,9 +257,9 @@ namespace ManagedUI.Interop
                     // The observer goes before the unit system model. The nested finally blocks
                     // still release the model if the observer's dispose throws.
                     try {
-                        ((IDisposable)this.m_spModelObserver).Dispose();
+                        this.m_spModelObserver.Dispose();
                     } finally {
-                        ((IDisposable)this.m_spNativeModel).Dispose();
+                        this.m_spNativeModel.Dispose();
                     }
                 }
             }

@@ -155,11 +155,11 @@ namespace ManagedUI.Interop
 					// released even if an earlier step throws.
 					try
 					{
-						((IDisposable)m_spModelObserver).Dispose();
+						m_spModelObserver.Dispose();
 					}
 					finally
 					{
-						((IDisposable)m_spNativeModel).Dispose();
+						m_spNativeModel.Dispose();
 					}
 				}
 			}

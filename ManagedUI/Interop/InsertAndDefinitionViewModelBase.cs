@@ -57,12 +57,12 @@ namespace ManagedUI.Interop
             [MethodImpl(MethodImplOptions.Synchronized)] add
             {
                 this.m_PropertyChanged = (PropertyChangedEventHandler)global::System.Delegate.Combine((global::System.Delegate)this.m_PropertyChanged, (global::System.Delegate)value);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)] remove
             {
                 this.m_PropertyChanged = (PropertyChangedEventHandler)global::System.Delegate.Remove((global::System.Delegate)this.m_PropertyChanged, (global::System.Delegate)value);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
     }
 
@@ -85,12 +85,12 @@ namespace ManagedUI.Interop
             [MethodImpl(MethodImplOptions.Synchronized)] add
             {
                 this.m_ErrorsChanged = (global::System.EventHandler<global::System.ComponentModel.DataErrorsChangedEventArgs>)global::System.Delegate.Combine((global::System.Delegate)this.m_ErrorsChanged, (global::System.Delegate)value);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)] remove
             {
                 this.m_ErrorsChanged = (global::System.EventHandler<global::System.ComponentModel.DataErrorsChangedEventArgs>)global::System.Delegate.Remove((global::System.Delegate)this.m_ErrorsChanged, (global::System.Delegate)value);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
     }
 
@@ -109,7 +109,7 @@ namespace ManagedUI.Interop
       get
       {
         IInsertAndDefinitionModal* nativePointer = this.m_spNativeModel.GetNativeModel();
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
         return nativePointer;
       }
     }
@@ -121,61 +121,61 @@ namespace ManagedUI.Interop
     protected void RegisterEditableDoubleDestroyer(Action<EditableDoubleViewModel> setter)
     {
       this.m_PropertyDestroyers.Add((Delegate) setter);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     protected void RegisterEditableIntDestroyer(Action<EditableIntViewModel> setter)
     {
       this.m_PropertyDestroyers.Add((Delegate) setter);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     protected void RegisterEditableBoolDestroyer(Action<EditableBoolViewModel> setter)
     {
       this.m_PropertyDestroyers.Add((Delegate) setter);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     protected void RegisterEditableStringDestroyer(Action<EditableStringViewModel> setter)
     {
       this.m_PropertyDestroyers.Add((Delegate) setter);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     protected void RegisterCatalogItemCollectionDestroyer(Action<CatalogItemReferenceCollectionViewModel> setter)
     {
       this.m_PropertyDestroyers.Add((Delegate) setter);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     protected void RegisterToolCoolantCollectionDestroyer(Action<ToolCoolantReferenceCollectionViewModel> setter)
     {
       this.m_PropertyDestroyers.Add((Delegate) setter);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     protected void RegisterDesignerParametersDestroyer(Action<PelroLin.Interop.DesignerParametersViewModel> setter)
     {
       this.m_PropertyDestroyers.Add((Delegate) setter);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     protected void RegisterCommonThreadingParametersDestroyer(Action<PelroLin.Interop.CommonThreadingParametersViewModel> setter)
     {
       this.m_PropertyDestroyers.Add((Delegate) setter);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     protected void RegisterToolSetupDestroyer(Action<PelroLin.Interop.ToolSetupViewModel> setter)
     {
       this.m_PropertyDestroyers.Add((Delegate) setter);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     protected void RegisterToolAssemblyMatingDestroyer(Action<PelroLin.Interop.ToolAssemblyMatingViewModel> setter)
     {
       this.m_PropertyDestroyers.Add((Delegate) setter);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -185,7 +185,7 @@ namespace ManagedUI.Interop
     protected void RegisterCommandDestroyer(Action<ICommand> setter)
     {
       this.m_CommandDestroyer = (Action<ICommand>) global::System.Delegate.Combine((global::System.Delegate)this.m_CommandDestroyer, (global::System.Delegate)setter);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -221,8 +221,8 @@ namespace ManagedUI.Interop
     public void Dispose()
     {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
-      GC.KeepAlive((object) this);
+      GC.SuppressFinalize(this);
+      GC.KeepAlive(this);
     }
 
     public void RaiseErrorsChanged(string propertyName)
@@ -237,7 +237,7 @@ namespace ManagedUI.Interop
     protected unsafe void InitializeCatalogItemCollection(Action<CatalogItemReferenceCollectionViewModel> setter, ICatalogItemReferenceCollection* collection)
     {
       setter(new CatalogItemReferenceCollectionViewModel((global::NativeHandleG*) collection));
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -246,7 +246,7 @@ namespace ManagedUI.Interop
     protected unsafe void InitializeToolCoolantCollection(Action<ToolCoolantReferenceCollectionViewModel> setter, IToolCoolantReferenceCollection* collection)
     {
       setter(new ToolCoolantReferenceCollectionViewModel((global::NativeHandleN*) collection));
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
   }
 }

@@ -105,11 +105,11 @@ public partial class InsertDefinitionReferenceCollection : ReadOnlyObservableCol
                 // The observer and wrapping handles are disposed even if DestroyCollection throws.
                 try
                 {
-                    ((IDisposable)(m_spCollectionObserver)).Dispose();
+                    m_spCollectionObserver.Dispose();
                 }
                 finally
                 {
-                    ((IDisposable)(m_spWrapping)).Dispose();
+                    m_spWrapping.Dispose();
                 }
             }
         }
@@ -119,7 +119,7 @@ public partial class InsertDefinitionReferenceCollection : ReadOnlyObservableCol
     public void Dispose()
     {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
-        GC.KeepAlive((object)this);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
     }
 }

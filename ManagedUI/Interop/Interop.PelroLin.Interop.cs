@@ -83,11 +83,11 @@ namespace ManagedUI.Interop
 				{
 					try
 					{
-						((IDisposable)m_spCollectionObserver).Dispose();
+						m_spCollectionObserver.Dispose();
 					}
 					finally
 					{
-						((IDisposable)m_spWrapping).Dispose();
+						m_spWrapping.Dispose();
 					}
 				}
 			}

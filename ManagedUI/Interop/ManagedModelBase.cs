@@ -127,13 +127,13 @@ namespace ManagedUI.Interop
                     // blocks dispose both even if destroyers, reset or the observer throw.
                     try
                     {
-                        ((IDisposable)m_spModelObserverImpl).Dispose();
+                        m_spModelObserverImpl.Dispose();
                     }
                     finally
                     {
                         try
                         {
-                            ((IDisposable)m_spNativeModel).Dispose();
+                            m_spNativeModel.Dispose();
                         }
                         finally
                         {

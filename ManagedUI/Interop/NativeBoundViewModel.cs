@@ -216,11 +216,11 @@ namespace ManagedUI.Interop
           // that has already been freed.
           try
           {
-            ((IDisposable)m_spModelObserverImpl).Dispose();
+            m_spModelObserverImpl.Dispose();
           }
           finally
           {
-            ((IDisposable)m_spNativeModel).Dispose();
+            m_spNativeModel.Dispose();
           }
         }
       }

@@ -80,13 +80,13 @@ public partial class NativeModelViewModelBase : IViewModelBase, IDisposable
         add
         {
             m_PropertyChangedHandler = (PropertyChangedEventHandler)Delegate.Combine((Delegate)(m_PropertyChangedHandler), (Delegate)(value));
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         remove
         {
             m_PropertyChangedHandler = (PropertyChangedEventHandler)Delegate.Remove((Delegate)(m_PropertyChangedHandler), (Delegate)(value));
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
     }
 
@@ -113,13 +113,13 @@ public partial class NativeModelViewModelBase : IViewModelBase, IDisposable
         add
         {
             m_ErrorsChangedHandler = (EventHandler<DataErrorsChangedEventArgs>)Delegate.Combine((Delegate)(m_ErrorsChangedHandler), (Delegate)(value));
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         remove
         {
             m_ErrorsChangedHandler = (EventHandler<DataErrorsChangedEventArgs>)Delegate.Remove((Delegate)(m_ErrorsChangedHandler), (Delegate)(value));
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
     }
 
@@ -146,7 +146,7 @@ public partial class NativeModelViewModelBase : IViewModelBase, IDisposable
         get
         {
             IInsertReference* result = m_spNativeModel.GetInsertReference();
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return result;
         }
     }
@@ -162,7 +162,7 @@ public partial class NativeModelViewModelBase : IViewModelBase, IDisposable
             Action action = m_PropertyDestroyer;
             m_PropertyDestroyer = (Action)Delegate.Combine((Delegate)(action), (Delegate)(destroyer));
         }
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -193,11 +193,11 @@ public partial class NativeModelViewModelBase : IViewModelBase, IDisposable
             {
                 try
                 {
-                    ((IDisposable)(m_spModelObserver)).Dispose();
+                    m_spModelObserver.Dispose();
                 }
                 finally
                 {
-                    ((IDisposable)(m_spNativeModel)).Dispose();
+                    m_spNativeModel.Dispose();
                 }
             }
         }
@@ -206,7 +206,7 @@ public partial class NativeModelViewModelBase : IViewModelBase, IDisposable
     public void Dispose()
     {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
-        GC.KeepAlive((object)this);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
     }
 }

@@ -283,9 +283,9 @@ namespace ManagedUI.Interop
                         // finally blocks make sure the model is released even if the observer's
                         // dispose throws.
                         try {
-                            ((IDisposable)this.m_spModelObserver).Dispose();
+                            this.m_spModelObserver.Dispose();
                         } finally {
-                            ((IDisposable)this.m_spNativeModel).Dispose();
+                            this.m_spNativeModel.Dispose();
                         }
                     }
                 }

@@ -50,13 +50,13 @@ public partial class NativeResultMessageViewModelBase : IViewModelBase, IDisposa
         add
         {
             m_PropertyChangedHandler = (PropertyChangedEventHandler)Delegate.Combine((Delegate)(m_PropertyChangedHandler), (Delegate)(value));
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         remove
         {
             m_PropertyChangedHandler = (PropertyChangedEventHandler)Delegate.Remove((Delegate)(m_PropertyChangedHandler), (Delegate)(value));
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
     }
 
@@ -82,13 +82,13 @@ public partial class NativeResultMessageViewModelBase : IViewModelBase, IDisposa
         add
         {
             m_ErrorsChangedHandler = (EventHandler<DataErrorsChangedEventArgs>)Delegate.Combine((Delegate)(m_ErrorsChangedHandler), (Delegate)(value));
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         remove
         {
             m_ErrorsChangedHandler = (EventHandler<DataErrorsChangedEventArgs>)Delegate.Remove((Delegate)(m_ErrorsChangedHandler), (Delegate)(value));
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
     }
 
@@ -137,7 +137,7 @@ public partial class NativeResultMessageViewModelBase : IViewModelBase, IDisposa
         get
         {
             IResultMessage* result = m_spNativeModel.get();
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return result;
         }
     }
@@ -160,11 +160,11 @@ public partial class NativeResultMessageViewModelBase : IViewModelBase, IDisposa
             {
                 try
                 {
-                    ((IDisposable)(m_spModelObserver)).Dispose();
+                    m_spModelObserver.Dispose();
                 }
                 finally
                 {
-                    ((IDisposable)(m_spNativeModel)).Dispose();
+                    m_spNativeModel.Dispose();
                 }
             }
         }
@@ -173,7 +173,7 @@ public partial class NativeResultMessageViewModelBase : IViewModelBase, IDisposa
     public void Dispose()
     {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
-        GC.KeepAlive((object)this);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
     }
 }

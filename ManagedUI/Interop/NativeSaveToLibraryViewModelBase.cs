@@ -50,13 +50,13 @@ public partial class NativeSaveToLibraryViewModelBase : IViewModelBase, IDisposa
         add
         {
             m_PropertyChangedHandler = (PropertyChangedEventHandler)Delegate.Combine((Delegate)(m_PropertyChangedHandler), (Delegate)(value));
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         remove
         {
             m_PropertyChangedHandler = (PropertyChangedEventHandler)Delegate.Remove((Delegate)(m_PropertyChangedHandler), (Delegate)(value));
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
     }
 
@@ -82,13 +82,13 @@ public partial class NativeSaveToLibraryViewModelBase : IViewModelBase, IDisposa
         add
         {
             m_ErrorsChangedHandler = (EventHandler<DataErrorsChangedEventArgs>)Delegate.Combine((Delegate)(m_ErrorsChangedHandler), (Delegate)(value));
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         remove
         {
             m_ErrorsChangedHandler = (EventHandler<DataErrorsChangedEventArgs>)Delegate.Remove((Delegate)(m_ErrorsChangedHandler), (Delegate)(value));
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
     }
 
@@ -114,7 +114,7 @@ public partial class NativeSaveToLibraryViewModelBase : IViewModelBase, IDisposa
         get
         {
             ISaveToLibraryManager* result = m_spNativeModel.GetSaveToLibraryManager();
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return result;
         }
     }
@@ -129,7 +129,7 @@ public partial class NativeSaveToLibraryViewModelBase : IViewModelBase, IDisposa
             Action action = m_PropertyDestroyer;
             m_PropertyDestroyer = (Action)Delegate.Combine((Delegate)(action), (Delegate)(destroyer));
         }
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -150,11 +150,11 @@ public partial class NativeSaveToLibraryViewModelBase : IViewModelBase, IDisposa
             {
                 try
                 {
-                    ((IDisposable)(m_spModelObserver)).Dispose();
+                    m_spModelObserver.Dispose();
                 }
                 finally
                 {
-                    ((IDisposable)(m_spNativeModel)).Dispose();
+                    m_spNativeModel.Dispose();
                 }
             }
         }
@@ -163,7 +163,7 @@ public partial class NativeSaveToLibraryViewModelBase : IViewModelBase, IDisposa
     public void Dispose()
     {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
-        GC.KeepAlive((object)this);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
     }
 }

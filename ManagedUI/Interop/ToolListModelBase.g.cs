@@ -119,7 +119,7 @@ namespace ManagedUI.Interop
                 {
                     DestroyModelProperties();
                 }
-                finally { try { ((IDisposable)m_spModelObserver).Dispose(); } finally { ((IDisposable)m_spNativeModel).Dispose(); } }
+                finally { try { m_spModelObserver.Dispose(); } finally { m_spNativeModel.Dispose(); } }
             }
         }
 

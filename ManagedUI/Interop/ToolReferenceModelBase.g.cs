@@ -112,7 +112,7 @@ namespace ManagedUI.Interop
                 {
                     DestroyModelProperties();
                 }
-                finally { try { ((IDisposable)m_spModelObserver).Dispose(); } finally { try { ((IDisposable)m_spNativeModel).Dispose(); } finally { } } }
+                finally { try { m_spModelObserver.Dispose(); } finally { try { m_spNativeModel.Dispose(); } finally { } } }
             }
         }
 

@@ -59,12 +59,12 @@ namespace ManagedUI.Interop
                 // Synchronized accessors lock on this, so concurrent subscribe and unsubscribe do
                 // not lose handlers.
                 this.m_PropertyChanged = (PropertyChangedEventHandler)global::System.Delegate.Combine((global::System.Delegate)this.m_PropertyChanged, (global::System.Delegate)value);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)] remove
             {
                 this.m_PropertyChanged = (PropertyChangedEventHandler)global::System.Delegate.Remove((global::System.Delegate)this.m_PropertyChanged, (global::System.Delegate)value);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
     }
 
@@ -89,12 +89,12 @@ namespace ManagedUI.Interop
             [MethodImpl(MethodImplOptions.Synchronized)] add
             {
                 this.m_ErrorsChanged = (global::System.EventHandler<global::System.ComponentModel.DataErrorsChangedEventArgs>)global::System.Delegate.Combine((global::System.Delegate)this.m_ErrorsChanged, (global::System.Delegate)value);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)] remove
             {
                 this.m_ErrorsChanged = (global::System.EventHandler<global::System.ComponentModel.DataErrorsChangedEventArgs>)global::System.Delegate.Remove((global::System.Delegate)this.m_ErrorsChanged, (global::System.Delegate)value);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
     }
 
@@ -116,7 +116,7 @@ namespace ManagedUI.Interop
         // KeepAlive after the read stops the finalizer from releasing the handle while the pointer
         // is being fetched.
         IToolCoolantReference* nativePointer = this.m_spNativeModel.GetHandle();
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
         return nativePointer;
       }
     }
@@ -124,7 +124,7 @@ namespace ManagedUI.Interop
     protected void RegisterPropertyDestroyer(Action<MCCoreBase.Interop.Toolpath.CoolantStateReferenceViewModelCollection> setter)
     {
       this.m_PropertyDestroyers.Add((Delegate) setter);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -160,8 +160,8 @@ namespace ManagedUI.Interop
     public void Dispose()
     {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
-      GC.KeepAlive((object) this);
+      GC.SuppressFinalize(this);
+      GC.KeepAlive(this);
     }
 
     public void RaiseErrorsChanged(string propertyName)

@@ -43,7 +43,7 @@ namespace PelroLin.Interop
           if ((object) referenceViewModelCollection != null)
             ((System.IDisposable) referenceViewModelCollection).Dispose();
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 

@@ -51,7 +51,7 @@ public class InsertReferenceViewModel : NativeModelViewModelBase
         {
             ((IDisposable)(name)).Dispose();
         }
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
     }
 
     public InsertDefinitionReferenceCollection Definitions => m_Definitions;
@@ -67,7 +67,7 @@ public class InsertReferenceViewModel : NativeModelViewModelBase
         {
             ((IDisposable)(definitions)).Dispose();
         }
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
     }
 
     public bool IsExpanded

@@ -114,7 +114,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
         disposable.Dispose();
       // Keeps this instance reachable until the teardown above has finished, so a finalizer cannot
       // run partway through it.
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public StandardSizeToolListViewModel.EditableMeasurementSystemFilterViewModel MeasurementSystemFilterSetTo
     {
@@ -133,7 +133,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       // IDisposable. A type that does not would throw InvalidCastException here.
       if (memberEnum != null)
         ((IDisposable) memberEnum).Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public EditableStringViewModel ToolSearchText
     {
@@ -150,7 +150,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.RaisePropertyChanged("ToolSearchText");
       if ((object) memberString != null)
         ((IDisposable) memberString).Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public DrillColumnNameCollection DrillColumnNames
     {
@@ -171,7 +171,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.RaisePropertyChanged("DrillColumnNames");
       if (collection != null)
         collection.Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public IntegerValueList DrillColumnDisplayIndexes
     {
@@ -188,7 +188,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.RaisePropertyChanged("DrillColumnDisplayIndexes");
       if (memberChain != null)
         ((IDisposable) memberChain).Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public SpotDrillColumnNameValueList SpotDrillColumnNames
     {
@@ -205,7 +205,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.RaisePropertyChanged("SpotDrillColumnNames");
       if (collection != null)
         ((IDisposable) collection).Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public IntegerValueList SpotDrillColumnDisplayIndexes
     {
@@ -222,7 +222,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.RaisePropertyChanged("SpotDrillColumnDisplayIndexes");
       if (memberChain != null)
         ((IDisposable) memberChain).Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public CenterDrillColumnNameValueList CenterDrillColumnNames
     {
@@ -239,7 +239,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.RaisePropertyChanged("CenterDrillColumnNames");
       if (collection != null)
         ((IDisposable) collection).Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public IntegerValueList CenterDrillColumnDisplayIndexes
     {
@@ -256,7 +256,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.RaisePropertyChanged("CenterDrillColumnDisplayIndexes");
       if (memberChain != null)
         ((IDisposable) memberChain).Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public BradPointDrillColumnNameValueList BradPointDrillColumnNames
     {
@@ -273,7 +273,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.RaisePropertyChanged("BradPointDrillColumnNames");
       if (collection != null)
         ((IDisposable) collection).Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public IntegerValueList BradPointDrillColumnDisplayIndexes
     {
@@ -290,7 +290,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.RaisePropertyChanged("BradPointDrillColumnDisplayIndexes");
       if (memberChain != null)
         ((IDisposable) memberChain).Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public TapDrillColumnNameValueList TapDrillColumnNames
     {
@@ -307,7 +307,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.RaisePropertyChanged("TapDrillColumnNames");
       if (collection != null)
         ((IDisposable) collection).Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public IntegerValueList TapDrillColumnDisplayIndexes
     {
@@ -324,7 +324,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.RaisePropertyChanged("TapDrillColumnDisplayIndexes");
       if (memberChain != null)
         ((IDisposable) memberChain).Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     public StandardSizeToolReferenceList StandardSizeToolReferences
     {
@@ -345,7 +345,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       this.RaisePropertyChanged("StandardSizeToolReferences");
       if (memberChain != null)
         ((IDisposable) memberChain).Dispose();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     /// <summary>
     /// These setters compare by reference. A new sequence with the same columns still raises
@@ -462,7 +462,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       SortDescription sortDescription2 = new SortDescription("DrillDiameter", ListSortDirection.Ascending);
       SortDescription item2 = sortDescription2;
       descriptions2.Add(item2);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
     /// <summary>
     /// Lets corrupted-state exceptions from native code reach this method instead of skipping it.
@@ -566,7 +566,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       public override string ToString()
       {
         string str = ((StandardSizeToolListViewModel.DrillColumnName) (object) this.Value).ToString();
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
         return str;
       }
 
@@ -604,7 +604,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       public override string ToString()
       {
         string str = ((StandardSizeToolListViewModel.SpotDrillColumnName) (object) this.Value).ToString();
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
         return str;
       }
 
@@ -642,7 +642,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       public override string ToString()
       {
         string str = ((StandardSizeToolListViewModel.CenterDrillColumnName) (object) this.Value).ToString();
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
         return str;
       }
 
@@ -680,7 +680,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       public override string ToString()
       {
         string str = ((StandardSizeToolListViewModel.BradPointDrillColumnName) (object) this.Value).ToString();
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
         return str;
       }
 
@@ -718,7 +718,7 @@ namespace PelroLin.ViewModels.MillToolDesigner
       public override string ToString()
       {
         string str = ((StandardSizeToolListViewModel.TapDrillColumnName) (object) this.Value).ToString();
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
         return str;
       }
 
@@ -836,7 +836,7 @@ public sealed partial class NativeHandle : IDisposable
     // Reads the first pointer-sized field of the native block. pPtr must be non-null, which is not
     // true when allocation in the constructor returned null.
     NativeLayouts.MillDesignerRefG* pointer = *(NativeLayouts.MillDesignerRefG**) this.pPtr;
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
     return pointer;
   }
 
@@ -847,7 +847,7 @@ public sealed partial class NativeHandle : IDisposable
   public unsafe void reset()
   {
     Module1.ResetBuffer(this.pPtr);
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
   }
 
   [HandleProcessCorruptedStateExceptions]
@@ -863,8 +863,8 @@ public sealed partial class NativeHandle : IDisposable
   {
     this.Dispose(true);
     // After an explicit Dispose, the finalizer must not release the handle a second time.
-    GC.SuppressFinalize((object) this);
-    GC.KeepAlive((object) this);
+    GC.SuppressFinalize(this);
+    GC.KeepAlive(this);
   }
 
   public unsafe NativeHandle(NativeLayouts.MillDesignerRefG* t)
@@ -911,14 +911,14 @@ public sealed partial class NativeObserverHandle3 : IDisposable
   public unsafe ManagedHandleI* GetPointer()
   {
     ManagedHandleI* pointer = *(ManagedHandleI**) this.pPtr;
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
     return pointer;
   }
 
   public unsafe ManagedHandleI* Dereference()
   {
     ManagedHandleI* pointer = *(ManagedHandleI**) this.pPtr;
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
     return pointer;
   }
 
@@ -927,7 +927,7 @@ public sealed partial class NativeObserverHandle3 : IDisposable
     // After this reset, GetPointer yields null. DrillColumnNameCollection.OnCollectionChanged
     // relies on that to stop raising events.
     Module1.ResetObserver(this.pPtr);
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
   }
 
   [HandleProcessCorruptedStateExceptions]
@@ -942,8 +942,8 @@ public sealed partial class NativeObserverHandle3 : IDisposable
   public void Dispose()
   {
     this.Dispose(true);
-    GC.SuppressFinalize((object) this);
-    GC.KeepAlive((object) this);
+    GC.SuppressFinalize(this);
+    GC.KeepAlive(this);
   }
 
   public unsafe NativeObserverHandle3(ManagedHandleI* p) => pPtr = Module1.Block<NativeLayouts.Block16Int010>(p);
@@ -1044,11 +1044,11 @@ namespace ManagedUI.Interop
         {
           try
           {
-            ((IDisposable) this.m_spCollectionObserver).Dispose();
+            this.m_spCollectionObserver.Dispose();
           }
           finally
           {
-            ((IDisposable) this.m_spWrapping).Dispose();
+            this.m_spWrapping.Dispose();
           }
         }
       }
@@ -1064,8 +1064,8 @@ namespace ManagedUI.Interop
     {
       this.Dispose(true);
       // Dispose(true) has released everything, so finalizing is skipped.
-      GC.SuppressFinalize((object) this);
-      GC.KeepAlive((object) this);
+      GC.SuppressFinalize(this);
+      GC.KeepAlive(this);
     }
   }
 }
@@ -1077,14 +1077,14 @@ public sealed partial class StandardSizeToolReferenceWrappingHandle : IDisposabl
   public unsafe NativeLayouts.MillDesignerRefF* GetPointer()
   {
     NativeLayouts.MillDesignerRefF* pointer = *(NativeLayouts.MillDesignerRefF**) this.pPtr;
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
     return pointer;
   }
 
   public unsafe void reset()
   {
     Module1.ResetValueBuffer(this.pPtr);
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
   }
 
   [HandleProcessCorruptedStateExceptions]
@@ -1099,8 +1099,8 @@ public sealed partial class StandardSizeToolReferenceWrappingHandle : IDisposabl
   public void Dispose()
   {
     this.Dispose(true);
-    GC.SuppressFinalize((object) this);
-    GC.KeepAlive((object) this);
+    GC.SuppressFinalize(this);
+    GC.KeepAlive(this);
   }
 
   /// <summary>
@@ -1147,21 +1147,21 @@ public sealed partial class StandardSizeToolReferenceObserverHandle : IDisposabl
   public unsafe ManagedHandleJ* GetPointer()
   {
     ManagedHandleJ* pointer = *(ManagedHandleJ**) this.pPtr;
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
     return pointer;
   }
 
   public unsafe ManagedHandleJ* Dereference()
   {
     ManagedHandleJ* pointer = *(ManagedHandleJ**) this.pPtr;
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
     return pointer;
   }
 
   public unsafe void reset()
   {
     Module1.ResetNotifier(this.pPtr);
-    GC.KeepAlive((object) this);
+    GC.KeepAlive(this);
   }
 
   [HandleProcessCorruptedStateExceptions]
@@ -1176,8 +1176,8 @@ public sealed partial class StandardSizeToolReferenceObserverHandle : IDisposabl
   public void Dispose()
   {
     this.Dispose(true);
-    GC.SuppressFinalize((object) this);
-    GC.KeepAlive((object) this);
+    GC.SuppressFinalize(this);
+    GC.KeepAlive(this);
   }
 
   public unsafe StandardSizeToolReferenceObserverHandle(ManagedHandleJ* p) => pPtr = Module1.Block<NativeLayouts.Block16Int013>(p);
