@@ -21,7 +21,6 @@ public sealed partial class CollectionObserverHandle3 : IDisposable
 		if (this.pPtr != null)
 		{
 			this.DestroyNative();
-			this.pPtr = null;
 		}
 		void* ptr2 = Module1.AllocateMemory(16ul);
 		try
